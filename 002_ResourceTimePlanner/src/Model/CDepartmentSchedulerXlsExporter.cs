@@ -1,0 +1,28 @@
+using System.Collections.Generic;
+
+using ResourceTimePlanner.ViewModel;
+
+using Telerik.Windows.Controls.ScheduleView;
+
+namespace ResourceTimePlanner.Model
+{
+  /// <summary>
+  /// Exporter for a department's schedule; the department name is passed to the base as the
+  /// scheduler title.
+  /// </summary>
+  public class CDepartmentSchedulerXlsExporter : RenvoLinXlsExporterBase
+  {
+    public CDepartmentSchedulerXlsExporter(string strDirectoryPath, string strDepartmenName) :
+      base(strDirectoryPath, enSchedulerTypes.Departments, strDepartmenName)
+    {
+
+    }
+
+    /// <summary>
+    /// Adds nothing, so the exported document holds no appointments.
+    /// </summary>
+    protected override void AddAppointmentsToDocument(Dictionary<TimeSlot, List<CHumanResourceShiftAppointmentViewModel>> diAppointments)
+    {
+    }
+  }
+}
