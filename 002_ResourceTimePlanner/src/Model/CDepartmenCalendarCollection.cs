@@ -82,9 +82,7 @@ namespace ResourceTimePlanner.Model
                        x.SHA_End > Start
                     && x.SHA_Start < End
                     && x.tbl_Departments.D_IsVisible == true
-                    && x.tbl_HumanResources.HR_Charge != "-"
-                    && x.tbl_HumanResources.HR_IsShiftPlan == true
-                    && x.tbl_HumanResources.HR_IsHidden == false                    )
+                    && x.tbl_HumanResources.HR_IsVisible == true)
                     .OrderBy(x => x.SHA_Start)
                     .OrderBy(x=>x.tbl_Departments.D_Pos);                    
                     
@@ -92,9 +90,7 @@ namespace ResourceTimePlanner.Model
                        x.OT_End > Start
                     && x.OT_Start < End
                     && x.tbl_Departments.D_IsVisible == true
-                    && x.tbl_HumanResources.HR_Charge != "-"
-                    && x.tbl_HumanResources.HR_IsShiftPlan == true
-                    && x.tbl_HumanResources.HR_IsHidden == false)
+                    && x.tbl_HumanResources.HR_IsVisible == true)
                    .OrderBy(x => x.OT_Start)
                    .OrderBy(x => x.tbl_Departments.D_Pos);
 

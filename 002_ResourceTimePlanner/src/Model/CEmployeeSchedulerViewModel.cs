@@ -98,7 +98,7 @@ namespace ResourceTimePlanner.Model
 
         public CEmployeeSchedulerViewModel()
         {
-            HumanResourceEntities DBEntities = App.DBEntities;
+            NorlaRixResourceTimePlannerEntities DBEntities = App.DBEntities;
         }
 
         #endregion

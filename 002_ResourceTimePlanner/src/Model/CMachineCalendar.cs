@@ -251,12 +251,12 @@ namespace ResourceTimePlanner.Model
                     BookedTaskPeriod taskConflictPeriod = taskConflict as BookedTaskPeriod;
 
                     TimeBlock intersectionBlock = new TimeBlock(taskPeriod);
-                    ITimeBlock intersection = intersectionBlock.GetIntersection(taskConflictPeriod);
+                    ITimeBlock intersectionTb = intersectionBlock.GetIntersection(taskConflictPeriod);
                     if (!taskPeriod.Equals(taskConflictPeriod))
                     {
                         TaskViewModel taskConflictVm = new TaskViewModel(taskConflictPeriod.Task);
                         String strConflict = "Doppelbuchung";
-                        CResourceConflictViewModel conflict = new CResourceConflictViewModel(MachineResource, strConflict, taskConflictVm, intersection.Start, intersection.End);
+                        CResourceConflictViewModel conflict = new CResourceConflictViewModel(MachineResource, strConflict, taskConflictVm, intersectionTb.Start, intersectionTb.End);
                         liResult.Add(conflict);
                     }
                 }
