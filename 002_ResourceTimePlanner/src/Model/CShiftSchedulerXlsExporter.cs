@@ -23,7 +23,7 @@ namespace ResourceTimePlanner.Model
             Dictionary<DepartmentViewModel, Dictionary<Telerik.Windows.Controls.ScheduleView.TimeSlot, List<CHumanResourceShiftAppointmentViewModel>>> diDepartmentAppointments
                 = GetStructuredAppointments(diAppointments);
 
-            Microsoft.Office.Interop.Excel.Range departmentStartCell = ExcelWorkSheet.Cells[5, 1];
+            Microsoft.Office.Interop.Excel.Range departmentStartCell = (Microsoft.Office.Interop.Excel.Range)ExcelWorkSheet.Cells[5, 1];
 
             // iMaxCells holds the previous block's height while positioning the next block.
             int iMaxCells = 0;
@@ -43,7 +43,7 @@ namespace ResourceTimePlanner.Model
                     iStartRowOffset += iMaxCells;
                 }
 
-                departmentStartCell = departmentStartCell.Offset[iMaxCells, 0];
+                departmentStartCell = departmentStartCell.get_Offset(iMaxCells, 0);
 
                 Dictionary<Telerik.Windows.Controls.ScheduleView.TimeSlot, List<CHumanResourceShiftAppointmentViewModel>> diTimeslots
                     = diDepartmentAppointments[d];
@@ -91,7 +91,7 @@ namespace ResourceTimePlanner.Model
                 // column.
                 foreach (Telerik.Windows.Controls.ScheduleView.TimeSlot t in diAppointments.Keys)
                 {
-                    Microsoft.Office.Interop.Excel.Range cellRange = departmentStartCell.Offset[0, iTableIndex++];
+                    Microsoft.Office.Interop.Excel.Range cellRange = departmentStartCell.get_Offset(0, iTableIndex++);
                     if (diTimeslots.ContainsKey(t))
                     {
                         List<CHumanResourceShiftAppointmentViewModel> lAppsTs = diTimeslots[t];
@@ -106,22 +106,22 @@ namespace ResourceTimePlanner.Model
                             CHumanResourceShiftAppointmentViewModel appVm = lAppsTs[i];
 
                             string strText = appVm.Subject;
-                            cellRange.Offset[i, 0].Value2 = strText;
-                            cellRange.Offset[i, 0].BorderAround(
+                            cellRange.get_Offset(i, 0).Value2 = strText;
+                            cellRange.get_Offset(i, 0).BorderAround(
                                 Microsoft.Office.Interop.Excel.XlLineStyle.xlContinuous,
                                 Microsoft.Office.Interop.Excel.XlBorderWeight.xlThin,
                                 Microsoft.Office.Interop.Excel.XlColorIndex.xlColorIndexAutomatic,
                                 System.Drawing.ColorTranslator.ToOle(Color.LightGray));
 
                             Color cl = ColorTranslator.FromHtml(appVm.Shift.Color);
-                            cellRange.Offset[i, 0].Interior.Color = ColorTranslator.ToOle(cl);
+                            cellRange.get_Offset(i, 0).Interior.Color = ColorTranslator.ToOle(cl);
 
                             Color c2 = ColorTranslator.FromHtml(d.Color);
                             // Column A of every row in the block gets the department colour.
-                            departmentStartCell.Offset[i, 0].Interior.Color = ColorTranslator.ToOle(c2);
+                            departmentStartCell.get_Offset(i, 0).Interior.Color = ColorTranslator.ToOle(c2);
 
-                            departmentStartCell.Offset[i, 0].ColumnWidth = 200;
-                            departmentStartCell.Offset[i, 0].EntireColumn.AutoFit();
+                            departmentStartCell.get_Offset(i, 0).ColumnWidth = 200;
+                            departmentStartCell.get_Offset(i, 0).EntireColumn.AutoFit();
                         }
                     }
                 }

@@ -81,21 +81,21 @@ namespace ResourceTimePlanner.Model
             Microsoft.Office.Interop.Excel.Range firstHeaderCell = ExcelApplication.ActiveCell;
 
             firstHeaderCell.Font.Bold = true;
-            firstHeaderCell.Offset[1, 0].Font.Bold = true;
+            firstHeaderCell.get_Offset(1, 0).Font.Bold = true;
 
             firstHeaderCell.Value2 = "Tag";
-            firstHeaderCell.Offset[1, 0].Value2 = "Datum";
+            firstHeaderCell.get_Offset(1, 0).Value2 = "Datum";
             for (int i = 0; i < diAppointments.Keys.Count; i++)
             {
                 Telerik.Windows.Controls.ScheduleView.TimeSlot t = diAppointments.Keys.ElementAt(i);
 
-                firstHeaderCell.Offset[0, i + 1].Value2 = t.Start.ToString("dddd");
-                firstHeaderCell.Offset[1, i + 1].Value2 = t.Start.ToShortDateString();
+                firstHeaderCell.get_Offset(0, i + 1).Value2 = t.Start.ToString("dddd");
+                firstHeaderCell.get_Offset(1, i + 1).Value2 = t.Start.ToShortDateString();
 
                 // Set wide first so AutoFit starts from room for the longest text.
-                firstHeaderCell.Offset[0, i + 1].ColumnWidth = 200;
-                firstHeaderCell.Offset[0, i + 1].EntireColumn.AutoFit();
-                firstHeaderCell.Offset[0, i + 1].HorizontalAlignment =
+                firstHeaderCell.get_Offset(0, i + 1).ColumnWidth = 200;
+                firstHeaderCell.get_Offset(0, i + 1).EntireColumn.AutoFit();
+                firstHeaderCell.get_Offset(0, i + 1).HorizontalAlignment =
                     Microsoft.Office.Interop.Excel.XlHAlign.xlHAlignCenter;
             }
 
