@@ -1,0 +1,82 @@
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using ResourceTimePlanner.Model;
+using ResourceTimePlanner.Utils;
+using RadWrapper;
+
+namespace ResourceTimePlanner.Ctrl
+{
+    /// <summary>
+    /// Interaction logic for CShiftSchedulerUC.xaml. Shows the shift appointments of the
+    /// CShiftsSchedulerViewModel given as DataContext and exports them.
+    /// </summary>
+    public partial class CShiftSchedulerUC : UserControl
+    {
+        public CShiftSchedulerUC()
+        {
+            InitializeComponent();
+        }
+
+        #region Methods
+
+        /// <summary>
+        /// Fits the shown hours of the day to the loaded shift appointments.
+        /// </summary>
+        public void SetDayStartAndEndTime()
+        {
+            CShiftsSchedulerViewModel vmShifts = DataContext as CShiftsSchedulerViewModel;
+            if (vmShifts == null)
+                return;
+
+            ACSchedulerUtils.SetDayStartAndEndTime(Scheduler, vmShifts.Appointments);
+        }
+
+        #endregion
+
+        #region Events
+
+        /// <summary>
+        /// Paging or switching the view loads the appointments of the new range.
+        /// </summary>
+        private void Scheduler_VisibleRangeChanged(object sender, EventArgs e)
+        {
+            CShiftsSchedulerViewModel vmShifts = DataContext as CShiftsSchedulerViewModel;
+            if (vmShifts == null || Scheduler.VisibleRange == null)
+                return;
+
+            if (vmShifts.DisplayStart.Equals(Scheduler.VisibleRange.Start) && vmShifts.DisplayEnd.Equals(Scheduler.VisibleRange.End))
+                return;
+
+            vmShifts.Refresh(Scheduler.VisibleRange.Start, Scheduler.VisibleRange.End);
+            SetDayStartAndEndTime();
+        }
+
+        /// <summary>
+        /// Exports the shown shift appointments, one column per day, into a folder the user picks
+        /// and reports the exporter's return code.
+        /// </summary>
+        private void ButtonExport_Click(object sender, RoutedEventArgs e)
+        {
+            CShiftsSchedulerViewModel vmShifts = DataContext as CShiftsSchedulerViewModel;
+            if (vmShifts == null)
+                return;
+
+            using (System.Windows.Forms.FolderBrowserDialog dlgFolder = new System.Windows.Forms.FolderBrowserDialog())
+            {
+                if (dlgFolder.ShowDialog() != System.Windows.Forms.DialogResult.OK)
+                    return;
+
+                CShiftSchedulerXlsExporter xlsExporter = new CShiftSchedulerXlsExporter(dlgFolder.SelectedPath);
+                enExcelExportReturnCodes enResult = xlsExporter.Export(vmShifts.GetAppointmentsBySlots());
+
+                bool bSuccess = enResult.Equals(enExcelExportReturnCodes.Success);
+                RadMessageBox.Show(Window.GetWindow(this), xlsExporter.ExportPath + ": " + enResult.ToString(),
+                    bSuccess ? Properties.Resources.Information : Properties.Resources.Error,
+                    MessageBoxButton.OK, bSuccess ? MessageBoxImage.Information : MessageBoxImage.Error);
+            }
+        }
+
+        #endregion
+    }
+}
