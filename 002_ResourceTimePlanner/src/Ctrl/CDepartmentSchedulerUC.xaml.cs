@@ -155,7 +155,7 @@ namespace ResourceTimePlanner.Ctrl
             DateGroupDescription dateGroupDescription = null;
             GroupDescriptionCollection groups = Scheduler.GroupDescriptionsSource as GroupDescriptionCollection;
 
-            foreach (GroupDescription gd in groups)
+            foreach (Telerik.Windows.Controls.GroupDescription gd in groups)
             {
                 if (gd is ResourceGroupDescription)
                 {
@@ -188,7 +188,7 @@ namespace ResourceTimePlanner.Ctrl
             DateGroupDescription dateGroupDescription = null;
             GroupDescriptionCollection groups = Scheduler.GroupDescriptionsSource as GroupDescriptionCollection;
 
-            foreach (GroupDescription gd in groups)
+            foreach (Telerik.Windows.Controls.GroupDescription gd in groups)
             {
                 if (gd is ResourceGroupDescription)
                 {

@@ -21,7 +21,7 @@ namespace ResourceTimePlanner.Model
     /// <summary>
     /// Adds nothing, so the exported document holds no appointments.
     /// </summary>
-    protected override void AddAppointmentsToDocument(Dictionary<TimeSlot, List<CHumanResourceShiftAppointmentViewModel>> diAppointments)
+    protected override void AddAppointmentsToDocument(Dictionary<Telerik.Windows.Controls.ScheduleView.TimeSlot, List<CHumanResourceShiftAppointmentViewModel>> diAppointments)
     {
     }
   }
