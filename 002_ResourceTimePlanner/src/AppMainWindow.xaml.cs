@@ -23,8 +23,6 @@ using ResourceTimePlanner.Ctrl;
 using ResourceTimePlanner.Dlg;
 
 using DlhSoft.Windows.Data;
-using DlhSoft.ProjectData;
-using DlhSoft.GanttChart;
 using DlhSoft.Windows.Controls;
 
 using Telerik.Windows.Controls;

@@ -18,9 +18,7 @@ using ResourceTimePlanner.Model;
 using System.ComponentModel;
 
 using DlhSoft.Windows;
-using DlhSoft.Windows.TimePlanning.Printing;
 using DlhSoft.Windows.Data;
-using DlhSoft.Windows.Input;
 using DlhSoft.Windows.Controls;
 
 using Model = ResourceTimePlanner.Model;

@@ -1,14 +1,4 @@
 #region Using Directives
-using DlhSoft.Adapters.ProjectData.GanttChart.Factories;
-using DlhSoft.Adapters.ProjectData.GanttChart.Readers;
-using DlhSoft.HierarchicalData;
-using DlhSoft.HierarchicalData.CanExecuteChangedDelegates;
-using DlhSoft.ProjectData;
-using DlhSoft.ProjectData.AssignmentBalancing;
-using DlhSoft.ProjectData.GanttChart.Controls;
-using DlhSoft.ProjectData.GanttChart.Controls.Printing;
-using DlhSoft.ProjectData.Management.Controls;
-using DlhSoft.ProjectData.Validation;
 using Itenso.TimePeriod;
 using ResourceTimePlanner.Model;
 using System.ComponentModel;

@@ -1,9 +1,7 @@
 namespace ResourceTimePlanner
 {
     using DlhSoft.Windows.Controls;
-    using DlhSoft.Windows.Controls.Primitives;
     using DlhSoft.Windows.Data;
-    using DlhSoft.Windows.Media;
     using ResourceTimePlanner.Dlg;
     using ResourceTimePlanner.Dlg.PDMApplicationLogin;
     using ResourceTimePlanner.EntityMsg;
@@ -58,7 +56,6 @@ namespace ResourceTimePlanner
     using ResourceTimePlanner.Dlg.Master.MasterMachine;
     using ResourceTimePlanner.Dlg.WebModulePDMDlgs;
     using ResourceTimePlanner.Model.TimeRecord;
-    using DlhSoft.Windows.Controls.Primitives.Charts;
     using System.Windows.Ink;
     using ResourceTimePlanner.Model.Absence;
     using ResourceTimePlanner.FormControl.View;

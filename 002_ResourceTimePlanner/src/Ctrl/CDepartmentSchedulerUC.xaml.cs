@@ -7,7 +7,6 @@ using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.ScheduleView;
 using ResourceTimePlanner.Model;
 using System.ComponentModel;
-using DlhSoft.Controls;
 
 namespace ResourceTimePlanner.Ctrl
 {

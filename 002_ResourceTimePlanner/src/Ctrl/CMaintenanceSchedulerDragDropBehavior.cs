@@ -6,7 +6,6 @@ using ResourceTimePlanner.Utils;
 using System.Collections;
 using System.Linq;
 using ResourceTimePlanner.Model;
-using DlhSoft.ProjectData.GanttChart.CompatibilityUtilities;
 
 namespace ResourceTimePlanner.Ctrl
 {

@@ -1,7 +1,6 @@
 using System.Windows;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.Calendar;
-using DlhSoft.ProjectData.GanttChart.Controls;
 using ResourceTimePlanner.Model;
 
 

@@ -8,7 +8,6 @@ using Telerik.Windows.Controls.ScheduleView;
 using ResourceTimePlanner.Model.SchedulerRules;
 using System.Collections.Generic;
 using ResourceTimePlanner.Properties;
-using DlhSoft.ProjectData;
 using ResourceTimePlanner.Data;
 using Utils;
 using System.Windows.Media.TextFormatting;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using DlhSoft.ProjectData.GanttChart.Controls.Models;
 using Telerik.Windows.Controls;
 using System.Collections.ObjectModel;
 using System.Diagnostics;

@@ -13,12 +13,10 @@ using Utils.WPF;
 using DlhSoft.Windows.Data;
 using ResourceTimePlanner.Model.Interfaces;
 using System.Windows;
-using DlhSoft.Data.Controls;
 using System.Data.Entity;
 using System.Data.Objects;
 using System.Collections;
 using System.Diagnostics;
-using DlhSoft.ProjectData;
 
 namespace ResourceTimePlanner.Model
 {

@@ -11,7 +11,6 @@ using ResourceTimePlanner.Resources;
 using System.Xml.Serialization;
 using Telerik.Windows.Controls.ScheduleView;
 using DlhSoft.Windows.Data;
-using DlhSoft.HierarchicalData.Core;
 using System.Windows.Controls;
 
 namespace ResourceTimePlanner.Model
