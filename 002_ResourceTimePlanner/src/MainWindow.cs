@@ -69,7 +69,6 @@ namespace ResourceTimePlanner
     using Application = System.Windows.Application;
     using BackgroundWorker = System.ComponentModel.BackgroundWorker;
     using ResourceTimePlanner.Dlg.Master.Master34C;
-    using FormFlash;
     using ResourceTimePlanner.Dlg.ACResourceTimePlannerPLC;
     using ResourceTimePlanner.FormControl.Control;
     using System.Diagnostics.Contracts;

@@ -490,7 +490,7 @@ namespace ResourceTimePlanner.Model
                 if (this.MaxFinish != null)
                     if (value > (DateTime)MaxFinish)
                     {
-                        if (this.m_daStartBeforeMod != null && Utils.SystemUtils.IsValidSqlDate((DateTime)this.m_daStartBeforeMod))
+                        if (this.m_daStartBeforeMod != null && global::Utils.SystemUtils.IsValidSqlDate((DateTime)this.m_daStartBeforeMod))
                         {
 							this.m_daStart = (DateTime)this.m_daStartBeforeMod;
                             this.OnPropertyChanged("Start");
@@ -504,7 +504,7 @@ namespace ResourceTimePlanner.Model
                     {
 						// Here the previous start goes through the Start setter, so all of its
 						// limits and successor checks apply to the rollback.
-						if (m_daStartBeforeMod != null && Utils.SystemUtils.IsValidSqlDate((DateTime)this.m_daStartBeforeMod))
+						if (m_daStartBeforeMod != null && global::Utils.SystemUtils.IsValidSqlDate((DateTime)this.m_daStartBeforeMod))
 						{
 							this.Start = (DateTime)this.m_daStartBeforeMod;
 						}
