@@ -61,6 +61,10 @@ namespace Telerik.Windows.Controls
     public class ViewDefinitionBase : DependencyObject
     {
         public Func<object, bool> GroupFilter { get; set; }
+
+        public TimeSpan DayStartTime { get; set; }
+
+        public TimeSpan DayEndTime { get; set; }
     }
 
     public class DayViewDefinition : ViewDefinitionBase

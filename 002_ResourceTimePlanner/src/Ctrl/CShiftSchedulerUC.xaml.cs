@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using ResourceTimePlanner.Model;
@@ -67,8 +68,17 @@ namespace ResourceTimePlanner.Ctrl
                 if (dlgFolder.ShowDialog() != System.Windows.Forms.DialogResult.OK)
                     return;
 
+                // The view model groups by its own TimeSlot (compared by value), the exporter takes
+                // the scheduler's; the day order of the keys is kept.
+                Dictionary<Telerik.Windows.Controls.ScheduleView.TimeSlot, List<CHumanResourceShiftAppointmentViewModel>> diAppointments =
+                    new Dictionary<Telerik.Windows.Controls.ScheduleView.TimeSlot, List<CHumanResourceShiftAppointmentViewModel>>();
+                foreach (KeyValuePair<TimeSlot, List<CHumanResourceShiftAppointmentViewModel>> kvSlot in vmShifts.GetAppointmentsBySlots())
+                {
+                    diAppointments.Add(new Telerik.Windows.Controls.ScheduleView.TimeSlot(kvSlot.Key.Start, kvSlot.Key.End), kvSlot.Value);
+                }
+
                 CShiftSchedulerXlsExporter xlsExporter = new CShiftSchedulerXlsExporter(dlgFolder.SelectedPath);
-                enExcelExportReturnCodes enResult = xlsExporter.Export(vmShifts.GetAppointmentsBySlots());
+                enExcelExportReturnCodes enResult = xlsExporter.Export(diAppointments);
 
                 bool bSuccess = enResult.Equals(enExcelExportReturnCodes.Success);
                 RadMessageBox.Show(Window.GetWindow(this), xlsExporter.ExportPath + ": " + enResult.ToString(),

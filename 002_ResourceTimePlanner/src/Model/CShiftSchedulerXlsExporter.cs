@@ -18,9 +18,9 @@ namespace ResourceTimePlanner.Model
         {
         }
 
-        protected override void AddAppointmentsToDocument(Dictionary<TimeSlot, List<CHumanResourceShiftAppointmentViewModel>> diAppointments)
+        protected override void AddAppointmentsToDocument(Dictionary<Telerik.Windows.Controls.ScheduleView.TimeSlot, List<CHumanResourceShiftAppointmentViewModel>> diAppointments)
         {
-            Dictionary<DepartmentViewModel, Dictionary<TimeSlot, List<CHumanResourceShiftAppointmentViewModel>>> diDepartmentAppointments
+            Dictionary<DepartmentViewModel, Dictionary<Telerik.Windows.Controls.ScheduleView.TimeSlot, List<CHumanResourceShiftAppointmentViewModel>>> diDepartmentAppointments
                 = GetStructuredAppointments(diAppointments);
 
             Microsoft.Office.Interop.Excel.Range departmentStartCell = (Microsoft.Office.Interop.Excel.Range)ExcelWorkSheet.Cells[5, 1];
@@ -45,7 +45,7 @@ namespace ResourceTimePlanner.Model
 
                 departmentStartCell = departmentStartCell.get_Offset(iMaxCells, 0);
 
-                Dictionary<TimeSlot, List<CHumanResourceShiftAppointmentViewModel>> diTimeslots
+                Dictionary<Telerik.Windows.Controls.ScheduleView.TimeSlot, List<CHumanResourceShiftAppointmentViewModel>> diTimeslots
                     = diDepartmentAppointments[d];
 
                 double dTotalMinutesCapacity = 0;
@@ -89,7 +89,7 @@ namespace ResourceTimePlanner.Model
                 int iTableIndex = 1;
                 // Iterates all timeslots, not only this department's, so empty days keep their
                 // column.
-                foreach (TimeSlot t in diAppointments.Keys)
+                foreach (Telerik.Windows.Controls.ScheduleView.TimeSlot t in diAppointments.Keys)
                 {
                     Microsoft.Office.Interop.Excel.Range cellRange = departmentStartCell.get_Offset(0, iTableIndex++);
                     if (diTimeslots.ContainsKey(t))
@@ -184,10 +184,10 @@ namespace ResourceTimePlanner.Model
         /// Groups appointments by department, then by timeslot. A department's block order follows
         /// its first appearance, and grouping uses the view model's equality.
         /// </summary>
-        private Dictionary<DepartmentViewModel, Dictionary<TimeSlot, List<CHumanResourceShiftAppointmentViewModel>>> GetStructuredAppointments(Dictionary<TimeSlot, List<CHumanResourceShiftAppointmentViewModel>> diAppointments)
+        private Dictionary<DepartmentViewModel, Dictionary<Telerik.Windows.Controls.ScheduleView.TimeSlot, List<CHumanResourceShiftAppointmentViewModel>>> GetStructuredAppointments(Dictionary<Telerik.Windows.Controls.ScheduleView.TimeSlot, List<CHumanResourceShiftAppointmentViewModel>> diAppointments)
         {
-            var diDepartmentAppointments = new Dictionary<DepartmentViewModel, Dictionary<TimeSlot, List<CHumanResourceShiftAppointmentViewModel>>>();
-            foreach (TimeSlot t in diAppointments.Keys)
+            var diDepartmentAppointments = new Dictionary<DepartmentViewModel, Dictionary<Telerik.Windows.Controls.ScheduleView.TimeSlot, List<CHumanResourceShiftAppointmentViewModel>>>();
+            foreach (Telerik.Windows.Controls.ScheduleView.TimeSlot t in diAppointments.Keys)
             {
                 List<CHumanResourceShiftAppointmentViewModel> lCallAppVms = diAppointments[t];
                 foreach (CHumanResourceShiftAppointmentViewModel appVm in lCallAppVms)
@@ -212,7 +212,7 @@ namespace ResourceTimePlanner.Model
                         var lTemp = new List<CHumanResourceShiftAppointmentViewModel>();
                         lTemp.Add(appVm);
 
-                        var diTemp = new Dictionary<TimeSlot, List<CHumanResourceShiftAppointmentViewModel>>();
+                        var diTemp = new Dictionary<Telerik.Windows.Controls.ScheduleView.TimeSlot, List<CHumanResourceShiftAppointmentViewModel>>();
                         diTemp.Add(t, lTemp);
 
                         diDepartmentAppointments.Add(appVm.Department, diTemp);

@@ -43,7 +43,7 @@ namespace ResourceTimePlanner.Model
         /// <summary>
         /// Every failure after initialisation closes Excel and is reported as InitializationError.
         /// </summary>
-        public enExcelExportReturnCodes Export(Dictionary<TimeSlot, List<CHumanResourceShiftAppointmentViewModel>> diAppointments)
+        public enExcelExportReturnCodes Export(Dictionary<Telerik.Windows.Controls.ScheduleView.TimeSlot, List<CHumanResourceShiftAppointmentViewModel>> diAppointments)
         {
             if (InitExcelDocument().Equals(enExcelExportReturnCodes.InitializationError))
             {
@@ -70,13 +70,13 @@ namespace ResourceTimePlanner.Model
             }
         }
 
-        protected abstract void AddAppointmentsToDocument(Dictionary<TimeSlot, List<CHumanResourceShiftAppointmentViewModel>> diAppointments);
+        protected abstract void AddAppointmentsToDocument(Dictionary<Telerik.Windows.Controls.ScheduleView.TimeSlot, List<CHumanResourceShiftAppointmentViewModel>> diAppointments);
 
         /// <summary>
         /// Writes the labels in column A and one column per timeslot in dictionary key order.
         /// Subclasses must use the same key order so their columns line up.
         /// </summary>
-        protected void AddHeaderToDocument(Dictionary<TimeSlot, List<CHumanResourceShiftAppointmentViewModel>> diAppointments)
+        protected void AddHeaderToDocument(Dictionary<Telerik.Windows.Controls.ScheduleView.TimeSlot, List<CHumanResourceShiftAppointmentViewModel>> diAppointments)
         {
             Microsoft.Office.Interop.Excel.Range firstHeaderCell = ExcelApplication.ActiveCell;
 
@@ -87,7 +87,7 @@ namespace ResourceTimePlanner.Model
             firstHeaderCell.get_Offset(1, 0).Value2 = "Datum";
             for (int i = 0; i < diAppointments.Keys.Count; i++)
             {
-                TimeSlot t = diAppointments.Keys.ElementAt(i);
+                Telerik.Windows.Controls.ScheduleView.TimeSlot t = diAppointments.Keys.ElementAt(i);
 
                 firstHeaderCell.get_Offset(0, i + 1).Value2 = t.Start.ToString("dddd");
                 firstHeaderCell.get_Offset(1, i + 1).Value2 = t.Start.ToShortDateString();
