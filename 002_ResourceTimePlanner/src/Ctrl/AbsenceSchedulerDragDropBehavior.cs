@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using ResourceTimePlanner.Model;
-using ResourceTimePlanner.Resources;
+using ResourceTimePlanner.Properties;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.ScheduleView;
 

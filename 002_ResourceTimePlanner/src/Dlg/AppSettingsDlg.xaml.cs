@@ -864,6 +864,7 @@ namespace ResourceTimePlanner.Dlg
                     {
                         bSettingsChanged = true;
                         App.s_ApplicationLanguage = strLang;
+                        ResourceTimePlanner.Properties.Settings.Default.UICulture = strLang;
                         // The restart question is asked at most once. If the theme change already
                         // got a Yes, the language change rides along with that restart.
                         if (!bRestart)

@@ -146,7 +146,7 @@ namespace ResourceTimePlanner.Dlg
             bool bAdded = this.AddShift();
             if (!bAdded)
             {
-                RadWrapper.RadMessageBox.Show(this, Resources.ShiftAddError, Resources.Error, MessageBoxButton.OK,
+                RadWrapper.RadMessageBox.Show(this, Properties.Resources.ShiftAddError, Properties.Resources.Error, MessageBoxButton.OK,
                                      MessageBoxImage.Exclamation);
                 return;
             }
@@ -300,7 +300,7 @@ namespace ResourceTimePlanner.Dlg
         {
             if (String.IsNullOrEmpty(this.TextBoxShiftName.Text))
             {
-                RadWrapper.RadMessageBox.Show(this, Resources.ShiftAddNoName, Resources.Error, MessageBoxButton.OK,
+                RadWrapper.RadMessageBox.Show(this, Properties.Resources.ShiftAddNoName, Properties.Resources.Error, MessageBoxButton.OK,
                                      MessageBoxImage.Exclamation);
                 this.TextBoxShiftName.Focus();
                 return false;
@@ -310,7 +310,7 @@ namespace ResourceTimePlanner.Dlg
             // Black is treated as "no colour chosen", so a shift can never be created with black.
             if (this.CPShiftColor.SelectedColor == Colors.Black)
             {
-                RadWrapper.RadMessageBox.Show(this, Resources.ShiftAddNoColor, Resources.Error, MessageBoxButton.OK,
+                RadWrapper.RadMessageBox.Show(this, Properties.Resources.ShiftAddNoColor, Properties.Resources.Error, MessageBoxButton.OK,
                                      MessageBoxImage.Exclamation);
                 this.CPShiftColor.Focus();
                 return false;
@@ -341,7 +341,7 @@ namespace ResourceTimePlanner.Dlg
             // Wenn nein Meldung ausgeben und zurück zur Eingabe
             if (!bDayIsSelected)
             {
-                RadWrapper.RadMessageBox.Show(this, Resources.ShiftAddNoDaySelected, Resources.Error, MessageBoxButton.OK,
+                RadWrapper.RadMessageBox.Show(this, Properties.Resources.ShiftAddNoDaySelected, Properties.Resources.Error, MessageBoxButton.OK,
                                      MessageBoxImage.Exclamation);
                 return false;
             }
@@ -422,7 +422,7 @@ namespace ResourceTimePlanner.Dlg
                     bAdded = this.AddScopeToDatabase(iScopeStart, iScopeEnd, day);
                     if (!bAdded)
                     {
-                        RadWrapper.RadMessageBox.Show(this, Resources.ShiftAddScopeError, Resources.Error, MessageBoxButton.OK,
+                        RadWrapper.RadMessageBox.Show(this, Properties.Resources.ShiftAddScopeError, Properties.Resources.Error, MessageBoxButton.OK,
                                              MessageBoxImage.Exclamation);
                     }
                     else
@@ -439,7 +439,7 @@ namespace ResourceTimePlanner.Dlg
 
                     if (iScopeStart < iOldEnd)
                     {
-                        RadWrapper.RadMessageBox.Show(this, Resources.ShiftAddScopeScopeOverlap, Resources.Error, MessageBoxButton.OK,
+                        RadWrapper.RadMessageBox.Show(this, Properties.Resources.ShiftAddScopeScopeOverlap, Properties.Resources.Error, MessageBoxButton.OK,
                                              MessageBoxImage.Exclamation);
                         return;
                     }
@@ -449,7 +449,7 @@ namespace ResourceTimePlanner.Dlg
                         bAdded = this.AddScopeToDatabase(iScopeStart, iScopeEnd, day);
                         if (!bAdded)
                         {
-                            RadWrapper.RadMessageBox.Show(this, Resources.ShiftAddScopeError, Resources.Error, MessageBoxButton.OK,
+                            RadWrapper.RadMessageBox.Show(this, Properties.Resources.ShiftAddScopeError, Properties.Resources.Error, MessageBoxButton.OK,
                                                  MessageBoxImage.Exclamation);
                         }
                         else
@@ -558,7 +558,7 @@ namespace ResourceTimePlanner.Dlg
         {
             if (this.ShiftStartTime.SelectedTime == null)
             {
-                RadWrapper.RadMessageBox.Show(this, Resources.ShiftAddScopeNoStart, Resources.Error, MessageBoxButton.OK,
+                RadWrapper.RadMessageBox.Show(this, Properties.Resources.ShiftAddScopeNoStart, Properties.Resources.Error, MessageBoxButton.OK,
                                      MessageBoxImage.Exclamation);
                 this.ShiftStartTime.Focus();
                 return false;
@@ -566,7 +566,7 @@ namespace ResourceTimePlanner.Dlg
 
             if (this.ShiftEndTime.SelectedTime == null)
             {
-                RadWrapper.RadMessageBox.Show(this, Resources.ShiftAddScopeNoEnd, Resources.Error, MessageBoxButton.OK,
+                RadWrapper.RadMessageBox.Show(this, Properties.Resources.ShiftAddScopeNoEnd, Properties.Resources.Error, MessageBoxButton.OK,
                                      MessageBoxImage.Exclamation);
                 this.ShiftEndTime.Focus();
                 return false;
@@ -574,7 +574,7 @@ namespace ResourceTimePlanner.Dlg
 
             if (this.ShiftStartTime.SelectedTime.Value.TotalMinutes > ShiftEndTime.SelectedTime.Value.TotalMinutes)
             {
-                RadWrapper.RadMessageBox.Show(this, Resources.ShiftAddScopeEndBeforeStart, Resources.Error, MessageBoxButton.OK,
+                RadWrapper.RadMessageBox.Show(this, Properties.Resources.ShiftAddScopeEndBeforeStart, Properties.Resources.Error, MessageBoxButton.OK,
                                      MessageBoxImage.Exclamation);
                 this.ShiftEndTime.Focus();
                 return false;
@@ -582,7 +582,7 @@ namespace ResourceTimePlanner.Dlg
 
             if (this.lvShiftDays.SelectedItem == null)
             {
-                RadWrapper.RadMessageBox.Show(this, Resources.ShiftAddScopeNoDaySelected, Resources.Error, MessageBoxButton.OK,
+                RadWrapper.RadMessageBox.Show(this, Properties.Resources.ShiftAddScopeNoDaySelected, Properties.Resources.Error, MessageBoxButton.OK,
                                      MessageBoxImage.Exclamation);
                 this.lvShiftDays.Focus();
                 return false;
@@ -601,8 +601,8 @@ namespace ResourceTimePlanner.Dlg
             if (this.lvShifts.SelectedItem == null)
                 return;
 
-            MessageBoxResult result = RadWrapper.RadMessageBox.Show(this, Resources.ShiftDeleteQuestion,
-                                     Resources.Question, MessageBoxButton.YesNo, MessageBoxImage.Question);
+            MessageBoxResult result = RadWrapper.RadMessageBox.Show(this, Properties.Resources.ShiftDeleteQuestion,
+                                     Properties.Resources.Question, MessageBoxButton.YesNo, MessageBoxImage.Question);
             // Check the user answer
             if (result == MessageBoxResult.No)
                 return;
@@ -611,7 +611,7 @@ namespace ResourceTimePlanner.Dlg
             // Wenn ein Fehler beim Löschen auftritt, wird dieser gemeldet
             if (!bDeleted)
             {
-                RadWrapper.RadMessageBox.Show(this, Resources.ShiftDeleteError, Resources.Error, MessageBoxButton.OK,
+                RadWrapper.RadMessageBox.Show(this, Properties.Resources.ShiftDeleteError, Properties.Resources.Error, MessageBoxButton.OK,
                                          MessageBoxImage.Exclamation);
             }
         }
@@ -738,8 +738,8 @@ namespace ResourceTimePlanner.Dlg
             if (this.lvShifts.SelectedItem == null)
                 return;
 
-            MessageBoxResult result = RadWrapper.RadMessageBox.Show(this, Resources.ShiftActivsateQuestion,
-                                      Resources.Question, MessageBoxButton.YesNo, MessageBoxImage.Question);
+            MessageBoxResult result = RadWrapper.RadMessageBox.Show(this, Properties.Resources.ShiftActivsateQuestion,
+                                      Properties.Resources.Question, MessageBoxButton.YesNo, MessageBoxImage.Question);
 
             // Check the user answer
             if (result == MessageBoxResult.No)
@@ -750,7 +750,7 @@ namespace ResourceTimePlanner.Dlg
             // Prüfe ob alle Einstellungen am Shift abgeschlossen sind
             if (!this.IsShiftConfigured(shift))
             {
-                RadWrapper.RadMessageBox.Show(this, Resources.ShiftActivateNotConfigured, Resources.Information, MessageBoxButton.OK, MessageBoxImage.Exclamation);
+                RadWrapper.RadMessageBox.Show(this, Properties.Resources.ShiftActivateNotConfigured, Properties.Resources.Information, MessageBoxButton.OK, MessageBoxImage.Exclamation);
                 return;
             }
 
@@ -758,7 +758,7 @@ namespace ResourceTimePlanner.Dlg
 
             if (!bActivated)
             {
-                RadWrapper.RadMessageBox.Show(this, Resources.ShiftActivateError, Resources.Error, MessageBoxButton.OK,
+                RadWrapper.RadMessageBox.Show(this, Properties.Resources.ShiftActivateError, Properties.Resources.Error, MessageBoxButton.OK,
                                          MessageBoxImage.Exclamation);
             }
         }
@@ -773,8 +773,8 @@ namespace ResourceTimePlanner.Dlg
                 return;
 
             // Frage ob gelöscht werden soll
-            MessageBoxResult result = RadWrapper.RadMessageBox.Show(this, Resources.ShiftScopeDelete,
-                                      Resources.Question, MessageBoxButton.YesNo, MessageBoxImage.Question);
+            MessageBoxResult result = RadWrapper.RadMessageBox.Show(this, Properties.Resources.ShiftScopeDelete,
+                                      Properties.Resources.Question, MessageBoxButton.YesNo, MessageBoxImage.Question);
 
             // Check the user answer
             if (result == MessageBoxResult.No)
@@ -788,7 +788,7 @@ namespace ResourceTimePlanner.Dlg
             // Meldung bei Fehler
             if (!bDeleted)
             {
-                RadWrapper.RadMessageBox.Show(this, Resources.ShiftScopeDeleteError, Resources.Error, MessageBoxButton.OK,
+                RadWrapper.RadMessageBox.Show(this, Properties.Resources.ShiftScopeDeleteError, Properties.Resources.Error, MessageBoxButton.OK,
                                          MessageBoxImage.Exclamation);
                 return;
             }
@@ -861,8 +861,8 @@ namespace ResourceTimePlanner.Dlg
             if (this.lvShiftDays.SelectedItem == null)
                 return;
 
-            MessageBoxResult result = RadWrapper.RadMessageBox.Show(this, Resources.ShiftApplyAllScopes,
-                                      Resources.Question, MessageBoxButton.YesNo, MessageBoxImage.Question);
+            MessageBoxResult result = RadWrapper.RadMessageBox.Show(this, Properties.Resources.ShiftApplyAllScopes,
+                                      Properties.Resources.Question, MessageBoxButton.YesNo, MessageBoxImage.Question);
             // Check the user answer
             if (result == MessageBoxResult.No)
                 return;
@@ -873,7 +873,7 @@ namespace ResourceTimePlanner.Dlg
             bool bCopied = this.ApplyScopesToEmptyDays(day);
             if (!bCopied)
             {
-                RadWrapper.RadMessageBox.Show(this, Resources.ShiftApplyError, Resources.Error, MessageBoxButton.OK,
+                RadWrapper.RadMessageBox.Show(this, Properties.Resources.ShiftApplyError, Properties.Resources.Error, MessageBoxButton.OK,
                                          MessageBoxImage.Exclamation);
             }
         }
@@ -939,8 +939,8 @@ namespace ResourceTimePlanner.Dlg
             if (this.lvShifts.SelectedItem == null)
                 return;
 
-            MessageBoxResult result = RadWrapper.RadMessageBox.Show(this, Resources.ShiftHideQuestion,
-                                     Resources.Question, MessageBoxButton.YesNo, MessageBoxImage.Question);
+            MessageBoxResult result = RadWrapper.RadMessageBox.Show(this, Properties.Resources.ShiftHideQuestion,
+                                     Properties.Resources.Question, MessageBoxButton.YesNo, MessageBoxImage.Question);
             // Check the user answer
             if (result == MessageBoxResult.No)
                 return;
@@ -948,7 +948,7 @@ namespace ResourceTimePlanner.Dlg
             bool bDeleted = DeleteSelectedShift(false);
             if (!bDeleted)
             {
-                RadWrapper.RadMessageBox.Show(this, Resources.ShiftHideError, Resources.Error, MessageBoxButton.OK,
+                RadWrapper.RadMessageBox.Show(this, Properties.Resources.ShiftHideError, Properties.Resources.Error, MessageBoxButton.OK,
                                          MessageBoxImage.Exclamation);
             }
         }
@@ -992,11 +992,11 @@ namespace ResourceTimePlanner.Dlg
             if (e.EditAction.Equals(Telerik.Windows.Controls.GridView.GridViewEditAction.Cancel))
                 return;
 
-            string sQuestion = Resources.ShiftRenameQuestion;
+            string sQuestion = Properties.Resources.ShiftRenameQuestion;
             // Resources.ShiftRenameQuestion takes the old name as {0} and the new name as {1}.
             sQuestion = String.Format(sQuestion, e.OldData.ToString(), e.NewData.ToString());
 
-            MessageBoxResult result = RadWrapper.RadMessageBox.Show(this, sQuestion, Resources.Question,
+            MessageBoxResult result = RadWrapper.RadMessageBox.Show(this, sQuestion, Properties.Resources.Question,
                                       MessageBoxButton.YesNo, MessageBoxImage.Question);
 
             // Check the user answer

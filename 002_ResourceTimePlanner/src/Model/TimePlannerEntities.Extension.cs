@@ -7,7 +7,7 @@ using Itenso.TimePeriod;
 using ResourceTimePlanner.Utilities;
 using ResourceTimePlanner.Model;
 using ResourceTimePlanner.ViewModel;
-using ResourceTimePlanner.Resources;
+using ResourceTimePlanner.Properties;
 using System.Xml.Serialization;
 using Telerik.Windows.Controls.ScheduleView;
 using DlhSoft.Windows.Data;

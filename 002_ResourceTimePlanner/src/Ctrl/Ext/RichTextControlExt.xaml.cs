@@ -38,7 +38,7 @@ namespace ResourceTimePlanner.Ctrl.Ext
             
             if (e.NewValue != null && !string.IsNullOrEmpty(e.NewValue.ToString()))
             {
-                if (e.NewValue.ToString().IndexOf(Resources.RTFResourceIdent, 0) != 0)
+                if (e.NewValue.ToString().IndexOf(Properties.Resources.RTFResourceIdent, 0) != 0)
                     return;
                 document = control.m_fmpFormatProvider.Import(e.NewValue as string);
                 control.Dispatcher.BeginInvoke(new Action(() =>
