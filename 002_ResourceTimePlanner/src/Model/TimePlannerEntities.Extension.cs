@@ -1,18 +1,9 @@
 using System;
-using System.Windows;
 using System.Data.Objects.DataClasses;
 using System.Data.EntityClient;
 using System.ComponentModel;
-using Itenso.TimePeriod;
-using ResourceTimePlanner.Utilities;
 using ResourceTimePlanner.Model;
-using ResourceTimePlanner.ViewModel;
-using ResourceTimePlanner.Resources;
 using System.Xml.Serialization;
-using Telerik.Windows.Controls.ScheduleView;
-using DlhSoft.Windows.Data;
-using DlhSoft.HierarchicalData.Core;
-using System.Windows.Controls;
 
 namespace ResourceTimePlanner.Model
 {

@@ -1,0 +1,75 @@
+using System;
+using System.Data.Objects;
+using System.Data.Objects.DataClasses;
+using System.Linq;
+using System.Reflection;
+using System.Text.RegularExpressions;
+using ResourceTimePlanner.Model;
+using Xunit;
+
+namespace ResourceTimePlanner.Tests
+{
+    public class EntityModelTests
+    {
+        // The metadata names of App.config's connection string; no server is reached.
+        private const string CON_STRING = "metadata=res://*/Model.ProjectData.csdl|res://*/Model.ProjectData.ssdl|res://*/Model.ProjectData.msl;"
+            + "provider=System.Data.SqlClient;provider connection string=\"Data Source=localhost;Initial Catalog=RTP;Integrated Security=True\"";
+
+        public EntityModelTests()
+        {
+            CMonoEfResources.Register();
+        }
+
+        private static string KeyOf(Type typeEntity)
+        {
+            return typeEntity.GetProperties().Single(p => p.GetCustomAttributes<EdmScalarPropertyAttribute>().Any(a => a.EntityKeyProperty)).Name;
+        }
+
+        [Fact]
+        public void ModelLoadsAndCreatesEveryTableWithItsKeyAndForeignKeys()
+        {
+            using (NorlaRixResourceTimePlannerEntities db = new NorlaRixResourceTimePlannerEntities(CON_STRING))
+            {
+                string strScript = db.CreateDatabaseScript();
+                Assembly asmModel = typeof(NorlaRixResourceTimePlannerEntities).Assembly;
+
+                PropertyInfo[] arrSets = typeof(NorlaRixResourceTimePlannerEntities).GetProperties()
+                    .Where(p => p.PropertyType.IsGenericType && p.PropertyType.GetGenericTypeDefinition() == typeof(ObjectSet<>)).ToArray();
+                Assert.Equal(asmModel.GetTypes().Count(t => t.IsDefined(typeof(EdmEntityTypeAttribute), false)), arrSets.Length);
+                foreach (PropertyInfo propSet in arrSets)
+                {
+                    Type typeEntity = propSet.PropertyType.GetGenericArguments()[0];
+                    Assert.Matches(@"create table \[dbo\]\.\[" + typeEntity.Name + @"\] \([^;]*primary key \(\[" + KeyOf(typeEntity) + @"\]\)\s*\);", strScript);
+                    // the class, its conceptual type and its table agree
+                    Assert.Matches(@"FROM\s+\[dbo\]\.\[" + typeEntity.Name + @"\]", ((ObjectQuery)propSet.GetValue(db)).ToTraceString());
+                }
+
+                EdmRelationshipAttribute[] arrRelations = asmModel.GetCustomAttributes<EdmRelationshipAttribute>().ToArray();
+                Assert.Equal(45, arrRelations.Length);
+                foreach (EdmRelationshipAttribute rel in arrRelations)
+                {
+                    Assert.Matches(@"alter table \[dbo\]\.\[" + rel.Role2Type.Name + @"\] add constraint \[" + rel.RelationshipName
+                        + @"\] foreign key \(\[\w+\]\) references \[dbo\]\.\[" + rel.Role1Type.Name + @"\]\(\[" + KeyOf(rel.Role1Type) + @"\]\);", strScript);
+                }
+            }
+        }
+
+        [Fact]
+        public void TasksOfAProjectAreQueriedThroughItsSections()
+        {
+            using (NorlaRixResourceTimePlannerEntities db = new NorlaRixResourceTimePlannerEntities(CON_STRING))
+            {
+                long lProjectId = 7;
+                IQueryable<tbl_Task> query = from p in db.tbl_Project
+                                             where p.P_ID == lProjectId
+                                             from s in p.tbl_Sections
+                                             from t in s.tbl_Task
+                                             select t;
+                string strSql = ((ObjectQuery<tbl_Task>)query).ToTraceString();
+
+                Assert.Matches(@"JOIN \[dbo\]\.\[tbl_Task\] AS \[(\w+)\] ON \[\w+\]\.\[S_ID\] = \[\1\]\.\[T_FK_S_ID\]", strSql);
+                Assert.Matches(@"\[S_FK_P_ID\] = @p__linq__0", strSql);
+            }
+        }
+    }
+}
