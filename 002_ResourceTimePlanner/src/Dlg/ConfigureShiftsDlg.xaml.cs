@@ -993,7 +993,7 @@ namespace ResourceTimePlanner.Dlg
                 return;
 
             string sQuestion = Properties.Resources.ShiftRenameQuestion;
-            // Properties.Resources.ShiftRenameQuestion takes the old name as {0} and the new name as {1}.
+            // Resources.ShiftRenameQuestion takes the old name as {0} and the new name as {1}.
             sQuestion = String.Format(sQuestion, e.OldData.ToString(), e.NewData.ToString());
 
             MessageBoxResult result = RadWrapper.RadMessageBox.Show(this, sQuestion, Properties.Resources.Question,
