@@ -7,7 +7,6 @@ using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.ScheduleView;
 using ResourceTimePlanner.Model;
 using System.ComponentModel;
-using DlhSoft.Controls;
 
 namespace ResourceTimePlanner.Ctrl
 {
@@ -155,7 +154,7 @@ namespace ResourceTimePlanner.Ctrl
             DateGroupDescription dateGroupDescription = null;
             GroupDescriptionCollection groups = Scheduler.GroupDescriptionsSource as GroupDescriptionCollection;
 
-            foreach (GroupDescription gd in groups)
+            foreach (Telerik.Windows.Controls.GroupDescription gd in groups)
             {
                 if (gd is ResourceGroupDescription)
                 {
@@ -188,7 +187,7 @@ namespace ResourceTimePlanner.Ctrl
             DateGroupDescription dateGroupDescription = null;
             GroupDescriptionCollection groups = Scheduler.GroupDescriptionsSource as GroupDescriptionCollection;
 
-            foreach (GroupDescription gd in groups)
+            foreach (Telerik.Windows.Controls.GroupDescription gd in groups)
             {
                 if (gd is ResourceGroupDescription)
                 {
