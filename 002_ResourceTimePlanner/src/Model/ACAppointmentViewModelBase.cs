@@ -1,7 +1,9 @@
 using System;
+using System.ComponentModel;
+using System.Linq;
 using Itenso.TimePeriod;
+using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.ScheduleView;
-using Utils.WPF;
 
 namespace ResourceTimePlanner.Model
 {
@@ -9,48 +11,15 @@ namespace ResourceTimePlanner.Model
     /// A scheduler appointment that is also a time period, so the calendars keep it in their period
     /// collections and check it for overlaps like any other period.
     /// </summary>
-    public abstract class ACAppointmentViewModelBase : CViewModelBase, IAppointment, ITimePeriod
+    public abstract class ACAppointmentViewModelBase : Appointment, ITimePeriod, INotifyPropertyChanged
     {
         #region Members
 
-        private DateTime m_daStart;
-        private DateTime m_daEnd;
-        private string m_strSubject;
         private bool m_bIsEditable = true;
 
         #endregion
 
         #region Properties
-
-        public DateTime Start
-        {
-            get { return m_daStart; }
-            set
-            {
-                m_daStart = value;
-                OnPropertyChanged("Start");
-            }
-        }
-
-        public DateTime End
-        {
-            get { return m_daEnd; }
-            set
-            {
-                m_daEnd = value;
-                OnPropertyChanged("End");
-            }
-        }
-
-        public string Subject
-        {
-            get { return m_strSubject; }
-            set
-            {
-                m_strSubject = value;
-                OnPropertyChanged("Subject");
-            }
-        }
 
         /// <summary>
         /// False for appointments that lie in the past or belong to a read-only scheduler.
@@ -88,18 +57,40 @@ namespace ResourceTimePlanner.Model
 
         #region Constructors
 
-        protected ACAppointmentViewModelBase(DateTime daStart, DateTime daEnd, string strSubject)
+        /// <summary>
+        /// The resources are those the scheduler groups the appointment by.
+        /// </summary>
+        protected ACAppointmentViewModelBase(DateTime daStart, DateTime daEnd, string strSubject, params IResource[] resources)
         {
-            m_daStart = daStart;
-            m_daEnd = daEnd;
-            m_strSubject = strSubject;
+            Start = daStart;
+            End = daEnd;
+            Subject = strSubject;
+            foreach (IResource resource in resources.Where(r => r != null))
+            {
+                Resources.Add(resource);
+            }
         }
 
         protected ACAppointmentViewModelBase(ACAppointmentViewModelBase copy)
-            : this(copy.Start, copy.End, copy.Subject)
+            : this(copy.Start, copy.End, copy.Subject, copy.Resources.ToArray())
         {
             m_bIsEditable = copy.IsEditable;
             IsCreatedFromDrag = copy.IsCreatedFromDrag;
+        }
+
+        #endregion
+
+        #region INotifyPropertyChanged
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        protected void OnPropertyChanged(string strPropertyName)
+        {
+            PropertyChangedEventHandler handler = PropertyChanged;
+            if (handler != null)
+            {
+                handler(this, new PropertyChangedEventArgs(strPropertyName));
+            }
         }
 
         #endregion

@@ -12,14 +12,14 @@ namespace ResourceTimePlanner.Model
 
         public HumanResourceViewModel HumanResource { get; private set; }
 
-        public ShiftViewModel Shift { get; set; }
+        public ShiftViewModel Shift { get; private set; }
 
         #endregion
 
         #region Constructors
 
         protected ACHumanResourceAppointmentViewModelBase(HumanResourceViewModel humanResource, ShiftViewModel shift, DateTime daStart, DateTime daEnd)
-            : base(daStart, daEnd, humanResource.Name)
+            : base(daStart, daEnd, humanResource.Name, humanResource, shift)
         {
             HumanResource = humanResource;
             Shift = shift;

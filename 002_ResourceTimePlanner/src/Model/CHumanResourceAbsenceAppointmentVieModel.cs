@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics;
 using System.Linq;
-using ResourceTimePlanner.Properties;
 
 namespace ResourceTimePlanner.Model
 {
@@ -94,7 +93,8 @@ namespace ResourceTimePlanner.Model
         /// </summary>
         public static string[] GetApplicationAppointmentColors()
         {
-            string[] arrColors = { Resources.DefaultHolidayAppointmentsColor, Resources.DefaultTraningAppointmentColor, Resources.DefaultIllnessAppointmentColor };
+            string[] arrColors = { Properties.Resources.DefaultHolidayAppointmentsColor, Properties.Resources.DefaultTraningAppointmentColor,
+                Properties.Resources.DefaultIllnessAppointmentColor };
             try
             {
                 tbl_AppSettings appSettings = App.DBEntities.tbl_AppSettings.FirstOrDefault();

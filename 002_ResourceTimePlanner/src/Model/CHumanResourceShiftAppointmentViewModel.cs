@@ -10,22 +10,13 @@ namespace ResourceTimePlanner.Model
     {
         #region Members
 
-        private DepartmentViewModel m_Department;
         private bool m_bIsVisible = true;
 
         #endregion
 
         #region Properties
 
-        public DepartmentViewModel Department
-        {
-            get { return m_Department; }
-            set
-            {
-                m_Department = value;
-                OnPropertyChanged("Department");
-            }
-        }
+        public DepartmentViewModel Department { get; private set; }
 
         public enPresenceAppointmentTypes PresenceType { get; set; }
 
@@ -66,7 +57,8 @@ namespace ResourceTimePlanner.Model
                   dbShiftAssignment.SHA_Start, dbShiftAssignment.SHA_End)
         {
             ShiftAssignment = new ShiftAssignmentViewModel(dbShiftAssignment);
-            m_Department = new DepartmentViewModel(dbShiftAssignment.tbl_Departments);
+            Department = new DepartmentViewModel(dbShiftAssignment.tbl_Departments);
+            Resources.Add(Department);
             PresenceType = enPresenceAppointmentTypes.Regular;
             AssociatedTasks = new ObservableCollection<BookedTaskPeriod>();
         }
@@ -75,7 +67,8 @@ namespace ResourceTimePlanner.Model
             : base(new HumanResourceViewModel(dbOvertime.tbl_HumanResources), null, dbOvertime.OT_Start, dbOvertime.OT_End)
         {
             OvertimeEntity = dbOvertime;
-            m_Department = new DepartmentViewModel(dbOvertime.tbl_Departments);
+            Department = new DepartmentViewModel(dbOvertime.tbl_Departments);
+            Resources.Add(Department);
             PresenceType = enPresenceAppointmentTypes.Overtime;
             AssociatedTasks = new ObservableCollection<BookedTaskPeriod>();
         }
@@ -85,7 +78,7 @@ namespace ResourceTimePlanner.Model
         {
             ShiftAssignment = copy.ShiftAssignment;
             OvertimeEntity = copy.OvertimeEntity;
-            m_Department = copy.Department;
+            Department = copy.Department;
             PresenceType = copy.PresenceType;
             m_bIsVisible = copy.IsVisible;
             AssociatedTasks = new ObservableCollection<BookedTaskPeriod>(copy.AssociatedTasks);

@@ -50,7 +50,7 @@ namespace ResourceTimePlanner.Model
         }
 
         private CMachineMaintenanceAppointmentViewModel(MachineResourceViewModel machine, DateTime daStart, DateTime daEnd)
-            : base(daStart, daEnd, machine.Name)
+            : base(daStart, daEnd, machine.Name, machine)
         {
             Machine = machine;
             AssociatedTasks = new ObservableCollection<BookedTaskPeriod>();

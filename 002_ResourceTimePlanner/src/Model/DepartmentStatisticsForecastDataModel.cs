@@ -60,7 +60,7 @@ namespace ResourceTimePlanner.Model
             ObservableCollection<DepartmentStatisticsForecastDataModel> liResult = new ObservableCollection<DepartmentStatisticsForecastDataModel>();
             try
             {
-                CDepartmenCalendarCollection calendars = new CDepartmenCalendarCollection(daStart, daEnd, displayState, false, true);
+                CDepartmenCalendarCollection calendars = new CDepartmenCalendarCollection(daStart, daEnd, displayState, false, false);
                 List<int> liStates = TaskViewModel.GetTaskStatesToShow(displayState);
                 List<tbl_Task> liTasks = App.DBEntities.tbl_Task.Where(t => t.T_Start <= daEnd
                     && (t.T_CalculatedEnd != null ? t.T_CalculatedEnd.Value >= daStart : t.T_End >= daStart)
