@@ -383,8 +383,8 @@ namespace ResourceTimePlanner
                 {
                     System.Diagnostics.Trace.TraceError(x.ToString());
                 }
-                // Main ignores this result, so the application starts even without a valid
-                // licence; callers must read s_bAppInvalidLicense.
+                // Main ignores this result; the main window checks the licence again when it
+                // loads (EnsureValidLicense) and closes without a valid one.
                 return false;
             }
             s_bAppInvalidLicense = true;
@@ -416,8 +416,8 @@ namespace ResourceTimePlanner
 
                 app.InitializeComponent();
                 App.MainWindowRef = new ResourceTimePlanner.MainWindow();
-                // Assigned before Run, so App.MainWindow is set even before StartupUri is
-                // processed.
+                // The one main window of the program: App.xaml has no StartupUri, Run shows this
+                // window, and closing it ends the program.
                 app.MainWindow = ResourceTimePlanner.App.MainWindowRef;
                 if (args.Count() > 0)
                     app.StartupLoadingFile = args[0];
@@ -427,7 +427,7 @@ namespace ResourceTimePlanner
 
                 ResourceTimePlanner.App.ValidateLicense();
 
-                app.Run();
+                app.Run(App.MainWindowRef);
             }
             catch (Exception x)
             {

@@ -432,6 +432,43 @@ namespace ResourceTimePlanner
 
         }
 
+        /// <summary>
+        /// Closing the main window ends the program.
+        /// </summary>
+        private void MenuItemAppClose_Click(object sender, RoutedEventArgs e)
+        {
+            this.Close();
+        }
+
+        /// <summary>
+        /// Logs the current user out (user log entry, no login held any more) and ends the program.
+        /// </summary>
+        private void MenuItemAppCloseNLogout_Click(object sender, RoutedEventArgs e)
+        {
+            if (CurrentUserLogin != null)
+            {
+                Logging.CUserActionDbLogger.LogActionStat(enLogTypes.TypeLogout, CurrentUserLogin, CurrentUserLogin.Entity.HR_Name);
+            }
+            IsValidLogin = false;
+            CurrentUserLogin = null;
+
+            this.Close();
+        }
+
+        private void MenuItemHolidays_Click(object sender, RoutedEventArgs e)
+        {
+            try
+            {
+                HolidaysDlg dlg = new HolidaysDlg();
+                dlg.Owner = this;
+                dlg.ShowDialog();
+            }
+            catch (Exception exc)
+            {
+                System.Diagnostics.Trace.TraceError(exc.ToString());
+            }
+        }
+
         #endregion
 
         /// <summary>
@@ -551,6 +588,161 @@ namespace ResourceTimePlanner
             Screen primaryScreen = Screen.PrimaryScreen;
             this.Top = primaryScreen.Bounds.Top;
             this.Left = primaryScreen.Bounds.Left;
+        }
+
+        /// <summary>
+        /// The licence was validated in App.Main, which opened the order link when it failed.
+        /// Without a valid licence the settings dialog opens with only its licence tab enabled,
+        /// where a licence file can be added; unless a valid one was added there, false is
+        /// returned and the window closes. bIsImportSystem tells whether the database holds
+        /// imported projects or employees.
+        /// </summary>
+        protected bool EnsureValidLicense(out bool bIsImportSystem)
+        {
+            bIsImportSystem = false;
+            if (!App.s_AppLicense.IsValidLicense)
+            {
+                try
+                {
+                    AppSettingsDlg dlgSettings = new AppSettingsDlg();
+                    dlgSettings.Owner = this;
+                    dlgSettings.ShowDialog();
+                }
+                catch (Exception exc)
+                {
+                    System.Diagnostics.Trace.TraceError(exc.ToString());
+                }
+
+                if (!App.s_AppLicense.IsValidLicense)
+                    return false;
+            }
+
+            bIsImportSystem = App.IsImportSystem();
+            return true;
+        }
+
+        /// <summary>
+        /// Tests the configured connection. When it fails, the settings dialog opens, where the
+        /// connection can be configured or the database installed (its Cancel ends the program
+        /// while no database is configured); true when a working database was configured there.
+        /// </summary>
+        protected bool EnsureDatabaseConnectivity()
+        {
+            string strErrMsg;
+            bool bDbExists;
+            if (App.TestDbConnection(System.Configuration.ConfigurationManager.ConnectionStrings["NorlaRixResourceTimePlannerEntities"].ConnectionString, out strErrMsg, out bDbExists))
+                return true;
+
+            try
+            {
+                AppSettingsDlg dlgSettings = new AppSettingsDlg();
+                dlgSettings.Owner = this;
+                dlgSettings.ShowDialog();
+                return dlgSettings.IsDbConfigured;
+            }
+            catch (Exception exc)
+            {
+                System.Diagnostics.Trace.TraceError(exc.ToString());
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Shows the login dialog and makes the accepted user the current login. A cancelled dialog
+        /// keeps the user logged in so far and returns false. When a user is switched (not at
+        /// startup), the previous user is logged out in the user log. bIsAdmin tells whether the
+        /// new user may change the settings.
+        /// </summary>
+        public bool GetCurrentLoginInfo(out bool bIsAdmin, bool bIsStartup)
+        {
+            bIsAdmin = false;
+            try
+            {
+                LoginDlg dlgLogin = new LoginDlg();
+                dlgLogin.Owner = this;
+                dlgLogin.ShowDialog();
+
+                if (!dlgLogin.DialogResult.HasValue || !dlgLogin.DialogResult.Value || dlgLogin.LoginUser == null)
+                    return false;
+
+                if (!bIsStartup && CurrentUserLogin != null)
+                {
+                    Logging.CUserActionDbLogger.LogActionStat(enLogTypes.TypeLogout, CurrentUserLogin, CurrentUserLogin.Entity.HR_Name);
+                }
+
+                CurrentUserLogin = dlgLogin.LoginUser;
+                IsValidLogin = true;
+                FireCurrentUserChangedEvents();
+
+                bIsAdmin = CurrentUserLogin.CanChangeSettings;
+                return true;
+            }
+            catch (Exception exc)
+            {
+                System.Diagnostics.Trace.TraceError(exc.ToString());
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// The application theme was set at startup, before the window's controls were built; set
+        /// again now, it reaches every loaded control of the window.
+        /// </summary>
+        protected void ApplyThemeBackground()
+        {
+            App thApp = App.Current as App;
+            if (thApp == null)
+                return;
+
+            thApp.ApplicationTheme = thApp.ApplicationTheme;
+        }
+
+        /// <summary>
+        /// Applies the user's saved settings to the window: the article resources are shown only
+        /// when the settings say so.
+        /// </summary>
+        protected void RestoreAppSettings()
+        {
+            ExpanderArticles.Visibility = Properties.Settings.Default.ShowArticleResources ? Visibility.Visible : Visibility.Collapsed;
+        }
+
+        /// <summary>
+        /// Switches the display state to the selected tab's state; the new permission follows from
+        /// AppDisplayState, and the window is loaded again for the new state.
+        /// </summary>
+        private void tcDisplayState_SelectionChanged(object sender, RadSelectionChangedEventArgs e)
+        {
+            e.Handled = true;
+            RadTabControl tabControl = sender as RadTabControl;
+            if (tabControl == null || !(tabControl.SelectedItem is RadTabItem))
+                return;
+
+            RadTabItem tabItem = (RadTabItem)tabControl.SelectedItem;
+            enDisplayStates enState = enDisplayStates.Proposal;
+            if (tabItem.Name.Equals("tiDisplayStateContract"))
+                enState = enDisplayStates.Contract;
+            else if (tabItem.Name.Equals("tiDisplayStatePlanning"))
+                enState = enDisplayStates.Planning;
+
+            if (AppDisplayState.Equals(enState))
+                return;
+
+            AppDisplayState = enState;
+            RefreshWindow(false);
+        }
+
+        /// <summary>
+        /// Tells the bindings on the current user, its rights and the window's permission that the
+        /// user's data changed.
+        /// </summary>
+        public void FireCurrentUserChangedEvents()
+        {
+            if (CurrentUserLogin == null)
+                return;
+
+            CurrentUserLogin.FirePermissionChangedEvents();
+            CurrentUserPermission = CurrentUserLogin.GetPermissions(AppDisplayState);
+            OnPropertyChanged("CurrentUserLogin");
         }
 
         /// <summary>

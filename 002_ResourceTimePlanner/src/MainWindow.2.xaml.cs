@@ -26,7 +26,7 @@ namespace ResourceTimePlanner
     /// <summary>
     /// Interaction logic for MainWindow.xaml
     /// </summary>
-    public partial class MainWindow : Window, INotifyPropertyChanged, IComponentConnector, IStyleConnector
+    public partial class MainWindow : Window, INotifyPropertyChanged
     {
         #region II. Utilities
 

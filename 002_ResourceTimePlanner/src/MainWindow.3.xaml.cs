@@ -167,6 +167,146 @@ namespace ResourceTimePlanner
             return true;
         }
 
+        /// <summary>
+        /// The project of the tree with this ID; null when the tree does not hold it.
+        /// </summary>
+        public ProjectViewModel FindProject(long lProjectId)
+        {
+            ObservableCollection<ProjectViewModel> projects = treeViewProjects.ItemsSource as ObservableCollection<ProjectViewModel>;
+            if (projects == null)
+                return null;
+
+            return projects.FirstOrDefault(p => p.P_ID.Equals(lProjectId));
+        }
+
+        /// <summary>
+        /// Searches the loaded sections below vmParent, at any depth, for the section with this ID;
+        /// without vmParent the search starts at the project. Null when it is not loaded.
+        /// </summary>
+        public SectionViewModel FindSection(long lProjectId, long lSectionId, TreeViewItemViewModel vmParent)
+        {
+            if (vmParent == null)
+                vmParent = FindProject(lProjectId);
+            if (vmParent == null)
+                return null;
+
+            foreach (SectionViewModel section in vmParent.Children.OfType<SectionViewModel>())
+            {
+                if (section.S_ID.Equals(lSectionId))
+                    return section;
+
+                SectionViewModel found = FindSection(lProjectId, lSectionId, section);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// Finds the project, and the section below it, again in the reloaded tree. With bExpand
+        /// the items on the way are expanded, so their children are loaded; with bSelect the item
+        /// found is selected, which loads it into the chart. False when the project is not in
+        /// the tree.
+        /// </summary>
+        public bool ReselectProjectTreeItem(long? lProjectId, long? lSectionId, bool bExpand, bool bSelect)
+        {
+            if (!lProjectId.HasValue)
+                return false;
+
+            try
+            {
+                ProjectViewModel project = FindProject(lProjectId.Value);
+                if (project == null)
+                    return false;
+
+                TreeViewItemViewModel item = project;
+                if (lSectionId.HasValue)
+                {
+                    // The path from the root section down to the section, taken from the entities
+                    System.Collections.Generic.List<long> liPath = new System.Collections.Generic.List<long>();
+                    long lId = lSectionId.Value;
+                    for (tbl_Sections dbSection = App.DBEntities.tbl_Sections.FirstOrDefault(s => s.S_ID == lId); dbSection != null; dbSection = dbSection.tbl_Sections2)
+                    {
+                        liPath.Insert(0, dbSection.S_ID);
+                    }
+
+                    foreach (long lPathId in liPath)
+                    {
+                        if (bExpand)
+                            item.IsExpanded = true;
+
+                        SectionViewModel section = FindSection(lProjectId.Value, lPathId, item);
+                        if (section == null)
+                            break;
+                        item = section;
+                    }
+                }
+
+                if (bExpand)
+                    item.IsExpanded = true;
+                if (bSelect)
+                    treeViewProjects.SelectedItem = item;
+                return true;
+            }
+            catch (Exception ex)
+            {
+                Trace.TraceError(ex.ToString());
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Sets the date scope and the chart's timeline page to the dates of the selected project,
+        /// or of the project of the selected section.
+        /// </summary>
+        public void SetSelectedProjectDates()
+        {
+            ProjectViewModel project = treeViewProjects.SelectedItem as ProjectViewModel;
+            if (project == null && treeViewProjects.SelectedItem is SectionViewModel)
+                project = ((SectionViewModel)treeViewProjects.SelectedItem).Project;
+            if (project == null)
+                return;
+
+            try
+            {
+                radDatePickerScopeStart.SelectedDate = project.Start.Date;
+                radDatePickerScopeEnd.SelectedDate = project.End.Date;
+                // The end picker holds an inclusive day, the timeline an exclusive finish.
+                ganttChartTaskListView.SetTimelinePage(project.Start.Date, project.End.Date.AddDays(1));
+            }
+            catch (Exception ex)
+            {
+                Trace.TraceError(ex.ToString());
+            }
+        }
+
+        /// <summary>
+        /// The ID of the project a Gantt row (project, section or task) belongs to; 0 when there
+        /// is none.
+        /// </summary>
+        public long GetCurrentProjectId(ItemBaseGanttViewModel ganttItem)
+        {
+            if (ganttItem == null)
+                return 0;
+
+            if (ganttItem.Tag is tbl_Project)
+                return ((tbl_Project)ganttItem.Tag).P_ID;
+            if (ganttItem.Tag is tbl_Sections)
+                return ((tbl_Sections)ganttItem.Tag).S_FK_P_ID;
+            if (ganttItem.Tag is tbl_Task)
+                return ((tbl_Task)ganttItem.Tag).tbl_Sections.S_FK_P_ID;
+            return 0;
+        }
+
+        /// <summary>
+        /// The project type filters can be chosen only when filters exist.
+        /// </summary>
+        public void EnableProjectFilters(bool bEnable)
+        {
+            cbxProjectFilters.IsEnabled = bEnable;
+            ucProjectsSummary.cbxProjectFilters.IsEnabled = bEnable;
+        }
+
         private void MenuItemShowDepartment_Click(object sender, RoutedEventArgs e)
         {
             try
@@ -510,6 +650,33 @@ namespace ResourceTimePlanner
             // The Task wrapper is the drag payload, so the drop target must accept a DlhSoft Task,
             // not the view model.
             DragDrop.DoDragDrop(ganttChartTaskListView, task, DragDropEffects.Move);
+        }
+
+        /// <summary>
+        /// Touch panning on the chart scrolls it both ways.
+        /// </summary>
+        private void ganttChartTaskListView_ManipulationDelta(object sender, ManipulationDeltaEventArgs e)
+        {
+            ScrollViewer scrollViewer = ACVisualTreeHelper.GetDescendantByType(sender as System.Windows.Media.Visual, typeof(ScrollViewer), null) as ScrollViewer;
+            if (scrollViewer == null)
+                return;
+
+            scrollViewer.ScrollToHorizontalOffset(scrollViewer.HorizontalOffset - e.DeltaManipulation.Translation.X);
+            scrollViewer.ScrollToVerticalOffset(scrollViewer.VerticalOffset - e.DeltaManipulation.Translation.Y);
+            e.Handled = true;
+        }
+
+        /// <summary>
+        /// Touch panning on the task list scrolls its rows.
+        /// </summary>
+        private void ganttChartTaskListViewList_ManipulationDelta(object sender, ManipulationDeltaEventArgs e)
+        {
+            ScrollViewer scrollViewer = ACVisualTreeHelper.GetDescendantByType(sender as System.Windows.Media.Visual, typeof(ScrollViewer), null) as ScrollViewer;
+            if (scrollViewer == null)
+                return;
+
+            scrollViewer.ScrollToVerticalOffset(scrollViewer.VerticalOffset - e.DeltaManipulation.Translation.Y);
+            e.Handled = true;
         }
 
         public bool ShowTaskProperties(TaskViewModel model)

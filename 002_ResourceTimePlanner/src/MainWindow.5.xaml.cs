@@ -854,6 +854,14 @@ namespace ResourceTimePlanner
         }
 
 
+        /// <summary>
+        /// Loads the general task list again for its date range, e.g. after a task was created.
+        /// </summary>
+        public void RebindTaskList()
+        {
+            ucTaskList.DataContext = TaskViewModel.GetTasks(ucTaskList.TaskListStartDate, ucTaskList.TaskListEndDate);
+        }
+
         public bool RefreshTaskParents(tbl_Task dbTask)
         {
             CancelSaveRequired = true;

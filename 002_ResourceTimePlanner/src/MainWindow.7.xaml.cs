@@ -19,58 +19,6 @@ namespace ResourceTimePlanner
         #region Dependency Properties
 
         /// <summary>
-        /// The CLR wrappers only forward to GetValue and SetValue; bindings and styles bypass them,
-        /// so logic placed in these setters would be skipped.
-        /// </summary>
-        public enDisplayStates AppDisplayState
-        {
-            get { return (enDisplayStates)GetValue(AppDisplayStateProperty); }
-            set { SetValue(AppDisplayStateProperty, value); }
-        }
-
-        public bool IsValidLogin
-        {
-            get { return (bool)GetValue(IsValidLoginProperty); }
-            set { SetValue(IsValidLoginProperty, value); }
-        }
-
-        public HumanResourceViewModel CurrentUserLogin
-        {
-            get { return (HumanResourceViewModel)GetValue(CurrentUserLoginProperty); }
-            set { SetValue(CurrentUserLoginProperty, value); }
-        }
-
-        public bool IsImportSystem
-        {
-            get { return (bool)GetValue(IsImportSystemProperty); }
-            set { SetValue(IsImportSystemProperty, value); }
-        }
-
-        public enPermission CurrentUserPermission
-        {
-            get { return (enPermission)GetValue(CurrentUserPermissionProperty); }
-            set { SetValue(CurrentUserPermissionProperty, value); }
-        }
-
-        public string HolidayAppointmentsColor
-        {
-            get { return (string)GetValue(HolidayAppointmentsColorProperty); }
-            set { SetValue(HolidayAppointmentsColorProperty, value); }
-        }
-
-        public string TrainingAppointmentsColor
-        {
-            get { return (string)GetValue(TrainingAppointmentsColorProperty); }
-            set { SetValue(TrainingAppointmentsColorProperty, value); }
-        }
-
-        public string IllnessAppointmentsColor
-        {
-            get { return (string)GetValue(IllnessAppointmentsColorProperty); }
-            set { SetValue(IllnessAppointmentsColorProperty, value); }
-        }
-
-        /// <summary>
         /// Registered with RegisterAttached, so XAML may set this on any element, yet the wrapper
         /// reads and writes only this window's value. Defaults to Proposal, and
         /// OnAppDisplayStateChanged runs only when the value really changes, so assigning Proposal

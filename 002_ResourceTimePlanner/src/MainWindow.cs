@@ -279,6 +279,83 @@ namespace ResourceTimePlanner
         }
 
         /// <summary>
+        /// Reloads the shown range of the schedulers after their resources changed: the shift,
+        /// department and employee schedulers, the absence scheduler and the machine maintenance
+        /// scheduler, each when its flag is set.
+        /// </summary>
+        public bool RefreshSchedulers(bool bShiftSchedulers, bool bAbsenceScheduler, bool bMaintenanceScheduler)
+        {
+            try
+            {
+                if (bShiftSchedulers)
+                {
+                    CShiftsSchedulerViewModel vmShifts = ShiftScheduler.DataContext as CShiftsSchedulerViewModel;
+                    if (vmShifts != null)
+                    {
+                        vmShifts.Refresh();
+                        ShiftScheduler.SetDayStartAndEndTime();
+                    }
+
+                    vmShifts = DepartmentScheduler.DataContext as CShiftsSchedulerViewModel;
+                    if (vmShifts != null)
+                    {
+                        vmShifts.Refresh();
+                        DepartmentScheduler.SetDayStartAndEndTime();
+                    }
+
+                    vmShifts = EmployeeScheduler.DataContext as CShiftsSchedulerViewModel;
+                    if (vmShifts != null)
+                    {
+                        vmShifts.Refresh();
+                        EmployeeScheduler.SetDayStartAndEndTime();
+                    }
+                }
+
+                if (bAbsenceScheduler)
+                {
+                    CEmployeesAbsenceSchedulerVM vmAbsences = EmployeesAbsenceScheduler.DataContext as CEmployeesAbsenceSchedulerVM;
+                    if (vmAbsences != null)
+                    {
+                        vmAbsences.Refresh();
+                        EmployeesAbsenceScheduler.SetDayStartAndEndTime();
+                    }
+                }
+
+                if (bMaintenanceScheduler)
+                {
+                    CMachineMaintenanceSchedulerVM vmMaintenances = MachineMaintenanceScheduler.DataContext as CMachineMaintenanceSchedulerVM;
+                    if (vmMaintenances != null)
+                    {
+                        vmMaintenances.Refresh();
+                        MachineMaintenanceScheduler.SetDayStartAndEndTime();
+                    }
+                }
+                return true;
+            }
+            catch (Exception ex)
+            {
+                Trace.TraceError(ex.ToString());
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Refreshes every task shown in the chart one by one. RefreshTask also refreshes a task's
+        /// children, so only the tasks without a parent task are passed to it.
+        /// </summary>
+        public void RefreshAllTasks()
+        {
+            List<tbl_Task> liTasks = ganttChartTaskListView.TaskManager.Tasks
+                .Select(t => t.Item).OfType<TaskViewGanttViewModel>()
+                .Select(vm => vm.Entity).Where(dbTask => dbTask.tbl_TaskParent == null).ToList();
+
+            foreach (tbl_Task dbTask in liTasks)
+            {
+                RefreshTask(dbTask);
+            }
+        }
+
+        /// <summary>
         /// Opens the employee dialog for the double-clicked item, which must hold a
         /// tbl_HumanResources entity.
         /// </summary>
@@ -425,6 +502,48 @@ namespace ResourceTimePlanner
             }
         }
 
+        /// <summary>
+        /// Hides the employee the same way machines and departments are hidden. The Tag must be the
+        /// employee entity.
+        /// </summary>
+        private void MenuItemHideEmployee_Click(object sender, RoutedEventArgs e)
+        {
+            MenuItem mi = sender as MenuItem;
+            if (mi == null)
+            {
+                return;
+            }
+            tbl_HumanResources humres = mi.Tag as tbl_HumanResources;
+            if (humres == null)
+            {
+                return;
+            }
+            string str = Properties.Resources.EmployeeHideQuestion;
+            str = string.Format(str, humres.HR_Name);
+            MessageBoxResult msgResult = RadWrapper.RadMessageBox.Show(this, str, Properties.Resources.DeleteQuestionHeader, MessageBoxButton.YesNo, MessageBoxImage.Question);
+            if (msgResult == MessageBoxResult.No)
+            {
+                return;
+            }
+            try
+            {
+                humres.HR_IsVisible = false;
+                App.DBEntities.SaveChanges();
+                string logContent = humres.HR_Number + " - " + humres.HR_Name;
+                CUserActionDbLogger.LogActionStat(enLogTypes.TypeModifyHuman, CurrentUserLogin, logContent);
+
+                ObservableCollection<tbl_HumanResources> ocHumans = ListBoxEmployees.ItemsSource as ObservableCollection<tbl_HumanResources>;
+                if (ocHumans != null)
+                    ocHumans.Remove(humres);
+
+                ListBoxEmployees.ItemsSource = ocHumans;
+            }
+            catch (Exception ex)
+            {
+                Trace.TraceError(ex.ToString());
+            }
+        }
+
         private void ExpanderLeftMainMenuItem_Expanded(object sender, RoutedEventArgs e)
         {
             if (sender == null) return;
@@ -526,6 +645,59 @@ namespace ResourceTimePlanner
             }
         }
 
+        private void MenuItemDepartmentPosUp_Click(object sender, RoutedEventArgs e)
+        {
+            MenuItem mi = sender as MenuItem;
+            if (mi != null)
+                MoveDepartment(mi.Tag as tbl_Departments, -1);
+        }
+
+        private void MenuItemDepartmentPosDown_Click(object sender, RoutedEventArgs e)
+        {
+            MenuItem mi = sender as MenuItem;
+            if (mi != null)
+                MoveDepartment(mi.Tag as tbl_Departments, 1);
+        }
+
+        /// <summary>
+        /// Swaps the department's position (D_Pos, the order of the lists and schedulers) with
+        /// the one of its neighbour in the list, one step up (-1) or down (1).
+        /// </summary>
+        protected bool MoveDepartment(tbl_Departments department, int iStep)
+        {
+            ObservableCollection<tbl_Departments> ocDepartments = ListBoxDepartments.ItemsSource as ObservableCollection<tbl_Departments>;
+            if (department == null || ocDepartments == null)
+                return false;
+
+            int iIndex = ocDepartments.IndexOf(department);
+            int iNewIndex = iIndex + iStep;
+            if (iIndex < 0 || iNewIndex < 0 || iNewIndex >= ocDepartments.Count)
+                return false;
+
+            try
+            {
+                tbl_Departments neighbour = ocDepartments[iNewIndex];
+                int iPos = department.D_Pos;
+                department.D_Pos = neighbour.D_Pos;
+                neighbour.D_Pos = iPos;
+                // Equal positions are moved apart, so the order changes all the same
+                if (department.D_Pos == neighbour.D_Pos)
+                    department.D_Pos += iStep;
+                App.DBEntities.SaveChanges();
+
+                string logContent = department.D_Code + " - " + department.D_Name;
+                CUserActionDbLogger.LogActionStat(enLogTypes.TypeModifyDepartment, CurrentUserLogin, logContent);
+
+                ocDepartments.Move(iIndex, iNewIndex);
+                return true;
+            }
+            catch (Exception ex)
+            {
+                Trace.TraceError(ex.ToString());
+                return false;
+            }
+        }
+
         private void ListBoxDepartments_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
 
@@ -600,6 +772,59 @@ namespace ResourceTimePlanner
             catch (Exception ex)
             {
                 Trace.TraceError(ex.ToString());
+            }
+        }
+
+        private void MenuItemMachinePosUp_Click(object sender, RoutedEventArgs e)
+        {
+            MenuItem mi = sender as MenuItem;
+            if (mi != null)
+                MoveMachine(mi.Tag as tbl_MachineResources, -1);
+        }
+
+        private void MenuItemMachinePosDown_Click(object sender, RoutedEventArgs e)
+        {
+            MenuItem mi = sender as MenuItem;
+            if (mi != null)
+                MoveMachine(mi.Tag as tbl_MachineResources, 1);
+        }
+
+        /// <summary>
+        /// Swaps the machine's position (MR_Pos, the order of the machine list) with the one of its
+        /// neighbour in the list, one step up (-1) or down (1).
+        /// </summary>
+        protected bool MoveMachine(tbl_MachineResources machine, int iStep)
+        {
+            ObservableCollection<tbl_MachineResources> ocMachines = ListBoxMachines.ItemsSource as ObservableCollection<tbl_MachineResources>;
+            if (machine == null || ocMachines == null)
+                return false;
+
+            int iIndex = ocMachines.IndexOf(machine);
+            int iNewIndex = iIndex + iStep;
+            if (iIndex < 0 || iNewIndex < 0 || iNewIndex >= ocMachines.Count)
+                return false;
+
+            try
+            {
+                tbl_MachineResources neighbour = ocMachines[iNewIndex];
+                int iPos = machine.MR_Pos;
+                machine.MR_Pos = neighbour.MR_Pos;
+                neighbour.MR_Pos = iPos;
+                // Equal positions are moved apart, so the order changes all the same
+                if (machine.MR_Pos == neighbour.MR_Pos)
+                    machine.MR_Pos += iStep;
+                App.DBEntities.SaveChanges();
+
+                string logContent = machine.MR_Number + " - " + machine.MR_Name;
+                CUserActionDbLogger.LogActionStat(enLogTypes.TypeModifyMachines, CurrentUserLogin, logContent);
+
+                ocMachines.Move(iIndex, iNewIndex);
+                return true;
+            }
+            catch (Exception ex)
+            {
+                Trace.TraceError(ex.ToString());
+                return false;
             }
         }
 

@@ -588,6 +588,18 @@ namespace ResourceTimePlanner {
             }
         }
 
+        /// <summary>
+        /// Resources may be assigned by a logged-in user whose groups allow assigning and who may
+        /// write in the given display state.
+        /// </summary>
+        public bool CanAssign(enDisplayStates enState)
+        {
+            if (CurrentUserLogin == null)
+                return false;
+
+            return CurrentUserLogin.CanAssignRes && CurrentUserLogin.GetPermissions(enState).Equals(enPermission.Write);
+        }
+
         private void OnHRTaskAssocDropQuery(object sender, DragDropQueryEventArgs e)
         {
             var destElement = e.Options.Destination as FrameworkElement;

@@ -99,6 +99,10 @@ namespace Telerik.Windows.Controls
         }
     }
 
+    public class RadMenu : ItemsControl
+    {
+    }
+
     public class RadMenuItem : HeaderedItemsControl
     {
         public event EventHandler<RadRoutedEventArgs> Click;
@@ -153,7 +157,16 @@ namespace Telerik.Windows.Controls
 
     public class RadTreeViewItem : HeaderedItemsControl
     {
+        public static readonly DependencyProperty IsExpandedProperty = DependencyProperty.Register(
+            "IsExpanded", typeof(bool), typeof(RadTreeViewItem));
+
         public bool IsSelected { get; set; }
+
+        public bool IsExpanded
+        {
+            get { return (bool)GetValue(IsExpandedProperty); }
+            set { SetValue(IsExpandedProperty, value); }
+        }
     }
 
     public class RadDocking : ContentControl
@@ -187,6 +200,15 @@ namespace Telerik.Windows.Controls
 
     public class RadDateTimePicker : Control
     {
+        public static readonly RoutedEvent SelectionChangedEvent = EventManager.RegisterRoutedEvent(
+            "SelectionChanged", RoutingStrategy.Bubble, typeof(SelectionChangedEventHandler), typeof(RadDateTimePicker));
+
+        public event SelectionChangedEventHandler SelectionChanged
+        {
+            add { AddHandler(SelectionChangedEvent, value); }
+            remove { RemoveHandler(SelectionChangedEvent, value); }
+        }
+
         public DateTime? SelectedDate { get; set; }
 
         public DateTime? SelectedValue { get; set; }

@@ -429,6 +429,12 @@ namespace ResourceTimePlanner.Properties {
             }
         }
         
+        public static string EmployeeHideQuestion {
+            get {
+                return ResourceManager.GetString("EmployeeHideQuestion", resourceCulture);
+            }
+        }
+        
         public static string EmployeeSaveErr {
             get {
                 return ResourceManager.GetString("EmployeeSaveErr", resourceCulture);
