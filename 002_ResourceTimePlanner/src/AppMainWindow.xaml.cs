@@ -13,11 +13,8 @@ using System.Windows.Input;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 
-using ResourceTimePlanner.Controllers;
 using ResourceTimePlanner.Model;
 
-using ResourceTimePlanner.UTILS;
-using ResourceTimePlanner.Classes;
 using ResourceTimePlanner.Threads.Data;
 using ResourceTimePlanner.Ctrl;
 using ResourceTimePlanner.Dlg;
@@ -38,7 +35,6 @@ using Telerik.Windows.Documents.FormatProviders.Rtf;
 using Itenso.TimePeriod;
 
 using LicenseXmlHandler;
-using ResourceTimePlanner.DB_Context;
 using System.Windows.Forms;
 
 

@@ -6,14 +6,12 @@ using System.Windows.Controls;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.ScheduleView;
 using Telerik.Windows.Data;
-using WpfMessageBoxLibrary;
 using System.Windows.Interop;
 using System.Windows.Threading;
-using LXmlHandler;
+using LicenseXmlHandler;
 using ResourceTimePlanner.Utils;
 
 using Excel = Microsoft.Office.Interop.Excel;
-using Reporting;
 
 
 namespace ResourceTimePlanner

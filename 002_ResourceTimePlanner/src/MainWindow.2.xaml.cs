@@ -6,7 +6,6 @@ using System.Data;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using ResourceTimePlanner.Helper;
 using ResourceTimePlanner.Dlg;
 using ResourceTimePlanner.Threads.Data;
 using System.Threading;
@@ -15,7 +14,6 @@ using Telerik.Windows.Controls.ScheduleView;
 using ResourceTimePlanner.Model;
 using System.Collections;
 using Telerik.Windows.Controls.Navigation;
-using ResourcePlanningTimeTracking;
 using ResourceTimePlanner.Ctrl;
 using System.Windows.Markup;
 using Telerik.Windows.Controls;
@@ -124,7 +122,7 @@ namespace ResourceTimePlanner
 
                 // The import flag passed here is the one supplied by the caller. The value read
                 // again further down does not affect this query.
-                rtd.AvailableProjects = RequeryProjectTree(rtd.SelectedProject, rtd.SelectedSection, null, null, rtd.AppDisplayState, rtd.CurrentUserLogin, IsImportSystem: rtd.IsImportSystem);
+                rtd.AvailableProjects = RequeryProjectTree(rtd.SelectedProject, rtd.SelectedSection, null, null, rtd.AppDisplayState, rtd.CurrentUserLogin, bIsImportSystem: rtd.IsImportSystem);
                 rtd.AvailableDepartments = DepartmentViewModel.GetDepartments(true);
 
                 //For chart controls

@@ -1,6 +1,5 @@
 using DlhSoft.Windows.Controls;
 using DlhSoft.Windows.Data;
-using ResourceTimePlanner.Converter;
 using ResourceTimePlanner.Ctrl;
 using ResourceTimePlanner.Dlg;
 using ResourceTimePlanner.Logging;

@@ -24,7 +24,6 @@ using DlhSoft.Windows.Input;
 using DlhSoft.Windows.Controls;
 
 using Model = ResourceTimePlanner.Model;
-using ResourceTimePlanner.ViewModel;
 using ResourceTimePlanner.Export;
 using ResourceTimePlanner.Logging;
 using Telerik.Windows.Data;
@@ -114,7 +113,7 @@ namespace ResourceTimePlanner
 
         private void MenuItemOpenProject_Click(object sender, Telerik.Windows.RadRoutedEventArgs e)
         {
-            // The licence is checked before the dialog opens, so a user at the trial cap is sent
+            // The licence is checked before the dialog opens, so a user at the project cap is sent
             // to the order link and never sees the file picker.
             if (!CheckLicenseProjectRestriction())
             {
@@ -174,9 +173,9 @@ namespace ResourceTimePlanner
 
         public bool CheckLicenseProjectRestriction(bool bShowErrorDialogs = true)
         {
-            if (App.s_AppLicense.LicenseType.Equals(LicenseXmlHandler.ACLicDefinitions.enType.Trial))
+            if (App.s_AppLicense.LicenseType.Equals(LicenseXmlHandler.ACLicDefinitions.enType.Restricted))
             {
-                // Under a trial licence the cap counts every project row in the database, not only
+                // Under a restricted licence the cap counts every project row in the database, not only
                 // those opened this session.
                 var nrOfCurrentRuns = App.DBEntities.tbl_Project.Count();
 

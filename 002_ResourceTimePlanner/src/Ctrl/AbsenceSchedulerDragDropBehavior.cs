@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using ResourceTimePlanner.Model;
-using ResourceTimePlanner.Resources;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.ScheduleView;
 

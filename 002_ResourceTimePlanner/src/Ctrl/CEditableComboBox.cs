@@ -14,7 +14,6 @@ using System.Windows.Media.Animation;
 
 using Telerik.Windows.Controls;
 using ResourceTimePlanner.Model;
-using PRITARA.CORE;
 using System.Windows.Threading;
 
 #endregion

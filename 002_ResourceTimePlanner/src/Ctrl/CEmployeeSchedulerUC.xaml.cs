@@ -3,11 +3,8 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media.Animation;
-using Utils.Common;
-using Utils.Controls;
 using Telerik.Windows.Controls;
 using ResourceTimePlanner.Model;
-using Utils.DAO;
 
 
 namespace ResourceTimePlanner.Ctrl

@@ -366,7 +366,7 @@ namespace ResourceTimePlanner.Ctrl
                     }
 
                     //alle root tasks der section holen, ggf. einschliesslich Milestones
-                    var itTask = vm.GetTasksOfSection(showMilestones: ShowMilestones, curState: DisplayState, retRootTasksOnly: true, retParentTasksOnly: true);
+                    var itTask = vm.GetTasksOfSection(bShowMilestones: ShowMilestones, DisplayState: DisplayState, bRootOnly: true, bVisible: true);
                     if (itTask != null)
                     {
                         itTask = itTask.OrderBy(t => (string.IsNullOrEmpty(t.T_TaskIndex)) ? t.T_ID : int.Parse(t.T_TaskIndex));
@@ -451,7 +451,7 @@ namespace ResourceTimePlanner.Ctrl
                 }
 
                 //alle root tasks der section holen, ggf. einschliesslich Milestones
-                IEnumerable<tbl_Task> itTask = tmSec.GetTasksOfSection(showMilestones: ShowMilestones, curState: DisplayState, retRootTasksOnly: true, retParentTasksOnly: true);
+                IEnumerable<tbl_Task> itTask = tmSec.GetTasksOfSection(bShowMilestones: ShowMilestones, DisplayState: DisplayState, bRootOnly: true, bVisible: true);
                 if (itTask == null)
                     return false;
 

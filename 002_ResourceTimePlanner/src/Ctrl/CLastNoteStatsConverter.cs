@@ -7,7 +7,6 @@ using System.Globalization;
 using System.Linq;
 
 
-using PRITARA.CORE;
 
 using  ResourceTimePlanner.Utils;
 
@@ -26,9 +25,7 @@ using ResourceTimePlanner.Utils;
 
 using Telerik.Windows.Controls;
 
-using GARRIZA.GanttWithResourceSharing;
 using ResourceTimePlanner.Model;
-using ResourceTimePlanner.Controls.Editors;
 using ResourceTimePlanner.Utils;
 
 #endregion

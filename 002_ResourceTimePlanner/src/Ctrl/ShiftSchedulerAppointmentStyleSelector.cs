@@ -3,7 +3,6 @@ using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.ScheduleView;
 using ResourceTimePlanner.Utils;
 using ResourceTimePlanner.Model;
-using ResourceTimePlanner.Model.ViewModels;
 using System.Windows;
 
 namespace ResourceTimePlanner.Ctrl

@@ -360,9 +360,9 @@ namespace ResourceTimePlanner.Dlg
                     int nrOfProjects = App.DBEntities.tbl_Project.Count();
                     // The count already includes the project just saved, so the limit is hit when
                     // the total reaches NrOfRuns. For example, with NrOfRuns = 10, saving the 10th
-                    // project shows the error and closes the dialog. This applies only to RunOut
+                    // project shows the error and closes the dialog. This applies only to restricted
                     // licences, and only on the Save path, since Save-and-close passes false.
-                    if (nrOfProjects >= App.s_AppLicense.NrOfRuns && App.s_AppLicense.LicenseType.Equals(ACLicDefinitions.enType.RunOut))
+                    if (nrOfProjects >= App.s_AppLicense.NrOfRuns && App.s_AppLicense.LicenseType.Equals(ACLicDefinitions.enType.Restricted))
                     {
                         // show error...
                         string sMsgToShow = string.Format(Properties.Resources.LicneseMaxProjectsReached, App.s_AppLicense.NrOfRuns);

@@ -405,19 +405,19 @@ namespace ResourceTimePlanner.Dlg
                 // always filled in, even with no database.
                 this.lblLicenseRest.Content = "---";
             }
-            else if (App.s_AppLicense.LicenseType.Equals(LicenseXmlHandler.ACLicDefinitions.enType.ASSESSMENT))
+            else if (App.s_AppLicense.LicenseType.Equals(LicenseXmlHandler.ACLicDefinitions.enType.Runs))
             {
                 this.lblLicenseRest.Content = String.Format(ResourceTimePlanner.Properties.Resources.LicenseProgramStarts, App.s_AppLicense.NrOfRuns);
             }
-            else if (App.s_AppLicense.LicenseType.Equals(LicenseXmlHandler.ACLicDefinitions.enType.TIME))
+            else if (App.s_AppLicense.LicenseType.Equals(LicenseXmlHandler.ACLicDefinitions.enType.Span))
             {
                 this.lblLicenseRest.Content = String.Format(ResourceTimePlanner.Properties.Resources.LicenseTimeSpan, App.s_AppLicense.EndString);
             }
-            else if (App.s_AppLicense.LicenseType.Equals(LicenseXmlHandler.ACLicDefinitions.enType.FULL))
+            else if (App.s_AppLicense.LicenseType.Equals(LicenseXmlHandler.ACLicDefinitions.enType.UnRestricted))
             {
                 this.lblLicenseRest.Content = ResourceTimePlanner.Properties.Resources.LicenseFull;
             }
-            else if (App.s_AppLicense.LicenseType.Equals(LicenseXmlHandler.ACLicDefinitions.enType.RESTRICTED))
+            else if (App.s_AppLicense.LicenseType.Equals(LicenseXmlHandler.ACLicDefinitions.enType.Restricted))
             {
                 this.lblLicenseRest.Content = String.Format(ResourceTimePlanner.Properties.Resources.LicenseRestricted, App.s_AppLicense.NrOfRuns);
             }

@@ -9,7 +9,6 @@ using System.Windows.Controls;
 using ResourceTimePlanner.Dlg;
 using Itenso.TimePeriod;
 using ResourceTimePlanner.Model;
-using ResourceScheduler.Resources;
 using Microsoft.Win32;
 
 namespace ResourceTimePlanner.Dlg

@@ -7,7 +7,6 @@ using System.Runtime.Serialization;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
-using ResourceTimePlanner.Dialogs;
 using ResourceTimePlanner.Model;
 using ResourceTimePlanner.Properties;
 using ResourceTimePlanner.Utils;

@@ -17,7 +17,6 @@ using Telerik.Windows.Data;
 using System.Data.Common;
 using System.Windows.Threading;
 using Utils;
-using CustomControls.TreeListViewEx;
 using Telerik.Windows.Controls.GridView;
 using System.Windows.Markup;
 using System.Data.EntityClient;

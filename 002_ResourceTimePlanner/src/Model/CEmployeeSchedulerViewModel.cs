@@ -5,15 +5,12 @@ using System.Windows;
 using System.Windows.Controls;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.ScheduleView;
-using ResourceTimePlanner.Model.SchedulerRules;
 using System.Collections.Generic;
 using ResourceTimePlanner.Properties;
 using DlhSoft.ProjectData;
-using ResourceTimePlanner.Data;
 using Utils;
 using System.Windows.Media.TextFormatting;
 using ResourceTimePlanner.Dlg;
-using ResourceTimePlanner.View.UserControlls;
 
 namespace ResourceTimePlanner.Model
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-using ResourceTimePlanner.ViewModel;
 
 using Telerik.Windows.Controls.ScheduleView;
 

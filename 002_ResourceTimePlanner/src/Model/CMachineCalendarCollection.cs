@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using System.Diagnostics;
 using System.Linq;
 using Itenso.TimePeriod;
-using ResourceTimePlanner.Enums;
 using Telerik.Windows.Controls.ScheduleView;
 using Telerik.Windows.Controls;
 

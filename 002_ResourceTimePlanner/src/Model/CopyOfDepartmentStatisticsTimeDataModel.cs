@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ResourceTimePlanner.ViewModel;
 using System.Diagnostics;
 using ResourceTimePlanner.Properties;
 
@@ -165,17 +164,17 @@ namespace ResourceTimePlanner.Model
             // drops tasks in the planning state; any other state keeps all.
             if(DisplayState.Equals(enDisplayStates.Proposal))
             {
-              if(!dbHumanTaskAssoc.tbl_Task.T_TaskState.Equals((int)enTaskStates.Proposal))
+              if(!dbHumanTaskAssoc.tbl_Task.T_TaskState.Equals((int)enDisplayStates.Proposal))
                 continue;
             }
             else if (DisplayState.Equals(enDisplayStates.Contract))
             {
-              if (dbHumanTaskAssoc.tbl_Task.T_TaskState.Equals((int)enTaskStates.Proposal))
+              if (dbHumanTaskAssoc.tbl_Task.T_TaskState.Equals((int)enDisplayStates.Proposal))
                 continue;
             }
             else if (DisplayState.Equals(enDisplayStates.Planning))
             {
-              if (dbHumanTaskAssoc.tbl_Task.T_TaskState.Equals((int)enTaskStates.Planning))
+              if (dbHumanTaskAssoc.tbl_Task.T_TaskState.Equals((int)enDisplayStates.Planning))
                 continue;
             }
             

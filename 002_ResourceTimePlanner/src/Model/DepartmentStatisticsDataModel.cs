@@ -166,17 +166,17 @@ namespace ResourceTimePlanner.Model
                         // task.
                         if (dpModel.DisplayState.Equals(enDisplayStates.Proposal))
                         {
-                            if (htas.tbl_Task.T_TaskState.Equals((int)enTaskStates.Contract))
+                            if (htas.tbl_Task.T_TaskState.Equals((int)enDisplayStates.Contract))
                                 continue;
                         }
                         else if (dpModel.DisplayState.Equals(enDisplayStates.Contract))
                         {
-                            if (!htas.tbl_Task.T_TaskState.Equals((int)enTaskStates.Contract))
+                            if (!htas.tbl_Task.T_TaskState.Equals((int)enDisplayStates.Contract))
                                 continue;
                         }
                         else if (dpModel.DisplayState.Equals(enDisplayStates.Planning))
                         {
-                            if (htas.tbl_Task.T_TaskState.Equals((int)enTaskStates.Proposal))
+                            if (htas.tbl_Task.T_TaskState.Equals((int)enDisplayStates.Proposal))
                                 continue;
                         }
 

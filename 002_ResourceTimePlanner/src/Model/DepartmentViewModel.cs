@@ -101,7 +101,7 @@ namespace ResourceTimePlanner.Model
 					var departmentColor = (Color)ColorConverter.ConvertFromString(Color);
 					// Goes through the setter so that bindings get a change notification for the
 					// first built brush.
-					Brush = RenvoLinUtils.GenerateGradientBrushFromColor(departmentColor);
+					Brush = RenvoLinUtils.GenerateGradientBrushFromColor(departmentColor, -10, 90);
 				}
 				return m_Brush;
 			}

@@ -1,5 +1,4 @@
 using ResourceTimePlanner.Model.Notes;
-using ResourceTimePlanner.ViewModel;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -5,8 +5,6 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.Data;
-using ResourceTimePlanner.Views.Project;
-using ResourceTimePlanner.Commands;
 using Utils.Data.Comparer;
 
 namespace ResourceTimePlanner.Model

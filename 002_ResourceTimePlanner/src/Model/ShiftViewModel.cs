@@ -11,7 +11,6 @@ using System.Windows.Media;
 using ResourceTimePlanner.Utils;
 using Utils.WPF;
 using DlhSoft.Windows.Data;
-using ResourceTimePlanner.Model.Interfaces;
 using System.Windows;
 using DlhSoft.Data.Controls;
 using System.Data.Entity;

@@ -6,7 +6,6 @@ using System.Linq;
 
 using DlhSoft.Windows.Controls;
 using ResourceTimePlanner.Model.Notes;
-using ResourceTimePlanner.Static;
 using System.Windows.Media;
 using System.Windows;
 

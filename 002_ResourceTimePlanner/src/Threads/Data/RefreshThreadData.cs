@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using ResourceTimePlanner.Enums;
 using ResourceTimePlanner.Model;
 using Itenso.TimePeriod;
 using ResourceTimePlanner.Model.Notes;
