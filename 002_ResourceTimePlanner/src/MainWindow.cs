@@ -1,9 +1,7 @@
 namespace ResourceTimePlanner
 {
     using DlhSoft.Windows.Controls;
-    using DlhSoft.Windows.Controls.Primitives;
     using DlhSoft.Windows.Data;
-    using DlhSoft.Windows.Media;
     using ResourceTimePlanner.Dlg;
     using ResourceTimePlanner.Logging;
     using ResourceTimePlanner.Model;
@@ -27,7 +25,6 @@ namespace ResourceTimePlanner
     using System.Data.Objects;
     using System.Xml.Serialization;
     using System.Windows.Threading;
-    using DlhSoft.Windows.Controls.Primitives.Charts;
     using System.Windows.Ink;
     using System.Data.EntityClient;
     using Application = System.Windows.Application;

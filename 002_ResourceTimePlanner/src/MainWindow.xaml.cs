@@ -1,4 +1,3 @@
-using DlhSoft.Data;
 using DlhSoft.Windows.Controls;
 using DlhSoft.Windows.Data;
 using ResourceTimePlanner.Model;
@@ -17,20 +16,17 @@ using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.DragDrop;
 using System.ComponentModel;
 using ResourceTimePlanner.Properties;
-using RelationType = DlhSoft.Windows.Data.RelationType;
 using Task = DlhSoft.Windows.Data.Task;
 using Point = System.Windows.Point;
 using Telerik.Windows.Controls.Navigation;
 using Telerik.Windows.Controls.Input;
 using Telerik.Windows.Controls.GridView;
 using ResourceTimePlanner.Dlg;
-using DlhSoft.ProjectData.GanttChart.Serialization;
 using System.ComponentModel.Design.Serialization;
 using System.Windows.Media.Animation;
 using System.Windows.Resources;
 using ResourceTimePlanner.Ctrl;
 using ResourceTimePlanner.Ctrl.UserControls;
-using DlhSoft.ProjectData.GanttChart.Reporting.Data;
 using System.Security.Cryptography;
 using ResourceTimePlanner.Threads.Data;
 

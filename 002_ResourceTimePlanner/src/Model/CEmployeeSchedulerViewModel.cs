@@ -7,7 +7,6 @@ using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.ScheduleView;
 using System.Collections.Generic;
 using ResourceTimePlanner.Properties;
-using DlhSoft.ProjectData;
 using Utils;
 using System.Windows.Media.TextFormatting;
 using ResourceTimePlanner.Dlg;
@@ -95,7 +94,7 @@ namespace ResourceTimePlanner.Model
 
         public CEmployeeSchedulerViewModel()
         {
-            HumanResourceEntities DBEntities = App.DBEntities;
+            NorlaRixResourceTimePlannerEntities DBEntities = App.DBEntities;
         }
 
         #endregion

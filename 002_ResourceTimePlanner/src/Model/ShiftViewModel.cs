@@ -12,12 +12,10 @@ using ResourceTimePlanner.Utils;
 using Utils.WPF;
 using DlhSoft.Windows.Data;
 using System.Windows;
-using DlhSoft.Data.Controls;
 using System.Data.Entity;
 using System.Data.Objects;
 using System.Collections;
 using System.Diagnostics;
-using DlhSoft.ProjectData;
 
 namespace ResourceTimePlanner.Model
 {
