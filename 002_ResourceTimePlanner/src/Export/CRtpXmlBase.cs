@@ -19,12 +19,14 @@ namespace ResourceTimePlanner.Export
         public CRtpXmlBase() { }
 
         /// <summary>
-        /// Construct an instance for the given file and database context.
+        /// Construct an instance for the given file and database context; encryption follows the
+        /// application setting (the export leaves it so, the import sets it from the same setting).
         /// </summary>
         public CRtpXmlBase(string strFile, NorlaRixResourceTimePlannerEntities context)
         {
             FilePath = strFile;
             DbContext = context;
+            EncryptionEnabled = Properties.Settings.Default.EnableRtpFileEncryption;
         }
 
         #endregion
