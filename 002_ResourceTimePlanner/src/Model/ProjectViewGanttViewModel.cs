@@ -104,8 +104,8 @@ namespace ResourceTimePlanner.Model
 
             m_enDisplayState = displayState;
 
-            // Only the leaf sections are summed here. Adding parent sections as well would count
-            // the same costs twice.
+            // Only the root sections are summed here. Their costs include their subsections, so
+            // adding those as well would count the same costs twice.
             CalcResourceCosts();
         }
 
