@@ -83,6 +83,19 @@ namespace ResourceTimePlanner.Ctrl
 
         #region Helper functions
 
+        /// <summary>
+        /// Fits the shown hours of the day to the shift appointments of the
+        /// CShiftsSchedulerViewModel given as DataContext, as the shift scheduler view does.
+        /// </summary>
+        public void SetDayStartAndEndTime()
+        {
+            CShiftsSchedulerViewModel vmShifts = DataContext as CShiftsSchedulerViewModel;
+            if (vmShifts == null)
+                return;
+
+            Utils.ACSchedulerUtils.SetDayStartAndEndTime(Scheduler, vmShifts.Appointments);
+        }
+
         private CDepartmentSchedulerViewModel GetViewModel()
         {
             // The view model comes from the XAML resource, so every call returns that same

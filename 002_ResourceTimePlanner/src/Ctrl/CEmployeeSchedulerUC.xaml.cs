@@ -116,6 +116,19 @@ namespace ResourceTimePlanner.Ctrl
 
         #region Helpers
         /// <summary>
+        /// Fits the shown hours of the day to the shift appointments of the
+        /// CShiftsSchedulerViewModel given as DataContext, as the shift scheduler view does.
+        /// </summary>
+        public void SetDayStartAndEndTime()
+        {
+            CShiftsSchedulerViewModel vmShifts = DataContext as CShiftsSchedulerViewModel;
+            if (vmShifts == null)
+                return;
+
+            Utils.ACSchedulerUtils.SetDayStartAndEndTime(Scheduler, vmShifts.Appointments);
+        }
+
+        /// <summary>
         /// Returns the view model declared in this control's resources, or null if the resource is
         /// absent.
         /// </summary>
