@@ -1,6 +1,5 @@
 using DlhSoft.Windows.Controls;
 using DlhSoft.Windows.Data;
-using ResourceTimePlanner.Converter;
 using ResourceTimePlanner.Ctrl;
 using ResourceTimePlanner.Dlg;
 using ResourceTimePlanner.Logging;
@@ -853,6 +852,14 @@ namespace ResourceTimePlanner
             return RefreshTask(vmTask.Entity);
         }
 
+
+        /// <summary>
+        /// Loads the general task list again for its date range, e.g. after a task was created.
+        /// </summary>
+        public void RebindTaskList()
+        {
+            ucTaskList.DataContext = TaskViewModel.GetTasks(ucTaskList.TaskListStartDate, ucTaskList.TaskListEndDate);
+        }
 
         public bool RefreshTaskParents(tbl_Task dbTask)
         {

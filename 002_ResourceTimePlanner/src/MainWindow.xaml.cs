@@ -21,20 +21,12 @@ using Point = System.Windows.Point;
 using Telerik.Windows.Controls.Navigation;
 using Telerik.Windows.Controls.Input;
 using Telerik.Windows.Controls.GridView;
-using ResourceTimePlanner.Helper;
 using ResourceTimePlanner.Dlg;
-using Serialization.GOSharpExtensions;
-using ResourceTimePlanner.Dlg.XmlData.Dlg;
 using System.ComponentModel.Design.Serialization;
-using ResourceTimePlanner.Dlg.XmlData;
 using System.Windows.Media.Animation;
-using ResourceTimePlanner.Dlg.XmlData.Data;
 using System.Windows.Resources;
 using ResourceTimePlanner.Ctrl;
 using ResourceTimePlanner.Ctrl.UserControls;
-using ResourceTimePlanner.Helper.Export;
-using ResourceTimePlanner.Classes;
-using ResourceTimePlanner.Ctrl.Helper;
 using System.Security.Cryptography;
 using ResourceTimePlanner.Threads.Data;
 
@@ -586,6 +578,18 @@ namespace ResourceTimePlanner {
                     System.Diagnostics.Trace.TraceError(exp.ToString());
                 }
             }
+        }
+
+        /// <summary>
+        /// Resources may be assigned by a logged-in user whose groups allow assigning and who may
+        /// write in the given display state.
+        /// </summary>
+        public bool CanAssign(enDisplayStates enState)
+        {
+            if (CurrentUserLogin == null)
+                return false;
+
+            return CurrentUserLogin.CanAssignRes && CurrentUserLogin.GetPermissions(enState).Equals(enPermission.Write);
         }
 
         private void OnHRTaskAssocDropQuery(object sender, DragDropQueryEventArgs e)
