@@ -1227,13 +1227,13 @@ namespace ResourceTimePlanner.Model
         public static List<int> GetTaskStatesToShow(enDisplayStates displayState)
         {
             List<int> liDisplayStatesToSelect = new List<int>();
-            // Proposal also covers Ordered, and Planning covers Contract plus Ordered rather than
-            // Planning itself. Any other state gives an empty list, so queries that use it match
-            // no task.
+            // Proposal also covers Planning, and Planning covers Contract plus Planning (the
+            // states SectionViewModel.GetTasksOfSection shows). Any other state gives an empty
+            // list, so queries that use it match no task.
             if (displayState.Equals(enDisplayStates.Proposal))
             {
                 liDisplayStatesToSelect.Add((int) enDisplayStates.Proposal);
-                liDisplayStatesToSelect.Add((int)enDisplayStates.Ordered);
+                liDisplayStatesToSelect.Add((int)enDisplayStates.Planning);
             }
             else if (displayState.Equals(enDisplayStates.Contract))
             {
@@ -1242,7 +1242,7 @@ namespace ResourceTimePlanner.Model
             else if (displayState.Equals(enDisplayStates.Planning))
             {
                 liDisplayStatesToSelect.Add((int)enDisplayStates.Contract);
-                liDisplayStatesToSelect.Add((int)enDisplayStates.Ordered);
+                liDisplayStatesToSelect.Add((int)enDisplayStates.Planning);
             }
 
             return liDisplayStatesToSelect;
