@@ -12,7 +12,7 @@ namespace ResourceTimePlanner.Tests
     public class EntityModelTests
     {
         // The metadata names of App.config's connection string; no server is reached.
-        private const string CON_STRING = "metadata=res://*/Model.ProjectData.csdl|res://*/Model.ProjectData.ssdl|res://*/Model.ProjectData.msl;"
+        private const string CON_STRING = "metadata=res://ResourceTimePlanner.Tests/Model.ProjectData.csdl|res://ResourceTimePlanner.Tests/Model.ProjectData.ssdl|res://ResourceTimePlanner.Tests/Model.ProjectData.msl;"
             + "provider=System.Data.SqlClient;provider connection string=\"Data Source=localhost;Initial Catalog=RTP;Integrated Security=True\"";
 
         public EntityModelTests()
