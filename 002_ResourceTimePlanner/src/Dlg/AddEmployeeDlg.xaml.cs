@@ -185,6 +185,10 @@ namespace ResourceTimePlanner.Dlg
 			// Set password only if it is entered
 			if(!string.IsNullOrEmpty(TextBoxEmployeePassword.Password))
 				vmData.Password = TextBoxEmployeePassword.Password;
+			// The spinner and the colour picker have no binding; their values go to the view model here.
+			vmData.DefaultCostsPerHour = this.nudMachineCostPerHour.Value ?? 0;
+			vmData.Color = string.Format("#{0:X2}{1:X2}{2:X2}", this.CPEmployeeTextColor.SelectedColor.R,
+				this.CPEmployeeTextColor.SelectedColor.G, this.CPEmployeeTextColor.SelectedColor.B);
 
 			// Using &= means AddUserGroups still runs when vmData.SaveChanges fails. The result is
 			// true only if both steps succeed.
@@ -376,6 +380,8 @@ namespace ResourceTimePlanner.Dlg
 						// as "no group assigned".
 						this.lbUserGroupsAssigned.ItemsSource = currentUserGroups;
 						this.cbxUserGroups.ItemsSource = lAllUserGroups;
+						this.nudMachineCostPerHour.Value = vmHr.DefaultCostsPerHour;
+						this.CPEmployeeTextColor.SelectedColor = (System.Windows.Media.Color)System.Windows.Media.ColorConverter.ConvertFromString(vmHr.Color);
 					}
 					catch(Exception ex)
 					{

@@ -200,6 +200,10 @@ namespace ResourceTimePlanner.Dlg
                 return false;
 
             MachineResourceViewModel dbMachineResourceVm = (MachineResourceViewModel)DataContext;
+            // The spinners and the colour picker have no binding; their values go to the view model here.
+            dbMachineResourceVm.DefaultCostsPerHour = nudMachineCostPerHour.Value ?? 0;
+            dbMachineResourceVm.DefaultCostsPerUsage = nudMachineCostPerHourUsage.Value ?? 0;
+            dbMachineResourceVm.Color = string.Format("#{0:X2}{1:X2}{2:X2}", CPMachineColor.SelectedColor.R, CPMachineColor.SelectedColor.G, CPMachineColor.SelectedColor.B);
             
             dbMachineResourceVm.SaveChanges();
 
@@ -242,6 +246,27 @@ namespace ResourceTimePlanner.Dlg
             {
                 Trace.TraceError(ex.ToString());
                 return false;
+            }
+        }
+
+        /// <summary>
+        /// Shows the costs and the colour of an edited machine in the unbound spinners and picker.
+        /// </summary>
+        private void Window_Loaded(object sender, RoutedEventArgs e)
+        {
+            MachineResourceViewModel dbMachineResourceVm = DataContext as MachineResourceViewModel;
+            if (dbMachineResourceVm == null)
+                return;
+
+            try
+            {
+                nudMachineCostPerHour.Value = dbMachineResourceVm.DefaultCostsPerHour;
+                nudMachineCostPerHourUsage.Value = dbMachineResourceVm.DefaultCostsPerUsage;
+                CPMachineColor.SelectedColor = (Color)ColorConverter.ConvertFromString(dbMachineResourceVm.Color);
+            }
+            catch (Exception ex)
+            {
+                Trace.TraceError(ex.ToString());
             }
         }
 

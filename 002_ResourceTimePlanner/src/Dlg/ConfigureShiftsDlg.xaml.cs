@@ -189,7 +189,7 @@ namespace ResourceTimePlanner.Dlg
                         // Day numbers run Sunday=0 through Saturday=6, so Monday is 1 and Sunday
                         // below is 0, not 7.
                         day.SD_Day = 1;
-                        day.SD_FK_SH_ID = shift.SH_ID;
+                        day.tbl_Shifts = shift;
 
                         App.DBEntities.AddTotbl_ShiftDays(day);
                     }
@@ -202,7 +202,7 @@ namespace ResourceTimePlanner.Dlg
                         // Dienstag
                         tbl_ShiftDays day = App.DBEntities.tbl_ShiftDays.CreateObject();
                         day.SD_Day = 2;
-                        day.SD_FK_SH_ID = shift.SH_ID;
+                        day.tbl_Shifts = shift;
 
                         App.DBEntities.AddTotbl_ShiftDays(day);
                     }
@@ -215,7 +215,7 @@ namespace ResourceTimePlanner.Dlg
                         // Mittwoch
                         tbl_ShiftDays day = App.DBEntities.tbl_ShiftDays.CreateObject();
                         day.SD_Day = 3;
-                        day.SD_FK_SH_ID = shift.SH_ID;
+                        day.tbl_Shifts = shift;
 
                         App.DBEntities.AddTotbl_ShiftDays(day);
                     }
@@ -228,7 +228,7 @@ namespace ResourceTimePlanner.Dlg
                         // Donnerstag
                         tbl_ShiftDays day = App.DBEntities.tbl_ShiftDays.CreateObject();
                         day.SD_Day = 4;
-                        day.SD_FK_SH_ID = shift.SH_ID;
+                        day.tbl_Shifts = shift;
 
                         App.DBEntities.AddTotbl_ShiftDays(day);
                     }
@@ -241,7 +241,7 @@ namespace ResourceTimePlanner.Dlg
                         // Freitag
                         tbl_ShiftDays day = App.DBEntities.tbl_ShiftDays.CreateObject();
                         day.SD_Day = 5;
-                        day.SD_FK_SH_ID = shift.SH_ID;
+                        day.tbl_Shifts = shift;
 
                         App.DBEntities.AddTotbl_ShiftDays(day);
                     }
@@ -254,7 +254,7 @@ namespace ResourceTimePlanner.Dlg
                         // Samstag
                         tbl_ShiftDays day = App.DBEntities.tbl_ShiftDays.CreateObject();
                         day.SD_Day = 6;
-                        day.SD_FK_SH_ID = shift.SH_ID;
+                        day.tbl_Shifts = shift;
 
                         App.DBEntities.AddTotbl_ShiftDays(day);
                     }
@@ -267,7 +267,7 @@ namespace ResourceTimePlanner.Dlg
                         // Sonntag
                         tbl_ShiftDays day = App.DBEntities.tbl_ShiftDays.CreateObject();
                         day.SD_Day = 0;
-                        day.SD_FK_SH_ID = shift.SH_ID;
+                        day.tbl_Shifts = shift;
 
                         App.DBEntities.AddTotbl_ShiftDays(day);
                     }

@@ -314,12 +314,14 @@ namespace ResourceTimePlanner.Dlg
                             shiftpre.SHA_End = holiday.Start;
                             shiftpre.SHA_FK_D_ID = shift.SHA_FK_D_ID;
                             shiftpre.SHA_FK_HR_ID = shift.SHA_FK_HR_ID;
+                            shiftpre.SHA_FK_SH_ID = shift.SHA_FK_SH_ID;
 
                             var shiftpost = entities.tbl_ShiftAssignments.CreateObject();
                             shiftpost.SHA_Start = holiday.End;
                             shiftpost.SHA_End = shift.SHA_End;
                             shiftpost.SHA_FK_D_ID = shift.SHA_FK_D_ID;
                             shiftpost.SHA_FK_HR_ID = shift.SHA_FK_HR_ID;
+                            shiftpost.SHA_FK_SH_ID = shift.SHA_FK_SH_ID;
 
                             entities.tbl_ShiftAssignments.DeleteObject(shift);
                             entities.tbl_ShiftAssignments.AddObject(shiftpre);
@@ -377,8 +379,8 @@ namespace ResourceTimePlanner.Dlg
             //absences
             if (absencesapplied != null && absencesapplied.Count() > 0)
             {
-                // Same four cases, applied to EA_Start and EA_End. Only EA_FK_HR_ID is copied to
-                // the split parts.
+                // Same four cases, applied to EA_Start and EA_End. The split parts keep the
+                // employee, type and description of the original.
                 foreach (tbl_EmployeeAbsences absence in absencesapplied)
                 {
                     foreach (HolidaysViewModel holiday in holidayviewmodels)
@@ -404,11 +406,15 @@ namespace ResourceTimePlanner.Dlg
                             absencepre.EA_Start = absence.EA_Start;
                             absencepre.EA_End = holiday.Start;
                             absencepre.EA_FK_HR_ID = absence.EA_FK_HR_ID;
+                            absencepre.EA_Type = absence.EA_Type;
+                            absencepre.EA_Description = absence.EA_Description;
 
                             var absencepost = entities.tbl_EmployeeAbsences.CreateObject();
                             absencepost.EA_Start = holiday.End;
                             absencepost.EA_End = absence.EA_End;
                             absencepost.EA_FK_HR_ID = absence.EA_FK_HR_ID;
+                            absencepost.EA_Type = absence.EA_Type;
+                            absencepost.EA_Description = absence.EA_Description;
                             
                             entities.tbl_EmployeeAbsences.DeleteObject(absence);
                             entities.tbl_EmployeeAbsences.AddObject(absencepre);
@@ -446,10 +452,14 @@ namespace ResourceTimePlanner.Dlg
                             var maintenancepre = entities.tbl_MachineMaintenances.CreateObject();
                             maintenancepre.MMT_Start = maintenance.MMT_Start;
                             maintenancepre.MMT_End = holiday.Start;
+                            maintenancepre.MMT_FK_MR_ID = maintenance.MMT_FK_MR_ID;
+                            maintenancepre.MMT_Description = maintenance.MMT_Description;
 
                             var maintenancepost = entities.tbl_MachineMaintenances.CreateObject();
                             maintenancepost.MMT_Start = holiday.End;
                             maintenancepost.MMT_End = maintenance.MMT_End;
+                            maintenancepost.MMT_FK_MR_ID = maintenance.MMT_FK_MR_ID;
+                            maintenancepost.MMT_Description = maintenance.MMT_Description;
 
                             entities.tbl_MachineMaintenances.DeleteObject(maintenance);
                             entities.tbl_MachineMaintenances.AddObject(maintenancepre);

@@ -1377,11 +1377,11 @@ namespace ResourceTimePlanner.Dlg
                 return;
             }
             RadComboBox cbxArticles = (RadComboBox)sender;
-            if (cbxArticles.SelectedValue is tbl_HumanResources == false)
+            if (cbxArticles.SelectedValue is HumanResourceViewModel == false)
             {
                 return;
             }
-            tbl_HumanResources selArticleRes = (tbl_HumanResources)cbxArticles.SelectedValue;
+            tbl_HumanResources selArticleRes = ((HumanResourceViewModel)cbxArticles.SelectedValue).Entity;
             this.UpDownCostsPerHour.Value = selArticleRes.HR_DefaultCostsPerHour;
 
             // Set the additional values from parent task.
