@@ -285,7 +285,7 @@ namespace ResourceTimePlanner
             {
                 // This refresh passes no project and uses the Proposal state with the current date
                 // range, so all projects are loaded. The tree is then requeried with every filter
-                // left null.
+                // left null and bound unfiltered; a null result keeps the old tree.
                 new CGanttChartAsynchDataQuery(ganttChartTaskListView, null, enDisplayStates.Proposal)
                 {
                     FilterStart = radDatePickerScopeStart.SelectedDate,
@@ -297,7 +297,9 @@ namespace ResourceTimePlanner
                     AllowExpiredProjectModification = Properties.Settings.Default.AllowExpiredProjectModification
                 }.RefreshTaskList();
 
-                RequeryProjectTree(null, null, null, null, AppDisplayState, CurrentUserLogin, null, IsImportSystem);
+                ObservableCollection<ProjectViewModel> lvProjects = RequeryProjectTree(null, null, null, null, AppDisplayState, CurrentUserLogin, null, IsImportSystem);
+                if (lvProjects != null)
+                    treeViewProjects.ItemsSource = lvProjects;
             }
             catch (Exception err)
             {

@@ -416,17 +416,23 @@ namespace ResourceTimePlanner.Dlg
 
         #region db actions
         /// <summary>
-        /// Saves every pending change on the shared App context, not only this section's. Edits
-        /// reach the entity through DataContext bindings.
+        /// Saves every pending change on the shared App context, not only this section's. The
+        /// name, number and note boxes are filled by hand in GetSectionData and copied back here.
         /// </summary>
         protected bool SaveSection()
         {
             try
             {
+                tbl_Sections oSct = DataContext as tbl_Sections;
+                if (oSct != null)
+                {
+                    oSct.S_Name = textBoxSectionName.Text;
+                    oSct.S_SectionNumber = textBoxSectionNumber.Text;
+                    oSct.S_Note = TextBoxNote.Text;
+                }
                 App.DBEntities.SaveChanges();
 
                 //logging
-                tbl_Sections oSct = DataContext as tbl_Sections;
                 if (oSct != null)
                 {
                     // Log text format: "number - name (project number - project name)".

@@ -453,6 +453,13 @@ namespace ResourceTimePlanner.Dlg
 
                 if ( dbTask != null)
                 {
+                    // The effort fields and the milestone box as in CreateTask, before the end is
+                    // recalculated from them.
+                    int iHours = Convert.ToInt32(TextBoxEffortHours.Value);
+                    dbTask.T_EffortDays = iHours / 24;
+                    dbTask.T_EffortHours = iHours % 24;
+                    dbTask.T_EffortMinutes = Convert.ToInt32(TextBoxEffortMinutes.Value);
+                    dbTask.T_IsMileStone = Convert.ToInt64(chkbxIsMileStone.IsChecked == true);
                     TaskViewModel taskVM = new TaskViewModel(dbTask);
                     if (taskVM.ResetCalcEnd () == false)
                     {
@@ -670,6 +677,10 @@ namespace ResourceTimePlanner.Dlg
                 tbl_Task dbTask = queryProjects.First();
                 LoadingStartDate = dbTask.T_Start;
                 base.DataContext = dbTask;
+                // The effort and milestone fields are unbound; SaveTask writes them back.
+                TextBoxEffortHours.Value = dbTask.T_EffortDays * 24 + dbTask.T_EffortHours;
+                TextBoxEffortMinutes.Value = dbTask.T_EffortMinutes;
+                chkbxIsMileStone.IsChecked = dbTask.T_IsMileStone != 0;
 
                 // A task counts as imported when it has an import id.
                 IsImport = (dbTask.T_FK_ImportID.HasValue == true);
