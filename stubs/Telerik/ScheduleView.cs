@@ -30,11 +30,19 @@ namespace Telerik.Windows.Controls
 
         public IEnumerable GroupDescriptionsSource { get; set; }
 
+        public IEnumerable SpecialSlotsSource { get; set; }
+
+        public DefaultDragDropBehavior DragDropBehavior { get; set; }
+
         public event EventHandler VisibleRangeChanged;
 
         public event EventHandler<AppointmentCreatingEventArgs> AppointmentCreating;
 
         public event EventHandler<AppointmentEditingEventArgs> AppointmentEditing;
+
+        public event EventHandler<AppointmentEditedEventArgs> AppointmentEdited;
+
+        public event EventHandler<AppointmentDeletedEventArgs> AppointmentDeleted;
     }
 
     public class RadScheduleView : ScheduleViewBase
@@ -56,6 +64,18 @@ namespace Telerik.Windows.Controls
     public class AppointmentEditingEventArgs : RoutedEventArgs
     {
         public bool Cancel { get; set; }
+
+        public IAppointment Appointment { get; set; }
+    }
+
+    public class AppointmentEditedEventArgs : RoutedEventArgs
+    {
+        public IAppointment Appointment { get; set; }
+    }
+
+    public class AppointmentDeletedEventArgs : RoutedEventArgs
+    {
+        public IAppointment Appointment { get; set; }
     }
 
     public class ViewDefinitionBase : DependencyObject

@@ -1,3 +1,4 @@
+using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -11,6 +12,12 @@ namespace ResourceTimePlanner.Ctrl
 {
     public class AbsenceSchedulerDragDropBehavior : DefaultDragDropBehavior
     {
+        /// <summary>
+        /// Raised after an employee was dropped as a new absence, with the absence as sender, so
+        /// the scheduler stores it.
+        /// </summary>
+        public event EventHandler AppointmentDropped;
+
         protected override DragDropState GetDragDropStateForExternalDrag(object payload, IDataObject dragDataObject, IEnumerable destinationAppointmentsSource)
         {
             var payloadAsCollection = payload as IEnumerable;
@@ -42,6 +49,11 @@ namespace ResourceTimePlanner.Ctrl
             }
 
             base.Drop(state);
+
+            if (agentAppointment.IsCreatedFromDrag && AppointmentDropped != null)
+            {
+                AppointmentDropped(agentAppointment, EventArgs.Empty);
+            }
         }
 
         private static IEnumerable<CHumanResourceAbsenceAppointmentVieModel> CreateAppointments(tbl_HumanResources p)

@@ -1,8 +1,11 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
+using ResourceTimePlanner.Exceptions;
 using ResourceTimePlanner.Model;
 using ResourceTimePlanner.Utils;
+using RadWrapper;
+using Telerik.Windows.Controls;
 
 namespace ResourceTimePlanner.Ctrl
 {
@@ -13,9 +16,24 @@ namespace ResourceTimePlanner.Ctrl
     /// </summary>
     public partial class CEmployeesAbsenceScheduler : UserControl
     {
+        #region Members
+
+        /// <summary>
+        /// A copy of the appointment the scheduler is changing, taken before the change.
+        /// </summary>
+        private CHumanResourceAbsenceAppointmentVieModel m_appBeforeEdit;
+
+        #endregion
+
         public CEmployeesAbsenceScheduler()
         {
             InitializeComponent();
+
+            // Dragging an employee from the main window's list onto the scheduler creates a new
+            // absence.
+            AbsenceSchedulerDragDropBehavior ddBehavior = new AbsenceSchedulerDragDropBehavior();
+            ddBehavior.AppointmentDropped += DragDropBehavior_AppointmentDropped;
+            Scheduler.DragDropBehavior = ddBehavior;
         }
 
         #region DependencyProperties
@@ -66,6 +84,30 @@ namespace ResourceTimePlanner.Ctrl
             ACSchedulerUtils.SetDayStartAndEndTime(Scheduler, vmAbsences.Appointments);
         }
 
+        /// <summary>
+        /// Hands a new, changed or deleted absence to the calendar of its employee, which writes
+        /// it through the context, then loads the shown range again, so the scheduler shows what
+        /// is stored (a refused change is undone). A conflict with another appointment is shown.
+        /// </summary>
+        private void SaveToCalendar(CHumanResourceAbsenceAppointmentVieModel appointment, Func<HumanResourceCalendar, bool> fnSave)
+        {
+            CEmployeesAbsenceSchedulerVM vmAbsences = DataContext as CEmployeesAbsenceSchedulerVM;
+            if (vmAbsences == null || vmAbsences.CalendarCollection == null)
+                return;
+
+            try
+            {
+                fnSave(vmAbsences.CalendarCollection.GetCalendarOfHumanResource(appointment.HumanResource));
+            }
+            catch (CSchedulerException ex)
+            {
+                RadMessageBox.Show(Window.GetWindow(this), ex.Message, Properties.Resources.Error, MessageBoxButton.OK, MessageBoxImage.Warning);
+            }
+
+            vmAbsences.Refresh();
+            SetDayStartAndEndTime();
+        }
+
         #endregion
 
         #region Events
@@ -84,6 +126,50 @@ namespace ResourceTimePlanner.Ctrl
 
             vmAbsences.Refresh(Scheduler.VisibleRange.Start, Scheduler.VisibleRange.End);
             SetDayStartAndEndTime();
+        }
+
+        /// <summary>
+        /// Stores an employee dropped as a new absence.
+        /// </summary>
+        private void DragDropBehavior_AppointmentDropped(object sender, EventArgs e)
+        {
+            CHumanResourceAbsenceAppointmentVieModel appointment = (CHumanResourceAbsenceAppointmentVieModel)sender;
+            SaveToCalendar(appointment, calendar => calendar.SaveAppointment(appointment));
+        }
+
+        /// <summary>
+        /// Keeps the appointment as it is before a move, a resize or the edit dialog changes it.
+        /// </summary>
+        private void Scheduler_AppointmentEditing(object sender, AppointmentEditingEventArgs e)
+        {
+            CHumanResourceAbsenceAppointmentVieModel appointment = e.Appointment as CHumanResourceAbsenceAppointmentVieModel;
+            m_appBeforeEdit = appointment == null ? null : new CHumanResourceAbsenceAppointmentVieModel(appointment);
+        }
+
+        /// <summary>
+        /// Stores the changed absence in place of the one it was before.
+        /// </summary>
+        private void Scheduler_AppointmentEdited(object sender, AppointmentEditedEventArgs e)
+        {
+            CHumanResourceAbsenceAppointmentVieModel appointment = e.Appointment as CHumanResourceAbsenceAppointmentVieModel;
+            CHumanResourceAbsenceAppointmentVieModel appBeforeEdit = m_appBeforeEdit;
+            m_appBeforeEdit = null;
+            if (appointment == null || appBeforeEdit == null)
+                return;
+
+            SaveToCalendar(appointment, calendar => calendar.ChangeAppointment(appBeforeEdit, appointment));
+        }
+
+        /// <summary>
+        /// Deletes the stored absence of a deleted appointment.
+        /// </summary>
+        private void Scheduler_AppointmentDeleted(object sender, AppointmentDeletedEventArgs e)
+        {
+            CHumanResourceAbsenceAppointmentVieModel appointment = e.Appointment as CHumanResourceAbsenceAppointmentVieModel;
+            if (appointment == null)
+                return;
+
+            SaveToCalendar(appointment, calendar => calendar.DeleteAppointment(appointment));
         }
 
         #endregion

@@ -1,7 +1,11 @@
 using System;
+using System.Windows;
 using System.Windows.Controls;
+using ResourceTimePlanner.Exceptions;
 using ResourceTimePlanner.Model;
 using ResourceTimePlanner.Utils;
+using RadWrapper;
+using Telerik.Windows.Controls;
 
 namespace ResourceTimePlanner.Ctrl
 {
@@ -11,9 +15,24 @@ namespace ResourceTimePlanner.Ctrl
     /// </summary>
     public partial class CMachineMaintenanceSchedulerUC : UserControl
     {
+        #region Members
+
+        /// <summary>
+        /// A copy of the appointment the scheduler is changing, taken before the change.
+        /// </summary>
+        private CMachineMaintenanceAppointmentViewModel m_appBeforeEdit;
+
+        #endregion
+
         public CMachineMaintenanceSchedulerUC()
         {
             InitializeComponent();
+
+            // Dragging a machine from the main window's list onto the scheduler creates a new
+            // maintenance.
+            CMaintenanceSchedulerDragDropBehavior ddBehavior = new CMaintenanceSchedulerDragDropBehavior();
+            ddBehavior.AppointmentDropped += DragDropBehavior_AppointmentDropped;
+            Scheduler.DragDropBehavior = ddBehavior;
         }
 
         #region Methods
@@ -28,6 +47,30 @@ namespace ResourceTimePlanner.Ctrl
                 return;
 
             ACSchedulerUtils.SetDayStartAndEndTime(Scheduler, vmMaintenance.Appointments);
+        }
+
+        /// <summary>
+        /// Hands a new, changed or deleted maintenance to the calendar of its machine, which writes
+        /// it through the context, then loads the shown range again, so the scheduler shows what
+        /// is stored (a refused change is undone). A conflict with another appointment is shown.
+        /// </summary>
+        private void SaveToCalendar(CMachineMaintenanceAppointmentViewModel appointment, Func<CMachineCalendar, bool> fnSave)
+        {
+            CMachineMaintenanceSchedulerVM vmMaintenance = DataContext as CMachineMaintenanceSchedulerVM;
+            if (vmMaintenance == null || vmMaintenance.CalendarCollection == null)
+                return;
+
+            try
+            {
+                fnSave(vmMaintenance.CalendarCollection.GetCalendarOfMachineResource(appointment.Machine));
+            }
+            catch (CSchedulerException ex)
+            {
+                RadMessageBox.Show(Window.GetWindow(this), ex.Message, Properties.Resources.Error, MessageBoxButton.OK, MessageBoxImage.Warning);
+            }
+
+            vmMaintenance.Refresh();
+            SetDayStartAndEndTime();
         }
 
         #endregion
@@ -48,6 +91,50 @@ namespace ResourceTimePlanner.Ctrl
 
             vmMaintenance.Refresh(Scheduler.VisibleRange.Start, Scheduler.VisibleRange.End);
             SetDayStartAndEndTime();
+        }
+
+        /// <summary>
+        /// Stores a machine dropped as a new maintenance.
+        /// </summary>
+        private void DragDropBehavior_AppointmentDropped(object sender, EventArgs e)
+        {
+            CMachineMaintenanceAppointmentViewModel appointment = (CMachineMaintenanceAppointmentViewModel)sender;
+            SaveToCalendar(appointment, calendar => calendar.SaveAppointment(appointment));
+        }
+
+        /// <summary>
+        /// Keeps the appointment as it is before a move, a resize or the edit dialog changes it.
+        /// </summary>
+        private void Scheduler_AppointmentEditing(object sender, AppointmentEditingEventArgs e)
+        {
+            CMachineMaintenanceAppointmentViewModel appointment = e.Appointment as CMachineMaintenanceAppointmentViewModel;
+            m_appBeforeEdit = appointment == null ? null : new CMachineMaintenanceAppointmentViewModel(appointment);
+        }
+
+        /// <summary>
+        /// Stores the changed maintenance in place of the one it was before.
+        /// </summary>
+        private void Scheduler_AppointmentEdited(object sender, AppointmentEditedEventArgs e)
+        {
+            CMachineMaintenanceAppointmentViewModel appointment = e.Appointment as CMachineMaintenanceAppointmentViewModel;
+            CMachineMaintenanceAppointmentViewModel appBeforeEdit = m_appBeforeEdit;
+            m_appBeforeEdit = null;
+            if (appointment == null || appBeforeEdit == null)
+                return;
+
+            SaveToCalendar(appointment, calendar => calendar.ChangeAppointment(appBeforeEdit, appointment));
+        }
+
+        /// <summary>
+        /// Deletes the stored maintenance of a deleted appointment.
+        /// </summary>
+        private void Scheduler_AppointmentDeleted(object sender, AppointmentDeletedEventArgs e)
+        {
+            CMachineMaintenanceAppointmentViewModel appointment = e.Appointment as CMachineMaintenanceAppointmentViewModel;
+            if (appointment == null)
+                return;
+
+            SaveToCalendar(appointment, calendar => calendar.DeleteAppointment(appointment));
         }
 
         #endregion

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Windows;
 using Telerik.Windows.Controls;
@@ -11,6 +12,12 @@ namespace ResourceTimePlanner.Ctrl
 {
     public class CMaintenanceSchedulerDragDropBehavior : DefaultDragDropBehavior
     {
+        /// <summary>
+        /// Raised after a machine was dropped as a new maintenance, with the maintenance as
+        /// sender, so the scheduler stores it.
+        /// </summary>
+        public event EventHandler AppointmentDropped;
+
         protected override DragDropState GetDragDropStateForExternalDrag(object payload, IDataObject dragDataObject, IEnumerable destinationAppointmentsSource)
         {
             IEnumerable enumerable = payload as IEnumerable;
@@ -47,6 +54,11 @@ namespace ResourceTimePlanner.Ctrl
             }
 
             base.Drop(state);
+
+            if (machineMaintenanceAppointment.IsCreatedFromDrag && AppointmentDropped != null)
+            {
+                AppointmentDropped(machineMaintenanceAppointment, EventArgs.Empty);
+            }
         }
 
         private static IEnumerable<CMachineMaintenanceAppointmentViewModel> CreateAppointments(tbl_MachineResources p)

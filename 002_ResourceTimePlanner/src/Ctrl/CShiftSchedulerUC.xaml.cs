@@ -2,9 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
+using ResourceTimePlanner.Exceptions;
 using ResourceTimePlanner.Model;
 using ResourceTimePlanner.Utils;
 using RadWrapper;
+using Telerik.Windows.Controls;
 
 namespace ResourceTimePlanner.Ctrl
 {
@@ -14,6 +16,15 @@ namespace ResourceTimePlanner.Ctrl
     /// </summary>
     public partial class CShiftSchedulerUC : UserControl
     {
+        #region Members
+
+        /// <summary>
+        /// A copy of the appointment the scheduler is changing, taken before the change.
+        /// </summary>
+        private CHumanResourceShiftAppointmentViewModel m_appBeforeEdit;
+
+        #endregion
+
         public CShiftSchedulerUC()
         {
             InitializeComponent();
@@ -31,6 +42,30 @@ namespace ResourceTimePlanner.Ctrl
                 return;
 
             ACSchedulerUtils.SetDayStartAndEndTime(Scheduler, vmShifts.Appointments);
+        }
+
+        /// <summary>
+        /// Hands a changed or deleted appointment to the calendar of its employee, which writes it
+        /// through the context, then loads the shown range again, so the scheduler shows what is
+        /// stored (a refused change is undone). A conflict with another appointment is shown.
+        /// </summary>
+        private void SaveToCalendar(CHumanResourceShiftAppointmentViewModel appointment, Func<HumanResourceCalendar, bool> fnSave)
+        {
+            CShiftsSchedulerViewModel vmShifts = DataContext as CShiftsSchedulerViewModel;
+            if (vmShifts == null || vmShifts.CurrentHumanResourceCalendarCollection == null)
+                return;
+
+            try
+            {
+                fnSave(vmShifts.CurrentHumanResourceCalendarCollection.GetCalendarOfHumanResource(appointment.HumanResource));
+            }
+            catch (CSchedulerException ex)
+            {
+                RadMessageBox.Show(Window.GetWindow(this), ex.Message, Properties.Resources.Error, MessageBoxButton.OK, MessageBoxImage.Warning);
+            }
+
+            vmShifts.Refresh();
+            SetDayStartAndEndTime();
         }
 
         #endregion
@@ -51,6 +86,41 @@ namespace ResourceTimePlanner.Ctrl
 
             vmShifts.Refresh(Scheduler.VisibleRange.Start, Scheduler.VisibleRange.End);
             SetDayStartAndEndTime();
+        }
+
+        /// <summary>
+        /// Keeps the appointment as it is before a move, a resize or the edit dialog changes it.
+        /// </summary>
+        private void Scheduler_AppointmentEditing(object sender, AppointmentEditingEventArgs e)
+        {
+            CHumanResourceShiftAppointmentViewModel appointment = e.Appointment as CHumanResourceShiftAppointmentViewModel;
+            m_appBeforeEdit = appointment == null ? null : new CHumanResourceShiftAppointmentViewModel(appointment);
+        }
+
+        /// <summary>
+        /// Stores the changed shift or overtime in place of the one it was before.
+        /// </summary>
+        private void Scheduler_AppointmentEdited(object sender, AppointmentEditedEventArgs e)
+        {
+            CHumanResourceShiftAppointmentViewModel appointment = e.Appointment as CHumanResourceShiftAppointmentViewModel;
+            CHumanResourceShiftAppointmentViewModel appBeforeEdit = m_appBeforeEdit;
+            m_appBeforeEdit = null;
+            if (appointment == null || appBeforeEdit == null)
+                return;
+
+            SaveToCalendar(appointment, calendar => calendar.ChangeAppointment(appBeforeEdit, appointment));
+        }
+
+        /// <summary>
+        /// Deletes the stored shift assignment or overtime of a deleted appointment.
+        /// </summary>
+        private void Scheduler_AppointmentDeleted(object sender, AppointmentDeletedEventArgs e)
+        {
+            CHumanResourceShiftAppointmentViewModel appointment = e.Appointment as CHumanResourceShiftAppointmentViewModel;
+            if (appointment == null)
+                return;
+
+            SaveToCalendar(appointment, calendar => calendar.DeleteAppointment(appointment));
         }
 
         /// <summary>

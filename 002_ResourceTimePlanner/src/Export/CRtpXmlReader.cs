@@ -92,9 +92,8 @@ namespace ResourceTimePlanner.Export
                 this.DbContext.ContextOptions.LazyLoadingEnabled = false;
 
                 XmlReader reader = XmlReader.Create(this.FilePath); 
-                // The serializer is built for the runtime type of an existing project row. With an
-                // empty project table this throws, and the catch returns false.
-                DataContractSerializer dcs = new DataContractSerializer(this.DbContext.tbl_Project.FirstOrDefault().GetType());
+                // The serializer is built for the project entity type, the type the writer wrote.
+                DataContractSerializer dcs = new DataContractSerializer(typeof(tbl_Project));
                 Object obj; 
                 obj = dcs.ReadObject(reader); 
                 

@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.Linq;
+using Telerik.Windows.Controls.ScheduleView;
 
 namespace ResourceTimePlanner.Model
 {
@@ -110,6 +111,15 @@ namespace ResourceTimePlanner.Model
                 Trace.TraceError(ex.ToString());
             }
             return arrColors;
+        }
+
+        /// <summary>
+        /// The scheduler edits and drags copies; a copy keeps the view model type and the stored
+        /// absence.
+        /// </summary>
+        public override IAppointment Copy()
+        {
+            return new CHumanResourceAbsenceAppointmentVieModel(this);
         }
 
         /// <summary>

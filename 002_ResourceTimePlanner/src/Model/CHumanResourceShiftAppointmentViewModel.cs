@@ -1,4 +1,5 @@
 using System.Collections.ObjectModel;
+using Telerik.Windows.Controls.ScheduleView;
 
 namespace ResourceTimePlanner.Model
 {
@@ -87,6 +88,15 @@ namespace ResourceTimePlanner.Model
         #endregion
 
         #region Overrides
+
+        /// <summary>
+        /// The scheduler edits and drags copies; a copy keeps the view model type and its stored
+        /// assignment or overtime.
+        /// </summary>
+        public override IAppointment Copy()
+        {
+            return new CHumanResourceShiftAppointmentViewModel(this);
+        }
 
         /// <summary>
         /// Equal when employee, department, shift, kind and period are the same, so a copy equals

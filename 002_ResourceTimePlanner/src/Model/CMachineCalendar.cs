@@ -101,8 +101,9 @@ namespace ResourceTimePlanner.Model
             foreach (ITimePeriod timePeriod in m_MaintenancePeriods)
             {
                 // The cast holds because only maintenance appointment view models are added to
-                // this collection.
-                CMachineMaintenanceAppointmentViewModel appointment = (CMachineMaintenanceAppointmentViewModel)timePeriod;
+                // this collection. A copy is handed out, so the scheduler can move its items
+                // without moving this calendar's periods.
+                CMachineMaintenanceAppointmentViewModel appointment = new CMachineMaintenanceAppointmentViewModel((CMachineMaintenanceAppointmentViewModel)timePeriod);
                 appointment.Start = timePeriod.Start;
                 appointment.End = timePeriod.End;
 

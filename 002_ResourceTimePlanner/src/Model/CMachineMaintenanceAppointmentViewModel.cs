@@ -1,5 +1,6 @@
 using System;
 using System.Collections.ObjectModel;
+using Telerik.Windows.Controls.ScheduleView;
 
 namespace ResourceTimePlanner.Model
 {
@@ -59,6 +60,15 @@ namespace ResourceTimePlanner.Model
         #endregion
 
         #region Overrides
+
+        /// <summary>
+        /// The scheduler edits and drags copies; a copy keeps the view model type and the stored
+        /// maintenance.
+        /// </summary>
+        public override IAppointment Copy()
+        {
+            return new CMachineMaintenanceAppointmentViewModel(this);
+        }
 
         /// <summary>
         /// Equal when machine and period are the same.
