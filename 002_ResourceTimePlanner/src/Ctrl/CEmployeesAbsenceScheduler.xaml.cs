@@ -11,8 +11,8 @@ namespace ResourceTimePlanner.Ctrl
 {
     /// <summary>
     /// Interaction logic for CEmployeesAbsenceScheduler.xaml. Shows the absences (holiday,
-    /// training, illness) of the CEmployeesAbsenceSchedulerVM given as DataContext; the three
-    /// colours are read by CAbsenceAppointmentsBrushConverter.
+    /// training, illness) of the CEmployeesAbsenceSchedulerVM given as DataContext; it holds the
+    /// three colours that CAbsenceAppointmentsBrushConverter takes from the scheduler.
     /// </summary>
     public partial class CEmployeesAbsenceScheduler : UserControl
     {
