@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.Data.Objects;
 using System.Data.Objects.DataClasses;
 using System.Linq;
@@ -49,8 +50,21 @@ namespace ResourceTimePlanner.Tests
                 foreach (EdmRelationshipAttribute rel in arrRelations)
                 {
                     Assert.Matches(@"alter table \[dbo\]\.\[" + rel.Role2Type.Name + @"\] add constraint \[" + rel.RelationshipName
-                        + @"\] foreign key \(\[\w+\]\) references \[dbo\]\.\[" + rel.Role1Type.Name + @"\]\(\[" + KeyOf(rel.Role1Type) + @"\]\);", strScript);
+                        + @"\] foreign key \(\[\w+\]\) references \[dbo\]\.\[" + rel.Role1Type.Name + @"\]\(\[" + KeyOf(rel.Role1Type) + @"\]\)( on delete cascade)?;", strScript);
                 }
+
+                // Deleting a project takes its sections and their tasks along: the database cascades
+                // the rows not loaded, the context marks the loaded ones deleted.
+                Assert.Contains("add constraint [FK_tbl_Sections_tbl_Project] foreign key ([S_FK_P_ID]) references [dbo].[tbl_Project]([P_ID]) on delete cascade;", strScript);
+                Assert.Contains("add constraint [FK_tbl_Task_tbl_Sections] foreign key ([T_FK_S_ID]) references [dbo].[tbl_Sections]([S_ID]) on delete cascade;", strScript);
+                tbl_Project dbProject = new tbl_Project { P_ID = 1 };
+                tbl_Sections dbSection = new tbl_Sections { S_ID = 2, S_FK_P_ID = 1 };
+                tbl_Task dbTask = new tbl_Task { T_ID = 3, T_FK_S_ID = 2 };
+                db.tbl_Project.Attach(dbProject);
+                db.tbl_Sections.Attach(dbSection);
+                db.tbl_Task.Attach(dbTask);
+                db.DeleteObject(dbProject);
+                Assert.Equal(EntityState.Deleted, dbTask.EntityState);
             }
         }
 

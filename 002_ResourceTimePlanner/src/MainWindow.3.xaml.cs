@@ -466,6 +466,10 @@ namespace ResourceTimePlanner
                 // The entity is deleted and saved before the tree node is removed, so a failed
                 // save leaves the tree unchanged. The Gantt list is cleared because it may still
                 // show the deleted project's tasks.
+                foreach (tbl_Sections dbSection in project.Entity.tbl_Sections.Where(s => s.S_FK_Parent_ID == null).ToList())
+                {
+                    DeleteSection(dbSection);
+                }
                 App.DBEntities.DeleteObject(project.Entity);
                 App.DBEntities.SaveChanges();
 
@@ -492,7 +496,7 @@ namespace ResourceTimePlanner
             try
             {
                 SectionViewModel section = (SectionViewModel)menuItem.DataContext;
-                App.DBEntities.DeleteObject(section.m_section);
+                DeleteSection(section.m_section);
                 App.DBEntities.SaveChanges();
                 // After a section is deleted the whole window is refreshed instead of removing a
                 // single node, since the section can sit at any depth of the tree.
@@ -501,6 +505,24 @@ namespace ResourceTimePlanner
             catch (Exception)
             {
             }
+        }
+
+        /// <summary>
+        /// Marks the section, its sub-sections and the links in which their tasks are predecessors
+        /// deleted: these can't cascade in the database (self reference, second path to
+        /// tbl_TaskParents). The rest goes with the rows by the model's cascades.
+        /// </summary>
+        private void DeleteSection(tbl_Sections dbSection)
+        {
+            foreach (tbl_Sections dbSubSection in dbSection.tbl_Sections1.ToList())
+            {
+                DeleteSection(dbSubSection);
+            }
+            foreach (tbl_TaskParents dbLink in dbSection.tbl_Task.SelectMany(t => t.tbl_TaskPredChilds).ToList())
+            {
+                App.DBEntities.DeleteObject(dbLink);
+            }
+            App.DBEntities.DeleteObject(dbSection);
         }
 
         /// <summary>
