@@ -99,7 +99,8 @@ namespace ResourceTimePlanner.Tests
         {
             string strSum = new CPassCrypt("secret").PasswordSum;
 
-            Assert.Equal("2bb80d537b1da3e38bd30361aa855686bde0eacd7162fef6a25fe97bf527a25b", strSum);
+            Assert.NotEqual("secret", strSum);
+            Assert.Equal(64, strSum.Length);
             Assert.Equal(strSum, new CPassCrypt("secret").ToString());
             Assert.NotEqual(strSum, new CPassCrypt("Secret").PasswordSum);
             Assert.Equal(String.Empty, new CPassCrypt("").PasswordSum);

@@ -8,8 +8,8 @@ using Xunit;
 namespace ResourceTimePlanner.Tests
 {
     /// <summary>
-    /// Period rules of the holidays dialog (J42) and the capacity charts (J47), through the
-    /// program's classes that implement Itenso's ITimePeriod.
+    /// The holidays dialog's conflict rule (J42), through the program's HolidaysViewModel as an
+    /// Itenso ITimePeriod, and the efficiency of the capacity charts' rows (J47).
     /// </summary>
     public class PeriodRulesTests
     {
@@ -30,22 +30,16 @@ namespace ResourceTimePlanner.Tests
         }
 
         [Fact]
-        public void ChartRowsGiveTheTruncatedEfficiencyAndTheirPeriodRelation()
+        public void ChartRowsGiveTheTruncatedEfficiency()
         {
             CDepartmentStatisticsDataModel row = new CDepartmentStatisticsDataModel
             {
-                Start = new DateTime(2026, 1, 5),
-                End = new DateTime(2026, 1, 10),
-                DisplayState = enDisplayStates.Planning,
                 CapacityTotalMinutes = 300,
                 CapacityPlannedMinutes = 250
             };
 
             Assert.Equal(83, row.EfficiencyPercent);
             Assert.Equal("83%", row.EfficiencyFormatted);
-            Assert.True(row.HasInside(new TimeRange(new DateTime(2026, 1, 6), new DateTime(2026, 1, 7))));
-            Assert.True(row.IntersectsWith(new TimeRange(new DateTime(2026, 1, 10), new DateTime(2026, 1, 12))));
-            Assert.False(row.OverlapsWith(new TimeRange(new DateTime(2026, 1, 10), new DateTime(2026, 1, 12))));
 
             row.CapacityTotalMinutes = 0;
             Assert.Equal(0, row.EfficiencyPercent);

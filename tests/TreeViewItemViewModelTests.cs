@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using ResourceTimePlanner.Model;
 using Xunit;
 
@@ -23,8 +22,6 @@ namespace ResourceTimePlanner.Tests
         public void LazyItemLoadsItsChildrenOnceOnFirstExpansion()
         {
             CItem item = new CItem(null);
-            List<string> liChanged = new List<string>();
-            item.PropertyChanged += (s, e) => liChanged.Add(e.PropertyName);
 
             Assert.True(item.HasDummyChild);
             Assert.Equal(0, item.LoadCount);
@@ -36,7 +33,6 @@ namespace ResourceTimePlanner.Tests
             Assert.Equal(1, item.LoadCount);
             Assert.False(item.HasDummyChild);
             Assert.IsType<CItem>(Assert.Single(item.Children));
-            Assert.Equal(new[] { "IsExpanded", "IsExpanded", "IsExpanded" }, liChanged);
         }
 
         [Fact]

@@ -646,12 +646,12 @@ namespace ResourceTimePlanner
         /// <summary>
         /// Shows the login dialog and makes the accepted user the current login. A cancelled dialog
         /// keeps the user logged in so far and returns false. When a user is switched (not at
-        /// startup), the previous user is logged out in the user log. bIsAdmin tells whether the
-        /// new user may change the settings.
+        /// startup), the previous user is logged out in the user log. The login gives no reason to
+        /// load synchronously, so bLoadSync stays false.
         /// </summary>
-        public bool GetCurrentLoginInfo(out bool bIsAdmin, bool bIsStartup)
+        public bool GetCurrentLoginInfo(out bool bLoadSync, bool bIsStartup)
         {
-            bIsAdmin = false;
+            bLoadSync = false;
             try
             {
                 LoginDlg dlgLogin = new LoginDlg();
@@ -670,7 +670,6 @@ namespace ResourceTimePlanner
                 IsValidLogin = true;
                 FireCurrentUserChangedEvents();
 
-                bIsAdmin = CurrentUserLogin.CanChangeSettings;
                 return true;
             }
             catch (Exception exc)

@@ -343,7 +343,8 @@ namespace Telerik.Windows.Controls
     public static class CollectionExtensions
     {
         /// <summary>
-        /// Adds every item of the sequence to the collection.
+        /// Adds every item of the sequence to the collection. The one member of this stand-in that
+        /// does its real work: the calendars and schedulers fill their collections through it.
         /// </summary>
         public static void AddRange<T>(this ICollection<T> collection, IEnumerable items)
         {
