@@ -19,15 +19,18 @@ namespace ResourceTimePlanner.Ctrl
         #region Members
 
         /// <summary>
-        /// A copy of the appointment the scheduler is changing, taken before the change.
+        /// Hands the scheduler's changes and deletes on to the calendar.
         /// </summary>
-        private CHumanResourceAbsenceAppointmentVieModel m_appBeforeEdit;
+        private CSchedulerChangeTracker<CHumanResourceAbsenceAppointmentVieModel> m_changeTracker;
 
         #endregion
 
         public CEmployeesAbsenceScheduler()
         {
             InitializeComponent();
+            m_changeTracker = new CSchedulerChangeTracker<CHumanResourceAbsenceAppointmentVieModel>(Scheduler,
+                (appBeforeEdit, appointment) => SaveToCalendar(appointment, calendar => calendar.ChangeAppointment(appBeforeEdit, appointment)),
+                appointment => SaveToCalendar(appointment, calendar => calendar.DeleteAppointment(appointment)));
 
             // Dragging an employee from the main window's list onto the scheduler creates a new
             // absence.
@@ -135,41 +138,6 @@ namespace ResourceTimePlanner.Ctrl
         {
             CHumanResourceAbsenceAppointmentVieModel appointment = (CHumanResourceAbsenceAppointmentVieModel)sender;
             SaveToCalendar(appointment, calendar => calendar.SaveAppointment(appointment));
-        }
-
-        /// <summary>
-        /// Keeps the appointment as it is before a move, a resize or the edit dialog changes it.
-        /// </summary>
-        private void Scheduler_AppointmentEditing(object sender, AppointmentEditingEventArgs e)
-        {
-            CHumanResourceAbsenceAppointmentVieModel appointment = e.Appointment as CHumanResourceAbsenceAppointmentVieModel;
-            m_appBeforeEdit = appointment == null ? null : new CHumanResourceAbsenceAppointmentVieModel(appointment);
-        }
-
-        /// <summary>
-        /// Stores the changed absence in place of the one it was before.
-        /// </summary>
-        private void Scheduler_AppointmentEdited(object sender, AppointmentEditedEventArgs e)
-        {
-            CHumanResourceAbsenceAppointmentVieModel appointment = e.Appointment as CHumanResourceAbsenceAppointmentVieModel;
-            CHumanResourceAbsenceAppointmentVieModel appBeforeEdit = m_appBeforeEdit;
-            m_appBeforeEdit = null;
-            if (appointment == null || appBeforeEdit == null)
-                return;
-
-            SaveToCalendar(appointment, calendar => calendar.ChangeAppointment(appBeforeEdit, appointment));
-        }
-
-        /// <summary>
-        /// Deletes the stored absence of a deleted appointment.
-        /// </summary>
-        private void Scheduler_AppointmentDeleted(object sender, AppointmentDeletedEventArgs e)
-        {
-            CHumanResourceAbsenceAppointmentVieModel appointment = e.Appointment as CHumanResourceAbsenceAppointmentVieModel;
-            if (appointment == null)
-                return;
-
-            SaveToCalendar(appointment, calendar => calendar.DeleteAppointment(appointment));
         }
 
         #endregion

@@ -18,15 +18,18 @@ namespace ResourceTimePlanner.Ctrl
         #region Members
 
         /// <summary>
-        /// A copy of the appointment the scheduler is changing, taken before the change.
+        /// Hands the scheduler's changes and deletes on to the calendar.
         /// </summary>
-        private CMachineMaintenanceAppointmentViewModel m_appBeforeEdit;
+        private CSchedulerChangeTracker<CMachineMaintenanceAppointmentViewModel> m_changeTracker;
 
         #endregion
 
         public CMachineMaintenanceSchedulerUC()
         {
             InitializeComponent();
+            m_changeTracker = new CSchedulerChangeTracker<CMachineMaintenanceAppointmentViewModel>(Scheduler,
+                (appBeforeEdit, appointment) => SaveToCalendar(appointment, calendar => calendar.ChangeAppointment(appBeforeEdit, appointment)),
+                appointment => SaveToCalendar(appointment, calendar => calendar.DeleteAppointment(appointment)));
 
             // Dragging a machine from the main window's list onto the scheduler creates a new
             // maintenance.
@@ -100,41 +103,6 @@ namespace ResourceTimePlanner.Ctrl
         {
             CMachineMaintenanceAppointmentViewModel appointment = (CMachineMaintenanceAppointmentViewModel)sender;
             SaveToCalendar(appointment, calendar => calendar.SaveAppointment(appointment));
-        }
-
-        /// <summary>
-        /// Keeps the appointment as it is before a move, a resize or the edit dialog changes it.
-        /// </summary>
-        private void Scheduler_AppointmentEditing(object sender, AppointmentEditingEventArgs e)
-        {
-            CMachineMaintenanceAppointmentViewModel appointment = e.Appointment as CMachineMaintenanceAppointmentViewModel;
-            m_appBeforeEdit = appointment == null ? null : new CMachineMaintenanceAppointmentViewModel(appointment);
-        }
-
-        /// <summary>
-        /// Stores the changed maintenance in place of the one it was before.
-        /// </summary>
-        private void Scheduler_AppointmentEdited(object sender, AppointmentEditedEventArgs e)
-        {
-            CMachineMaintenanceAppointmentViewModel appointment = e.Appointment as CMachineMaintenanceAppointmentViewModel;
-            CMachineMaintenanceAppointmentViewModel appBeforeEdit = m_appBeforeEdit;
-            m_appBeforeEdit = null;
-            if (appointment == null || appBeforeEdit == null)
-                return;
-
-            SaveToCalendar(appointment, calendar => calendar.ChangeAppointment(appBeforeEdit, appointment));
-        }
-
-        /// <summary>
-        /// Deletes the stored maintenance of a deleted appointment.
-        /// </summary>
-        private void Scheduler_AppointmentDeleted(object sender, AppointmentDeletedEventArgs e)
-        {
-            CMachineMaintenanceAppointmentViewModel appointment = e.Appointment as CMachineMaintenanceAppointmentViewModel;
-            if (appointment == null)
-                return;
-
-            SaveToCalendar(appointment, calendar => calendar.DeleteAppointment(appointment));
         }
 
         #endregion

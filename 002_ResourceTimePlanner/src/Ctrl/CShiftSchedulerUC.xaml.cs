@@ -19,15 +19,18 @@ namespace ResourceTimePlanner.Ctrl
         #region Members
 
         /// <summary>
-        /// A copy of the appointment the scheduler is changing, taken before the change.
+        /// Hands the scheduler's changes and deletes on to the calendar.
         /// </summary>
-        private CHumanResourceShiftAppointmentViewModel m_appBeforeEdit;
+        private CSchedulerChangeTracker<CHumanResourceShiftAppointmentViewModel> m_changeTracker;
 
         #endregion
 
         public CShiftSchedulerUC()
         {
             InitializeComponent();
+            m_changeTracker = new CSchedulerChangeTracker<CHumanResourceShiftAppointmentViewModel>(Scheduler,
+                (appBeforeEdit, appointment) => SaveToCalendar(appointment, calendar => calendar.ChangeAppointment(appBeforeEdit, appointment)),
+                appointment => SaveToCalendar(appointment, calendar => calendar.DeleteAppointment(appointment)));
         }
 
         #region Methods
@@ -86,41 +89,6 @@ namespace ResourceTimePlanner.Ctrl
 
             vmShifts.Refresh(Scheduler.VisibleRange.Start, Scheduler.VisibleRange.End);
             SetDayStartAndEndTime();
-        }
-
-        /// <summary>
-        /// Keeps the appointment as it is before a move, a resize or the edit dialog changes it.
-        /// </summary>
-        private void Scheduler_AppointmentEditing(object sender, AppointmentEditingEventArgs e)
-        {
-            CHumanResourceShiftAppointmentViewModel appointment = e.Appointment as CHumanResourceShiftAppointmentViewModel;
-            m_appBeforeEdit = appointment == null ? null : new CHumanResourceShiftAppointmentViewModel(appointment);
-        }
-
-        /// <summary>
-        /// Stores the changed shift or overtime in place of the one it was before.
-        /// </summary>
-        private void Scheduler_AppointmentEdited(object sender, AppointmentEditedEventArgs e)
-        {
-            CHumanResourceShiftAppointmentViewModel appointment = e.Appointment as CHumanResourceShiftAppointmentViewModel;
-            CHumanResourceShiftAppointmentViewModel appBeforeEdit = m_appBeforeEdit;
-            m_appBeforeEdit = null;
-            if (appointment == null || appBeforeEdit == null)
-                return;
-
-            SaveToCalendar(appointment, calendar => calendar.ChangeAppointment(appBeforeEdit, appointment));
-        }
-
-        /// <summary>
-        /// Deletes the stored shift assignment or overtime of a deleted appointment.
-        /// </summary>
-        private void Scheduler_AppointmentDeleted(object sender, AppointmentDeletedEventArgs e)
-        {
-            CHumanResourceShiftAppointmentViewModel appointment = e.Appointment as CHumanResourceShiftAppointmentViewModel;
-            if (appointment == null)
-                return;
-
-            SaveToCalendar(appointment, calendar => calendar.DeleteAppointment(appointment));
         }
 
         /// <summary>
