@@ -626,30 +626,40 @@ namespace ResourceTimePlanner
         /// </summary>
         protected bool MoveDepartment(tbl_Departments department, int iStep)
         {
-            ObservableCollection<tbl_Departments> ocDepartments = ListBoxDepartments.ItemsSource as ObservableCollection<tbl_Departments>;
-            if (department == null || ocDepartments == null)
+            if (!MoveInList(ListBoxDepartments.ItemsSource as ObservableCollection<tbl_Departments>, department, iStep, d => d.D_Pos, (d, iPos) => d.D_Pos = iPos))
                 return false;
 
-            int iIndex = ocDepartments.IndexOf(department);
+            string logContent = department.D_Code + " - " + department.D_Name;
+            CUserActionDbLogger.LogActionStat(enLogTypes.TypeModifyDepartment, CurrentUserLogin, logContent);
+            return true;
+        }
+
+        /// <summary>
+        /// Swaps the item's position with the one of its neighbour in the list, one step up (-1)
+        /// or down (1), saves it and moves the item in the list. Equal positions are moved
+        /// apart, so the order changes all the same.
+        /// </summary>
+        protected bool MoveInList<T>(ObservableCollection<T> ocItems, T item, int iStep, Func<T, int> fnGetPos, Action<T, int> fnSetPos) where T : class
+        {
+            if (item == null || ocItems == null)
+                return false;
+
+            int iIndex = ocItems.IndexOf(item);
             int iNewIndex = iIndex + iStep;
-            if (iIndex < 0 || iNewIndex < 0 || iNewIndex >= ocDepartments.Count)
+            if (iIndex < 0 || iNewIndex < 0 || iNewIndex >= ocItems.Count)
                 return false;
 
             try
             {
-                tbl_Departments neighbour = ocDepartments[iNewIndex];
-                int iPos = department.D_Pos;
-                department.D_Pos = neighbour.D_Pos;
-                neighbour.D_Pos = iPos;
-                // Equal positions are moved apart, so the order changes all the same
-                if (department.D_Pos == neighbour.D_Pos)
-                    department.D_Pos += iStep;
+                T neighbour = ocItems[iNewIndex];
+                int iPos = fnGetPos(item);
+                fnSetPos(item, fnGetPos(neighbour));
+                fnSetPos(neighbour, iPos);
+                if (fnGetPos(item) == fnGetPos(neighbour))
+                    fnSetPos(item, fnGetPos(item) + iStep);
                 App.DBEntities.SaveChanges();
 
-                string logContent = department.D_Code + " - " + department.D_Name;
-                CUserActionDbLogger.LogActionStat(enLogTypes.TypeModifyDepartment, CurrentUserLogin, logContent);
-
-                ocDepartments.Move(iIndex, iNewIndex);
+                ocItems.Move(iIndex, iNewIndex);
                 return true;
             }
             catch (Exception ex)
@@ -756,37 +766,12 @@ namespace ResourceTimePlanner
         /// </summary>
         protected bool MoveMachine(tbl_MachineResources machine, int iStep)
         {
-            ObservableCollection<tbl_MachineResources> ocMachines = ListBoxMachines.ItemsSource as ObservableCollection<tbl_MachineResources>;
-            if (machine == null || ocMachines == null)
+            if (!MoveInList(ListBoxMachines.ItemsSource as ObservableCollection<tbl_MachineResources>, machine, iStep, m => m.MR_Pos, (m, iPos) => m.MR_Pos = iPos))
                 return false;
 
-            int iIndex = ocMachines.IndexOf(machine);
-            int iNewIndex = iIndex + iStep;
-            if (iIndex < 0 || iNewIndex < 0 || iNewIndex >= ocMachines.Count)
-                return false;
-
-            try
-            {
-                tbl_MachineResources neighbour = ocMachines[iNewIndex];
-                int iPos = machine.MR_Pos;
-                machine.MR_Pos = neighbour.MR_Pos;
-                neighbour.MR_Pos = iPos;
-                // Equal positions are moved apart, so the order changes all the same
-                if (machine.MR_Pos == neighbour.MR_Pos)
-                    machine.MR_Pos += iStep;
-                App.DBEntities.SaveChanges();
-
-                string logContent = machine.MR_Number + " - " + machine.MR_Name;
-                CUserActionDbLogger.LogActionStat(enLogTypes.TypeModifyMachines, CurrentUserLogin, logContent);
-
-                ocMachines.Move(iIndex, iNewIndex);
-                return true;
-            }
-            catch (Exception ex)
-            {
-                Trace.TraceError(ex.ToString());
-                return false;
-            }
+            string logContent = machine.MR_Number + " - " + machine.MR_Name;
+            CUserActionDbLogger.LogActionStat(enLogTypes.TypeModifyMachines, CurrentUserLogin, logContent);
+            return true;
         }
 
         private void MenuItemShowMachine_Click(object sender, RoutedEventArgs e)
