@@ -113,7 +113,7 @@ namespace ResourceTimePlanner.Model
                                 Microsoft.Office.Interop.Excel.XlColorIndex.xlColorIndexAutomatic,
                                 System.Drawing.ColorTranslator.ToOle(Color.LightGray));
 
-                            Color cl = ColorTranslator.FromHtml(appVm.Shift.Color);
+                            Color cl = appVm.Shift != null ? ColorTranslator.FromHtml(appVm.Shift.Color) : Color.White;
                             cellRange.get_Offset(i, 0).Interior.Color = ColorTranslator.ToOle(cl);
 
                             Color c2 = ColorTranslator.FromHtml(d.Color);

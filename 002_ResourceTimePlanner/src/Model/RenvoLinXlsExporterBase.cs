@@ -112,13 +112,13 @@ namespace ResourceTimePlanner.Model
         }
 
         /// <summary>
-        /// Dots in the short date and spaces anywhere in the path, including the directory, become
-        /// underscores.
+        /// Dots and slashes in the short date and spaces anywhere in the path, including the
+        /// directory, become underscores.
         /// </summary>
         protected string GenerateExportPath(string strDirectoryPath)
         {
             string strShortDate = DateTime.Now.ToShortDateString();
-            strShortDate = strShortDate.Replace(".", "_");
+            strShortDate = strShortDate.Replace(".", "_").Replace("/", "_");
 
             string strFullPath = strDirectoryPath + "\\" + SchedulerTypeName + "_" + strShortDate + ".pdf";
             strFullPath = strFullPath.Replace(" ", "_");
