@@ -51,8 +51,32 @@ namespace ResourceTimePlanner
         {
         }
 
+        /// <summary>
+        /// Shows the selected employee in the employee scheduler, for the range it shows, as
+        /// RefreshWindow builds it for the first employee.
+        /// </summary>
         private void ListBoxEmployees_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
+            tbl_HumanResources employee = ListBoxEmployees.SelectedItem as tbl_HumanResources;
+            if (employee == null)
+                return;
+
+            try
+            {
+                CShiftsSchedulerViewModel vmEmployeeScheduler = new CShiftsSchedulerViewModel(new HumanResourceViewModel(employee), AppDisplayState, !CurrentUserLogin.CanAddShifts);
+                vmEmployeeScheduler.Refresh(EmployeeScheduler.Scheduler.VisibleRange.Start, EmployeeScheduler.Scheduler.VisibleRange.End);
+                EmployeeScheduler.DataContext = vmEmployeeScheduler;
+
+                foreach (ViewDefinitionBase vdi in EmployeeScheduler.Scheduler.ViewDefinitions)
+                {
+                    vdi.GroupFilter = vmEmployeeScheduler.DepartmentFilter;
+                }
+                EmployeeScheduler.SetDayStartAndEndTime();
+            }
+            catch (Exception ex)
+            {
+                Trace.TraceError(ex.ToString());
+            }
         }
 
         private void MenuItemAppOptions_Click(object sender, RoutedEventArgs e)

@@ -669,9 +669,32 @@ namespace ResourceTimePlanner
             }
         }
 
+        /// <summary>
+        /// Shows the selected department in the department scheduler, for the range it shows, as
+        /// RefreshWindow builds it for the first department.
+        /// </summary>
         private void ListBoxDepartments_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
+            tbl_Departments department = ListBoxDepartments.SelectedItem as tbl_Departments;
+            if (department == null)
+                return;
 
+            try
+            {
+                CShiftsSchedulerViewModel vmDeptScheduler = new CShiftsSchedulerViewModel(new DepartmentViewModel(department), AppDisplayState, !CurrentUserLogin.CanAddShifts);
+                vmDeptScheduler.Refresh(DepartmentScheduler.Scheduler.VisibleRange.Start, DepartmentScheduler.Scheduler.VisibleRange.End);
+                DepartmentScheduler.DataContext = vmDeptScheduler;
+
+                foreach (ViewDefinitionBase vdi in DepartmentScheduler.Scheduler.ViewDefinitions)
+                {
+                    vdi.GroupFilter = vmDeptScheduler.DepartmentFilter;
+                }
+                DepartmentScheduler.SetDayStartAndEndTime();
+            }
+            catch (Exception ex)
+            {
+                Trace.TraceError(ex.ToString());
+            }
         }
 
         private void MenuItemDeleteMachine_Click(object sender, RoutedEventArgs e)

@@ -115,17 +115,21 @@ namespace ResourceTimePlanner.Ctrl
 
         private void Scheduler_VisibleRangeChanged(object sender, EventArgs e)
         {
-            CDepartmentSchedulerViewModel vmScheduler = GetViewModel();
-            if (vmScheduler == null) return;
-            
+            CShiftsSchedulerViewModel vmScheduler = DataContext as CShiftsSchedulerViewModel;
+            if (vmScheduler == null || Scheduler.VisibleRange == null) return;
+
+            // Reloads the shifts and capacities of the department for the new visible range after
+            // each navigation or view switch, as the shift scheduler view does.
+            if (!vmScheduler.DisplayStart.Equals(Scheduler.VisibleRange.Start) || !vmScheduler.DisplayEnd.Equals(Scheduler.VisibleRange.End))
+            {
+                vmScheduler.Refresh(Scheduler.VisibleRange.Start, Scheduler.VisibleRange.End);
+                SetDayStartAndEndTime();
+            }
+
             if (vmScheduler.Appointments.Count > 0)
                 Scheduler.MinTimeRulerExtent = 200;
             else
                 Scheduler.MinTimeRulerExtent = 270;
-            
-            // Recomputes shift capacities for the new visible range after each navigation or view
-            // switch.
-            vmScheduler.SetShiftCapacities();
         }
         /// <summary>
         /// The schedule is read-only: creating and editing appointments is always cancelled and

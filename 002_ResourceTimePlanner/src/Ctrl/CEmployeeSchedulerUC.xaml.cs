@@ -77,8 +77,16 @@ namespace ResourceTimePlanner.Ctrl
         /// </summary>
         private void Scheduler_VisibleRangeChanged(object sender, EventArgs e)
         {
-            CEmployeeSchedulerViewModel viewModel = GetViewModel();
-            if (viewModel == null) return;
+            CShiftsSchedulerViewModel viewModel = DataContext as CShiftsSchedulerViewModel;
+            if (viewModel == null || Scheduler.VisibleRange == null) return;
+
+            // The shifts and department capacities are reloaded for every new range, as the shift
+            // scheduler view does, including when the employee has no appointments.
+            if (!viewModel.DisplayStart.Equals(Scheduler.VisibleRange.Start) || !viewModel.DisplayEnd.Equals(Scheduler.VisibleRange.End))
+            {
+                viewModel.Refresh(Scheduler.VisibleRange.Start, Scheduler.VisibleRange.End);
+                SetDayStartAndEndTime();
+            }
 
             if (viewModel.Appointments.Count > 0)
             {
@@ -88,10 +96,6 @@ namespace ResourceTimePlanner.Ctrl
             {
                 Scheduler.MinTimeRulerExtent = 270;
             }
-
-            // Capacities are recalculated for every range change, including when the employee has
-            // no appointments.
-            viewModel.SetDepartmentCapacities();
         } //Scheduler_VisibleRangeChanged
 
         private void ButtonExport_Click(object sender, RoutedEventArgs e)
