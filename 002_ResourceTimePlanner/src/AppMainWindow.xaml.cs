@@ -693,12 +693,14 @@ namespace ResourceTimePlanner
         }
 
         /// <summary>
-        /// Applies the user's saved settings to the window: the article resources are shown only
-        /// when the settings say so.
+        /// Applies the user's saved settings to the window: the article resources and the Gantt
+        /// task list's notes and assignments columns are shown only when the settings say so.
         /// </summary>
         protected void RestoreAppSettings()
         {
             ExpanderArticles.Visibility = Properties.Settings.Default.ShowArticleResources ? Visibility.Visible : Visibility.Collapsed;
+            colGanttNotes.Width = Properties.Settings.Default.ShowGanttNotes ? double.NaN : 0;
+            colGanttAssignments.Width = Properties.Settings.Default.ShowGanttAssignments ? double.NaN : 0;
         }
 
         /// <summary>

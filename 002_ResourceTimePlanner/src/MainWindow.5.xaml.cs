@@ -62,6 +62,7 @@ namespace ResourceTimePlanner
                 AppSettingsDlg dlg = new AppSettingsDlg();
                 dlg.Owner = this;
                 dlg.ShowDialog();
+                RestoreAppSettings();
             }
             catch (System.Exception)
             {

@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Controls.Primitives;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using DlhSoft.Windows.Data;
@@ -40,7 +39,7 @@ namespace DlhSoft.Windows.Controls
         public ItemsControl BaseItemsControl { get; set; }
     }
 
-    public class GanttChartTaskListView : Selector
+    public class GanttChartTaskListView : ListView
     {
 #pragma warning disable 0067
         public event EventHandler<TaskActivatedEventArgs> TaskActivated;
