@@ -344,7 +344,7 @@ namespace ResourceTimePlanner
                     employeeData = ListBoxEmployees.Items[0] as tbl_HumanResources;
                 }
 
-                CShiftsSchedulerViewModel vmEmployeeScheduler = new CShiftsSchedulerViewModel(new HumanResourceViewModel(employeeData), AppDisplayState, !CurrentUserLogin.CanAddShifts);
+                CShiftsSchedulerViewModel vmEmployeeScheduler = new CShiftsSchedulerViewModel(employeeData == null ? null : new HumanResourceViewModel(employeeData), AppDisplayState, !CurrentUserLogin.CanAddShifts);
                 vmEmployeeScheduler.Refresh(vmEmployeeScheduler.DisplayStart, vmEmployeeScheduler.DisplayEnd);
                 EmployeeScheduler.DataContext = vmEmployeeScheduler;
 

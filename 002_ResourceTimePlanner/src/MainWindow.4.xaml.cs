@@ -486,9 +486,9 @@ namespace ResourceTimePlanner
 
                 CUserActionDbLogger.LogActionStat(enLogTypes.TypeDeleteArticle, CurrentUserLogin, strResourceNumber + " - " + strResourceName);
 
-                // The list is rebuilt from the context after the delete, so the removed article no
+                // The visible articles are reloaded after the delete, so the removed article no
                 // longer appears.
-                ListBoxArticles.ItemsSource = new ObservableCollection<tbl_ArticleResources>(db.tbl_ArticleResources);
+                ListBoxArticles.ItemsSource = ArticleResourceViewModel.GetArticles(true, db);
             }
             catch (Exception err)
             {
@@ -596,7 +596,7 @@ namespace ResourceTimePlanner
             {
                 var db = App.DBEntities;
 
-                ListBoxArticles.ItemsSource = new ObservableCollection<tbl_ArticleResources>(db.tbl_ArticleResources);
+                ListBoxArticles.ItemsSource = ArticleResourceViewModel.GetArticles(true, db);
             }
             catch (Exception err)
             {

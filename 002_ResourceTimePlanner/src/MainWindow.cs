@@ -129,6 +129,8 @@ namespace ResourceTimePlanner
                                 newTp.tbl_Task = dbTask;
                                 newTp.tbl_TaskParent = dbParentTask;
                                 App.DBEntities.tbl_TaskParents.AddObject(newTp);
+                                // The item keeps the link, so the next save finds it as stored.
+                                pi.Tag = newTp;
                                 // The new link has not been saved yet, so its TP_ID here is the
                                 // key value it holds before SaveChanges assigns one.
                                 liParentIds.Add(newTp.TP_ID);
@@ -694,9 +696,8 @@ namespace ResourceTimePlanner
                 curDeb.SaveChanges();
                 CUserActionDbLogger.LogActionStat(enLogTypes.TypeDeleteMachines, CurrentUserLogin, logContent);
 
-                // Reloads all machines, including hidden ones, because this query has no
-                // visibility filter.
-                this.ListBoxMachines.ItemsSource = new ObservableCollection<tbl_MachineResources>(curDeb.tbl_MachineResources);
+                // Reloads the visible machines in their list order, as RefreshWindow does.
+                this.ListBoxMachines.ItemsSource = MachineResourceViewModel.GetMachines(true, curDeb);
             }
             catch (Exception ex)
             {
@@ -884,7 +885,7 @@ namespace ResourceTimePlanner
                 try
                 {
                     NorlaRixResourceTimePlannerEntities curDeb = App.DBEntities;
-                    this.ListBoxMachines.ItemsSource = new ObservableCollection<tbl_MachineResources>(curDeb.tbl_MachineResources);
+                    this.ListBoxMachines.ItemsSource = MachineResourceViewModel.GetMachines(true, curDeb);
                 }
                 catch (Exception ex)
                 {

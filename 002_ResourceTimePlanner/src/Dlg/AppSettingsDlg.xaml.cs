@@ -1377,7 +1377,13 @@ namespace ResourceTimePlanner.Dlg
 
         private void radGridUserGroups_Deleted(object sender, GridViewDeletedEventArgs e)
         {
-
+            // The removed groups are deleted in the shared context; Save commits them through
+            // WasChanged.
+            foreach (Model.tbl_UserGroups group in e.Items.OfType<Model.tbl_UserGroups>())
+            {
+                App.DBEntities.DeleteObject(group);
+                this.WasChanged = true;
+            }
         }
 
         private void radGridUserGroups_Deleting(object sender, GridViewDeletingEventArgs e)

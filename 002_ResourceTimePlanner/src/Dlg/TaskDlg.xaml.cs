@@ -1736,10 +1736,11 @@ namespace ResourceTimePlanner.Dlg
                 return;
             }
             // Only the key is cleared here. It is written with the next save. Passing false keeps
-            // save tracking on, so the main window can register the change.
-            dbTask.T_FK_SH_ID = null;
+            // save tracking on, so the main window can register the change. The refresh reloads
+            // the task from the store, so the key is cleared after it.
             ComboBoxShiftAssignment.SelectedItem = null;
             RefreshCurrrentTask(false);
+            dbTask.T_FK_SH_ID = null;
         }
 
         /// <summary>

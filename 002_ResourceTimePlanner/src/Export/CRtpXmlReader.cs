@@ -159,7 +159,8 @@ namespace ResourceTimePlanner.Export
 
                 this.NewProjectId = dbProject.P_ID;
 
-                foreach (tbl_Sections dzSection in dzProject.tbl_Sections)
+                // Sub-sections are in tbl_Sections too; CopySections copies them below their parent.
+                foreach (tbl_Sections dzSection in dzProject.tbl_Sections.Where(s => !s.S_FK_Parent_ID.HasValue))
                 {
                     CopySections(dzSection, dbProject);
                 }
@@ -203,7 +204,8 @@ namespace ResourceTimePlanner.Export
             DbContext.SaveChanges();
             DbContext.Refresh(System.Data.Objects.RefreshMode.StoreWins, dbSection);
 
-            foreach (tbl_Task dzTask in deserializedSrc.tbl_Task)
+            // Child tasks are in tbl_Task too; CopyTaskChilds copies them below their parent.
+            foreach (tbl_Task dzTask in deserializedSrc.tbl_Task.Where(t => !t.T_FK_TaskParent_ID.HasValue))
             {
                 this.CopyTask(dzTask, dbSection, null);
             }

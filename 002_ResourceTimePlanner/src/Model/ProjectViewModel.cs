@@ -119,8 +119,9 @@ namespace ResourceTimePlanner.Model
         }
 
         /// <summary>
-        /// True when every section of the display state is completed (a project without such
-        /// sections counts as completed); false on a database error.
+        /// True when the project has tasks to show and every section of the display state is
+        /// completed (a project without sections or with empty ones is not); false on a database
+        /// error.
         /// </summary>
         public bool IsCompleted
         {
@@ -128,7 +129,7 @@ namespace ResourceTimePlanner.Model
             {
                 try
                 {
-                    return GetSectionsOfProject(true, true, false).All(s => new SectionViewModel(s, this).IsCompleted);
+                    return HasProjectTasks(false, false) && GetSectionsOfProject(true, true, false).All(s => new SectionViewModel(s, this).IsCompleted);
                 }
                 catch (Exception ex)
                 {
