@@ -32,11 +32,29 @@ namespace Telerik.Windows.Controls
 
         public IEnumerable SpecialSlotsSource { get; set; }
 
+        public IEnumerable ResourceTypesSource { get; set; }
+
+        public ViewDefinitionBase ActiveViewDefinition { get; set; }
+
+        public string CurrentVisibleRangeText { get; set; }
+
+        public ScheduleViewStyleSelector AppointmentStyleSelector { get; set; }
+
+        public ScheduleViewStyleSelector SpecialSlotStyleSelector { get; set; }
+
+        public ScheduleViewDataTemplateSelector GroupHeaderContentTemplateSelector { get; set; }
+
+        public Style EditAppointmentDialogStyle { get; set; }
+
+        public ISchedulerDialogHostFactory SchedulerDialogHostFactory { get; set; }
+
         public DefaultDragDropBehavior DragDropBehavior { get; set; }
 
         public event EventHandler VisibleRangeChanged;
 
         public event EventHandler<AppointmentCreatingEventArgs> AppointmentCreating;
+
+        public event EventHandler<AppointmentCreatedEventArgs> AppointmentCreated;
 
         public event EventHandler<AppointmentEditingEventArgs> AppointmentEditing;
 
@@ -59,6 +77,11 @@ namespace Telerik.Windows.Controls
     public class AppointmentCreatingEventArgs : RoutedEventArgs
     {
         public bool Cancel { get; set; }
+    }
+
+    public class AppointmentCreatedEventArgs : RoutedEventArgs
+    {
+        public IAppointment CreatedAppointment { get; set; }
     }
 
     public class AppointmentEditingEventArgs : RoutedEventArgs
@@ -105,6 +128,7 @@ namespace Telerik.Windows.Controls
 
     public class ResourceGroupDescription : GroupDescription
     {
+        public string ResourceType { get; set; }
     }
 
     public class DateGroupDescription : GroupDescription
@@ -115,7 +139,7 @@ namespace Telerik.Windows.Controls
     {
     }
 
-    public class OrientedAppointmentItemStyleSelector : StyleSelector
+    public class ScheduleViewStyleSelector : StyleSelector
     {
         public virtual Style SelectStyle(object item, DependencyObject container, ViewDefinitionBase activeViewDefinition)
         {
@@ -123,12 +147,23 @@ namespace Telerik.Windows.Controls
         }
     }
 
-    public class ScheduleViewStyleSelector : StyleSelector
+    public class OrientedAppointmentItemStyleSelector : ScheduleViewStyleSelector
     {
-        public virtual Style SelectStyle(object item, DependencyObject container, ViewDefinitionBase activeViewDefinition)
-        {
-            return null;
-        }
+    }
+
+    public class ScheduleViewDataTemplateSelector : DataTemplateSelector
+    {
+    }
+
+    public class GroupHeaderTemplateSelector : ScheduleViewDataTemplateSelector
+    {
+        public DataTemplate HorizontalTemplate { get; set; }
+
+        public DataTemplate VerticalTemplate { get; set; }
+    }
+
+    public class AppointmentItem : Control
+    {
     }
 
     #endregion
@@ -176,6 +211,13 @@ namespace Telerik.Windows.Controls
         public bool CanClose { get; set; }
 
         public ScheduleViewBase ScheduleView { get; set; }
+    }
+
+    public static class WindowCommands
+    {
+        public static RoutedUICommand Confirm { get; } = new RoutedUICommand();
+
+        public static RoutedUICommand Cancel { get; } = new RoutedUICommand();
     }
 
     #endregion
@@ -291,6 +333,10 @@ namespace Telerik.Windows.Controls.ScheduleView
     }
 
     public class SchedulerDialog : Control
+    {
+    }
+
+    public class HighlightItem : Control
     {
     }
 

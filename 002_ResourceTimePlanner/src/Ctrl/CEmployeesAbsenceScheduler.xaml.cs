@@ -19,7 +19,7 @@ namespace ResourceTimePlanner.Ctrl
         #region Members
 
         /// <summary>
-        /// Hands the scheduler's changes and deletes on to the calendar.
+        /// Hands the scheduler's new appointments, changes and deletes on to the calendar.
         /// </summary>
         private CSchedulerChangeTracker<CHumanResourceAbsenceAppointmentVieModel> m_changeTracker;
 
@@ -30,7 +30,8 @@ namespace ResourceTimePlanner.Ctrl
             InitializeComponent();
             m_changeTracker = new CSchedulerChangeTracker<CHumanResourceAbsenceAppointmentVieModel>(Scheduler,
                 (appBeforeEdit, appointment) => SaveToCalendar(appointment, calendar => calendar.ChangeAppointment(appBeforeEdit, appointment)),
-                appointment => SaveToCalendar(appointment, calendar => calendar.DeleteAppointment(appointment)));
+                appointment => SaveToCalendar(appointment, calendar => calendar.DeleteAppointment(appointment)),
+                appointment => SaveToCalendar(appointment, calendar => calendar.SaveAppointment(appointment)));
 
             // Dragging an employee from the main window's list onto the scheduler creates a new
             // absence.

@@ -19,7 +19,7 @@ namespace ResourceTimePlanner.Ctrl
         #region Members
 
         /// <summary>
-        /// Hands the scheduler's changes and deletes on to the calendar.
+        /// Hands the scheduler's new appointments, changes and deletes on to the calendar.
         /// </summary>
         private CSchedulerChangeTracker<CHumanResourceShiftAppointmentViewModel> m_changeTracker;
 
@@ -30,7 +30,8 @@ namespace ResourceTimePlanner.Ctrl
             InitializeComponent();
             m_changeTracker = new CSchedulerChangeTracker<CHumanResourceShiftAppointmentViewModel>(Scheduler,
                 (appBeforeEdit, appointment) => SaveToCalendar(appointment, calendar => calendar.ChangeAppointment(appBeforeEdit, appointment)),
-                appointment => SaveToCalendar(appointment, calendar => calendar.DeleteAppointment(appointment)));
+                appointment => SaveToCalendar(appointment, calendar => calendar.DeleteAppointment(appointment)),
+                appointment => SaveToCalendar(appointment, calendar => calendar.SaveAppointment(appointment)));
         }
 
         #region Methods
@@ -48,8 +49,8 @@ namespace ResourceTimePlanner.Ctrl
         }
 
         /// <summary>
-        /// Hands a changed or deleted appointment to the calendar of its employee, which writes it
-        /// through the context, then loads the shown range again, so the scheduler shows what is
+        /// Hands a new, changed or deleted appointment to the calendar of its employee, which writes
+        /// it through the context, then loads the shown range again, so the scheduler shows what is
         /// stored (a refused change is undone). A conflict with another appointment is shown.
         /// </summary>
         private void SaveToCalendar(CHumanResourceShiftAppointmentViewModel appointment, Func<HumanResourceCalendar, bool> fnSave)

@@ -1,4 +1,5 @@
 using System;
+using Telerik.Windows.Controls.ScheduleView;
 
 namespace ResourceTimePlanner.Model
 {
@@ -8,11 +9,28 @@ namespace ResourceTimePlanner.Model
     /// </summary>
     public abstract class ACHumanResourceAppointmentViewModelBase : ACAppointmentViewModelBase
     {
+        #region Members
+
+        private HumanResourceViewModel m_HumanResource;
+
+        #endregion
+
         #region Properties
 
-        public HumanResourceViewModel HumanResource { get; private set; }
+        /// <summary>
+        /// Set by the appointment dialog for a new appointment; the employee's name is the subject.
+        /// </summary>
+        public HumanResourceViewModel HumanResource
+        {
+            get { return m_HumanResource; }
+            set
+            {
+                m_HumanResource = value;
+                Subject = value == null ? null : value.Name;
+            }
+        }
 
-        public ShiftViewModel Shift { get; private set; }
+        public ShiftViewModel Shift { get; set; }
 
         #endregion
 
@@ -25,11 +43,37 @@ namespace ResourceTimePlanner.Model
             Shift = shift;
         }
 
+        /// <summary>
+        /// A new appointment the scheduler creates for its dialog; the dialog sets the employee.
+        /// </summary>
+        protected ACHumanResourceAppointmentViewModelBase()
+            : base(DateTime.Today, DateTime.Today.AddDays(1), null)
+        {
+        }
+
         protected ACHumanResourceAppointmentViewModelBase(ACHumanResourceAppointmentViewModelBase copy)
             : base(copy)
         {
             HumanResource = copy.HumanResource;
             Shift = copy.Shift;
+        }
+
+        #endregion
+
+        #region Overrides
+
+        /// <summary>
+        /// The scheduler restores an appointment from its copy when its dialog is cancelled.
+        /// </summary>
+        public override void CopyFrom(IAppointment other)
+        {
+            base.CopyFrom(other);
+            ACHumanResourceAppointmentViewModelBase source = other as ACHumanResourceAppointmentViewModelBase;
+            if (source != null)
+            {
+                HumanResource = source.HumanResource;
+                Shift = source.Shift;
+            }
         }
 
         #endregion

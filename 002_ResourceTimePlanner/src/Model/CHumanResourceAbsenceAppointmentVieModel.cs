@@ -59,6 +59,14 @@ namespace ResourceTimePlanner.Model
 
         #region Constructors
 
+        /// <summary>
+        /// A new absence the scheduler creates for its dialog, a holiday until the dialog says
+        /// otherwise.
+        /// </summary>
+        public CHumanResourceAbsenceAppointmentVieModel()
+        {
+        }
+
         public CHumanResourceAbsenceAppointmentVieModel(tbl_EmployeeAbsences dbAbsence, ShiftViewModel shift)
             : base(new HumanResourceViewModel(dbAbsence.tbl_HumanResources), shift, dbAbsence.EA_Start, dbAbsence.EA_End)
         {
@@ -120,6 +128,16 @@ namespace ResourceTimePlanner.Model
         public override IAppointment Copy()
         {
             return new CHumanResourceAbsenceAppointmentVieModel(this);
+        }
+
+        public override void CopyFrom(IAppointment other)
+        {
+            base.CopyFrom(other);
+            CHumanResourceAbsenceAppointmentVieModel source = other as CHumanResourceAbsenceAppointmentVieModel;
+            if (source != null)
+            {
+                AbsenceType = source.AbsenceType;
+            }
         }
 
         /// <summary>

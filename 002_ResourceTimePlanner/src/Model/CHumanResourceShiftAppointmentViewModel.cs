@@ -17,7 +17,7 @@ namespace ResourceTimePlanner.Model
 
         #region Properties
 
-        public DepartmentViewModel Department { get; private set; }
+        public DepartmentViewModel Department { get; set; }
 
         public enPresenceAppointmentTypes PresenceType { get; set; }
 
@@ -52,6 +52,15 @@ namespace ResourceTimePlanner.Model
         #endregion
 
         #region Constructors
+
+        /// <summary>
+        /// A new presence the scheduler creates for its dialog, regular until the dialog says
+        /// otherwise.
+        /// </summary>
+        public CHumanResourceShiftAppointmentViewModel()
+        {
+            AssociatedTasks = new ObservableCollection<BookedTaskPeriod>();
+        }
 
         public CHumanResourceShiftAppointmentViewModel(tbl_ShiftAssignments dbShiftAssignment)
             : base(new HumanResourceViewModel(dbShiftAssignment.tbl_HumanResources), new ShiftViewModel(dbShiftAssignment.tbl_Shifts),
@@ -96,6 +105,17 @@ namespace ResourceTimePlanner.Model
         public override IAppointment Copy()
         {
             return new CHumanResourceShiftAppointmentViewModel(this);
+        }
+
+        public override void CopyFrom(IAppointment other)
+        {
+            base.CopyFrom(other);
+            CHumanResourceShiftAppointmentViewModel source = other as CHumanResourceShiftAppointmentViewModel;
+            if (source != null)
+            {
+                Department = source.Department;
+                PresenceType = source.PresenceType;
+            }
         }
 
         /// <summary>

@@ -86,6 +86,12 @@ namespace ResourceTimePlanner.Model
             set { m_displayEnd = value; }
         }
 
+        /// <summary>
+        /// Whether the scheduler's appointment dialog creates or edits an appointment; an edit
+        /// keeps the employee, whom the calendars don't move an appointment to.
+        /// </summary>
+        public enSchedulerDialogMode DialogMode { get; set; }
+
         protected void SetSpecialSlots()
         {
             Stopwatch sw = new Stopwatch();
