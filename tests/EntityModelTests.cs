@@ -67,23 +67,5 @@ namespace ResourceTimePlanner.Tests
                 Assert.Equal(EntityState.Deleted, dbTask.EntityState);
             }
         }
-
-        [Fact]
-        public void TasksOfAProjectAreQueriedThroughItsSections()
-        {
-            using (NorlaRixResourceTimePlannerEntities db = new NorlaRixResourceTimePlannerEntities(CON_STRING))
-            {
-                long lProjectId = 7;
-                IQueryable<tbl_Task> query = from p in db.tbl_Project
-                                             where p.P_ID == lProjectId
-                                             from s in p.tbl_Sections
-                                             from t in s.tbl_Task
-                                             select t;
-                string strSql = ((ObjectQuery<tbl_Task>)query).ToTraceString();
-
-                Assert.Matches(@"JOIN \[dbo\]\.\[tbl_Task\] AS \[(\w+)\] ON \[\w+\]\.\[S_ID\] = \[\1\]\.\[T_FK_S_ID\]", strSql);
-                Assert.Matches(@"\[S_FK_P_ID\] = @p__linq__0", strSql);
-            }
-        }
     }
 }

@@ -29,7 +29,8 @@ namespace ResourceTimePlanner.Tests
 
             Assert.True(user.CheckPass("secret"));
             Assert.False(user.CheckPass("Secret"));
-            Assert.False(user.CheckPass(""));
+            // an empty password never logs in, not even a user who has none
+            Assert.False(new HumanResourceViewModel(CreateUser("", false)).CheckPass(""));
             Assert.False(new HumanResourceViewModel(CreateUser("secret", true)).CheckPass("secret"));
         }
     }

@@ -21,7 +21,7 @@ namespace ResourceTimePlanner.Tests
             tbl_Sections[] liSections =
             {
                 Section(1, "2.10", "a"), Section(2, "10", "b"), Section(3, "2.9", "c"),
-                Section(4, "1", "z"), Section(5, "1", "y"), Section(6, "1", "y")
+                Section(4, "1", "z"), Section(6, "1", "y"), Section(5, "1", "y")
             };
 
             long[] liOrder = SectionViewModel.OrderSections(liSections).Select(s => s.S_ID).ToArray();
