@@ -13,12 +13,12 @@ namespace Microsoft.Data.ConnectionUI
     {
         public static readonly DataSource SqlDataSource = new DataSource("Microsoft SQL Server");
 
-        public DataSource(string strDisplayName)
+        private DataSource(string strDisplayName)
         {
             DisplayName = strDisplayName;
         }
 
-        public string DisplayName { get; private set; }
+        internal string DisplayName { get; private set; }
     }
 
     /// <summary>
@@ -28,12 +28,12 @@ namespace Microsoft.Data.ConnectionUI
     {
         public static readonly DataProvider SqlDataProvider = new DataProvider(".NET Framework Data Provider for SQL Server");
 
-        public DataProvider(string strDisplayName)
+        private DataProvider(string strDisplayName)
         {
             DisplayName = strDisplayName;
         }
 
-        public string DisplayName { get; private set; }
+        internal string DisplayName { get; private set; }
     }
 
     /// <summary>
@@ -75,7 +75,6 @@ namespace Microsoft.Data.ConnectionUI
         public string ConnectionString
         {
             get { return m_txtConnectionString.Text; }
-            set { m_txtConnectionString.Text = value; }
         }
 
         public void SetSelectedDataProvider(DataSource dataSource, DataProvider dataProvider)

@@ -16,21 +16,8 @@ namespace Itenso.TimePeriod
         DateTime Start { get; }
         DateTime End { get; }
         TimeSpan Duration { get; }
-        string DurationDescription { get; }
-        bool HasStart { get; }
-        bool HasEnd { get; }
-        bool IsAnytime { get; }
-        bool IsMoment { get; }
-        bool IsReadOnly { get; }
         void Setup(DateTime newStart, DateTime newEnd);
-        bool IsSamePeriod(ITimePeriod test);
-        bool HasInside(DateTime test);
-        bool HasInside(ITimePeriod test);
         bool IntersectsWith(ITimePeriod test);
-        bool OverlapsWith(ITimePeriod test);
-        PeriodRelation GetRelation(ITimePeriod test);
-        string GetDescription(ITimeFormatter formatter);
-        ITimePeriodCollection Subtract(ITimePeriod periodToSubtract);
     }
 
     public interface ITimeBlock : ITimePeriod

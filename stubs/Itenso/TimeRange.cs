@@ -47,12 +47,6 @@ namespace Itenso.TimePeriod
         }
 
         public TimeSpan Duration { get { return m_daEnd - m_daStart; } }
-        public string DurationDescription { get { return TimeFormatter.Instance.GetDuration(Duration, DurationFormatType.Detailed); } }
-        public bool HasStart { get { return m_daStart != TimeSpec.MinPeriodDate; } }
-        public bool HasEnd { get { return m_daEnd != TimeSpec.MaxPeriodDate; } }
-        public bool IsAnytime { get { return !HasStart && !HasEnd; } }
-        public bool IsMoment { get { return m_daStart == m_daEnd; } }
-        public bool IsReadOnly { get { return m_bIsReadOnly; } }
 
         public void Setup(DateTime newStart, DateTime newEnd)
         {
@@ -64,39 +58,9 @@ namespace Itenso.TimePeriod
             return m_daStart == CheckNotNull(test).Start && m_daEnd == test.End;
         }
 
-        public bool HasInside(DateTime test)
-        {
-            return TimePeriodCalc.HasInside(this, test);
-        }
-
-        public bool HasInside(ITimePeriod test)
-        {
-            return TimePeriodCalc.HasInside(this, CheckNotNull(test));
-        }
-
         public bool IntersectsWith(ITimePeriod test)
         {
             return TimePeriodCalc.IntersectsWith(this, CheckNotNull(test));
-        }
-
-        public bool OverlapsWith(ITimePeriod test)
-        {
-            return TimePeriodCalc.OverlapsWith(this, CheckNotNull(test));
-        }
-
-        public PeriodRelation GetRelation(ITimePeriod test)
-        {
-            return TimePeriodCalc.GetRelation(this, CheckNotNull(test));
-        }
-
-        public string GetDescription(ITimeFormatter formatter)
-        {
-            return (formatter ?? TimeFormatter.Instance).GetPeriod(m_daStart, m_daEnd, Duration);
-        }
-
-        public ITimePeriodCollection Subtract(ITimePeriod periodToSubtract)
-        {
-            return TimePeriodCalc.Subtract(this, CheckNotNull(periodToSubtract));
         }
 
         private void Setup(DateTime daStart, DateTime daEnd, bool bSwap)

@@ -11,7 +11,7 @@ namespace Utils.Mov
     /// </summary>
     public class SWFRect
     {
-        public SWFRect(int iTwipsWidth, int iTwipsHeight)
+        internal SWFRect(int iTwipsWidth, int iTwipsHeight)
         {
             WidthInPixels = iTwipsWidth / 20;
             HeightInPixels = iTwipsHeight / 20;
