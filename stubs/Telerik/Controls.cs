@@ -79,11 +79,6 @@ namespace Telerik.Windows.Controls
         public static new readonly DependencyProperty ContextMenuProperty = DependencyProperty.RegisterAttached(
             "ContextMenu", typeof(RadContextMenu), typeof(RadContextMenu));
 
-        public static RadContextMenu GetContextMenu(DependencyObject element)
-        {
-            return (RadContextMenu)element.GetValue(ContextMenuProperty);
-        }
-
         public static void SetContextMenu(DependencyObject element, RadContextMenu value)
         {
             element.SetValue(ContextMenuProperty, value);
@@ -119,7 +114,6 @@ namespace Telerik.Windows.Controls
 
     public enum TextSearchMode
     {
-        StartsWith,
         Contains
     }
 
@@ -149,8 +143,6 @@ namespace Telerik.Windows.Controls
     public class RadTreeView : ItemsControl
     {
         public object SelectedItem { get; set; }
-
-        public event EventHandler<RadRoutedEventArgs> Selected;
 
         public event SelectionChangedEventHandler SelectionChanged;
     }
@@ -200,14 +192,7 @@ namespace Telerik.Windows.Controls
 
     public class RadDateTimePicker : Control
     {
-        public static readonly RoutedEvent SelectionChangedEvent = EventManager.RegisterRoutedEvent(
-            "SelectionChanged", RoutingStrategy.Bubble, typeof(SelectionChangedEventHandler), typeof(RadDateTimePicker));
-
-        public event SelectionChangedEventHandler SelectionChanged
-        {
-            add { AddHandler(SelectionChangedEvent, value); }
-            remove { RemoveHandler(SelectionChangedEvent, value); }
-        }
+        public event SelectionChangedEventHandler SelectionChanged;
 
         public DateTime? SelectedDate { get; set; }
 
@@ -226,7 +211,6 @@ namespace Telerik.Windows.Controls
 
     public enum InputMode
     {
-        DateTimePicker,
         TimePicker
     }
 

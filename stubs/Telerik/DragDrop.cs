@@ -11,11 +11,6 @@ namespace Telerik.Windows.Controls.DragDrop
         public static readonly DependencyProperty AllowDragProperty = DependencyProperty.RegisterAttached(
             "AllowDrag", typeof(bool), typeof(RadDragAndDropManager));
 
-        public static bool GetAllowDrag(DependencyObject target)
-        {
-            return (bool)target.GetValue(AllowDragProperty);
-        }
-
         public static void SetAllowDrag(DependencyObject target, bool bAllowDrag)
         {
             target.SetValue(AllowDragProperty, bAllowDrag);

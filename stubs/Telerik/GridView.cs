@@ -99,7 +99,6 @@ namespace Telerik.Windows.Controls.GridView
 
     public enum GridViewEditAction
     {
-        Commit,
         Cancel
     }
 

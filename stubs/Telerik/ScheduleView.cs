@@ -172,11 +172,6 @@ namespace Telerik.Windows.Controls
 
     public interface IResource
     {
-        string DisplayName { get; }
-
-        string ResourceName { get; }
-
-        string ResourceType { get; }
     }
 
     public class ResourceType
@@ -241,13 +236,7 @@ namespace Telerik.Windows.Controls.ScheduleView
 
     public interface IAppointment : IOccurrence
     {
-        string Subject { get; set; }
-
-        IList<IResource> Resources { get; }
-
         IAppointment Copy();
-
-        void CopyFrom(IAppointment other);
     }
 
     /// <summary>
@@ -342,6 +331,5 @@ namespace Telerik.Windows.Controls.ScheduleView
 
     public enum DialogType
     {
-        AppointmentDialog
     }
 }
