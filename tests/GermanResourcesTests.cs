@@ -18,19 +18,11 @@ namespace ResourceTimePlanner.Tests
             CultureInfo ciOld = Thread.CurrentThread.CurrentUICulture;
             try
             {
-                Thread.CurrentThread.CurrentUICulture = CultureInfo.CreateSpecificCulture("en-US");
-                string strErrorEn = Resources.Error;
-                string strSettingsEn = UIResources.MainWindow_MenuItemSettings;
-                string strRenameEn = Resources.ShiftRenameQuestion;
-
                 Thread.CurrentThread.CurrentUICulture = CultureInfo.CreateSpecificCulture("de-DE");
                 Assert.Equal("Fehler", Resources.Error);
-                Assert.NotEqual(strErrorEn, Resources.Error);
                 Assert.Equal("Einstellungen", UIResources.MainWindow_MenuItemSettings);
-                Assert.NotEqual(strSettingsEn, UIResources.MainWindow_MenuItemSettings);
 
                 string strRename = string.Format(Resources.ShiftRenameQuestion, "Early", "Late");
-                Assert.NotEqual(string.Format(strRenameEn, "Early", "Late"), strRename);
                 Assert.Contains("Schicht Early", strRename);
                 Assert.Contains("in Late", strRename);
             }

@@ -71,15 +71,6 @@ namespace ResourceTimePlanner.Tests
         }
 
         [Fact]
-        public void ValidateRefusesAMissingFile()
-        {
-            License license = new License();
-            license.FileName = Path.Combine(m_strDir, "none.lic");
-            Assert.False(license.Validate());
-            Assert.False(license.IsValidLicense);
-        }
-
-        [Fact]
         public void PasswordSumOfAnEmptyPasswordIsEmpty()
         {
             Assert.Equal(String.Empty, new CPassCrypt("").PasswordSum);

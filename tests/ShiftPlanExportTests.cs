@@ -17,10 +17,12 @@ namespace ResourceTimePlanner.Tests
         public void TheEnglishShortDateGivesAFileNameWithoutSlashes()
         {
             CultureInfo ciOld = Thread.CurrentThread.CurrentCulture;
+            CultureInfo ciOldUI = Thread.CurrentThread.CurrentUICulture;
             try
             {
                 // The English short date is 1/2/2026; its slashes would be folders in the path.
                 Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
+                Thread.CurrentThread.CurrentUICulture = new CultureInfo("en-US");
                 string strDate = DateTime.Now.ToString("M_d_yyyy");
 
                 CShiftSchedulerXlsExporter xlsExporter = new CShiftSchedulerXlsExporter(@"C:\My Exports");
@@ -30,6 +32,7 @@ namespace ResourceTimePlanner.Tests
             finally
             {
                 Thread.CurrentThread.CurrentCulture = ciOld;
+                Thread.CurrentThread.CurrentUICulture = ciOldUI;
             }
         }
     }

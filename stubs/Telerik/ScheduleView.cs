@@ -34,10 +34,6 @@ namespace Telerik.Windows.Controls
 
         public IEnumerable ResourceTypesSource { get; set; }
 
-        public ViewDefinitionBase ActiveViewDefinition { get; set; }
-
-        public string CurrentVisibleRangeText { get; set; }
-
         public ScheduleViewStyleSelector AppointmentStyleSelector { get; set; }
 
         public ScheduleViewStyleSelector SpecialSlotStyleSelector { get; set; }

@@ -1735,8 +1735,7 @@ namespace ResourceTimePlanner.Dlg
             {
                 return;
             }
-            // Only the key is cleared here. It is written with the next save. Passing false keeps
-            // save tracking on, so the main window can register the change. The refresh reloads
+            // Only the key is cleared here. It is written with the next save. The refresh reloads
             // the task from the store, so the key is cleared after it.
             ComboBoxShiftAssignment.SelectedItem = null;
             RefreshCurrrentTask(false);

@@ -295,7 +295,8 @@ namespace ResourceTimePlanner.Model
                         if (resource is DepartmentViewModel)
                         {
                             DepartmentViewModel department = resource as DepartmentViewModel;
-                            if (dctFilter.ContainsKey(department))
+                            // In employee mode the checks SetResourceTypes made for the new range stand.
+                            if (SelectedHumanResource == null && dctFilter.ContainsKey(department))
                             {
                                 department.IsCheckedInFilter = dctFilter[department];
                             }
