@@ -60,11 +60,11 @@ namespace ResourceTimePlanner.Ctrl
         {
             List<CHumanResourceAbsenceAppointmentVieModel> result = new List<CHumanResourceAbsenceAppointmentVieModel>();
 
-            // With no configured shift the list is empty, so nothing is created and the drag
-            // offers nothing to drop.
+            // With no staff record or no configured shift the list is empty, so nothing is created
+            // and the drag offers nothing to drop.
             var c = ShiftViewModel.GetConfiguredShiftVm();
             
-            if (c == null)
+            if (p == null || c == null)
                 return result;
 
             var appt = new CHumanResourceAbsenceAppointmentVieModel(p, c) { IsCreatedFromDrag = true};
