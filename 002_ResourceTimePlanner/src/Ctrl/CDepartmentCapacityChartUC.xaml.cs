@@ -162,6 +162,7 @@ namespace ResourceTimePlanner.Ctrl
                 this.RadChartCapacity.SeriesMappings.Clear();
                 RadChartCapacity.ItemsSource = null;
                 GC.Collect();
+                this.grbxChartFilters.Visibility = Visibility.Visible;
 
                 this.RadChartCapacity.DefaultView.ChartArea.NoDataString = Properties.Resources.DepStatChartNoDataSeries;
 
@@ -362,8 +363,7 @@ namespace ResourceTimePlanner.Ctrl
             try
             {
                 // The mapping mode hides the department filter box. The planned configuration
-                // never sets it visible again, so it stays hidden if the mode is switched back
-                // later.
+                // shows it again when the mode is switched back later.
                 this.grbxChartFilters.Visibility = Visibility.Hidden;
                 this.RadChartCapacity.DefaultView.ChartArea.NoDataString = Properties.Resources.DepStatChartNoDataSeries;
 
