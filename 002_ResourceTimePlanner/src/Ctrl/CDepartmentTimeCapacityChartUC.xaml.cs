@@ -112,15 +112,16 @@ namespace ResourceTimePlanner.Ctrl
             }
 
             if (!this.radDatePickerScopeEnd.SelectedValue.HasValue) {
+                dtEnd = this.EndDateCT ?? dtEnd;
                 this.radDatePickerScopeEnd.SelectedDate = dtEnd;
                 this.radDatePickerScopeEnd.SelectedValue = dtEnd;
             }
             
-            // The end date is always recomputed from the start picker, so any end date chosen by
-            // the user or set through EndDateCT is overwritten with start plus one month before
-            // data is loaded. Example: start 31 Jan gives end 28 or 29 Feb, since AddMonths clamps
+            // The end date is taken from the end picker, so an end date chosen by the user or set
+            // through EndDateCT is kept. Without either, the default is start plus one month.
+            // Example: start 31 Jan gives end 28 or 29 Feb, since AddMonths clamps
             // to the last day of the month.
-            dtEnd = this.radDatePickerScopeStart.SelectedDate.Value.AddMonths(1);
+            dtEnd = this.radDatePickerScopeEnd.SelectedValue ?? dtEnd;
             this.radDatePickerScopeEnd.SelectedDate = dtEnd;
             this.radDatePickerScopeEnd.SelectedValue = dtEnd;
 
