@@ -12,7 +12,7 @@ namespace ResourceTimePlanner.Ctrl
                 return false;
             // An unset first binding, as while the source is still loading, counts as not empty so
             // nothing is shown as empty too early.
-            if (values[0].Equals(DependencyProperty.UnsetValue))
+            if (DependencyProperty.UnsetValue.Equals(values[0]))
                 return false;
             if (values.Length == 1)
             {
