@@ -112,6 +112,9 @@ namespace ResourceTimePlanner.Ctrl
         {
             if (m_bIsRunning == true)
                 return false;
+            // A worker that has not yet set m_bIsRunning is still alive, so no second one starts.
+            if (m_thWorker != null && m_thWorker.IsAlive)
+                return false;
             try
             {
                 AsynchUpdate = true;
@@ -402,16 +405,29 @@ namespace ResourceTimePlanner.Ctrl
 
                 if (itPro != null)
                 {
-                    // The delimiter milestones are inserted straight into the bound TaskManager.
-                    // If UpdateElement was only queued to the dispatcher, they go into the old
-                    // manager.
-                    if (Properties.Settings.Default.ShowDelimiterMilestones)
-                        AddDelimMilestones(itPro);
+                    System.Action postBind = delegate()
+                    {
+                        try
+                        {
+                            // The delimiter milestones are inserted straight into the bound TaskManager.
+                            // If UpdateElement was queued to the dispatcher, this runs after it there.
+                            if (Properties.Settings.Default.ShowDelimiterMilestones)
+                                AddDelimMilestones(itPro);
 
-                    // The chart scrolls to the project start only when that start is a valid SQL
-                    // date and lies inside the current timeline page.
-                    if (RenvoLinUtils.isValidSqlDate(itPro.Start) == true && TaskList.TimelinePageStart <= itPro.Start && TaskList.TimelinePageFinish > itPro.Start)
-                        TaskList.ScrollTo(itPro.Start);
+                            // The chart scrolls to the project start only when that start is a valid SQL
+                            // date and lies inside the current timeline page.
+                            if (RenvoLinUtils.isValidSqlDate(itPro.Start) == true && TaskList.TimelinePageStart <= itPro.Start && TaskList.TimelinePageFinish > itPro.Start)
+                                TaskList.ScrollTo(itPro.Start);
+                        }
+                        catch (Exception err2)
+                        {
+                            Trace.TraceError(err2.ToString());
+                        }
+                    };
+                    if (!TaskList.Dispatcher.CheckAccess())
+                        TaskList.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, postBind);
+                    else
+                        postBind();
                 }
 
                 diCreatedTasks.Clear();
@@ -1359,7 +1375,10 @@ namespace ResourceTimePlanner.Ctrl
                 if (schedule == null)
                     return;
 
-                TaskList.Schedule = schedule;
+                if (TaskList.Dispatcher.CheckAccess())
+                    TaskList.Schedule = schedule;
+                else
+                    TaskList.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, new System.Action(delegate() { TaskList.Schedule = schedule; }));
             }
             catch (Exception err1)
             {
@@ -2006,9 +2025,9 @@ namespace ResourceTimePlanner.Ctrl
                         if (DisplayState.Equals(enDisplayStates.Proposal))
                             queryResult = dbEntities.tbl_Project.Where(p => (p.P_CalcStart != null && p.P_CalcEnd != null) && p.P_IsVisible.Equals(bVisible)).OrderByDescending(p => p.P_ProjectNumber);
                         else if (DisplayState.Equals(enDisplayStates.Contract))
-                            queryResult = dbEntities.tbl_Project.Where(p => p.P_CalcContractStart != null && p.P_CalcContractEnd != null && p.P_IsVisible.Equals(bVisible) && p.P_IsNewImportContract.Equals(true)).OrderByDescending(p => p.P_ProjectNumber);
+                            queryResult = dbEntities.tbl_Project.Where(p => p.P_CalcContractStart != null && p.P_CalcContractEnd != null && p.P_IsVisible.Equals(bVisible) && p.P_IsNewImportContract.Equals(false)).OrderByDescending(p => p.P_ProjectNumber);
                         else if (DisplayState.Equals(enDisplayStates.Planning))
-                            queryResult = dbEntities.tbl_Project.Where(p => p.P_CalcPlanningStart != null && p.P_CalcPlanningEnd != null && p.P_IsVisible.Equals(bVisible) && p.P_IsNewImportPlanning.Equals(true)).OrderByDescending(p => p.P_ProjectNumber);
+                            queryResult = dbEntities.tbl_Project.Where(p => p.P_CalcPlanningStart != null && p.P_CalcPlanningEnd != null && p.P_IsVisible.Equals(bVisible) && p.P_IsNewImportPlanning.Equals(false)).OrderByDescending(p => p.P_ProjectNumber);
                         else
                             queryResult = dbEntities.tbl_Project.Where(p => p.P_IsVisible.Equals(bVisible)).OrderByDescending(p => p.P_ProjectNumber);
                     }
