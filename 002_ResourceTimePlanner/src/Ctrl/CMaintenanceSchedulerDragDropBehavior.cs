@@ -22,10 +22,9 @@ namespace ResourceTimePlanner.Ctrl
         {
             IEnumerable enumerable = payload as IEnumerable;
             // A machine dropped from outside goes on to be wrapped as an appointment. Any other
-            // payload that is not a list, or that holds existing occurrences, is left to the
+            // payload, whether a list or not, or one that holds existing occurrences, is left to the
             // default handling.
-            if(!(payload is tbl_MachineResources))
-            if (enumerable == null || enumerable.OfType<IOccurrence>().Any())
+            if (!(payload is tbl_MachineResources) || (enumerable != null && enumerable.OfType<IOccurrence>().Any()))
             {
                 return base.GetDragDropStateForExternalDrag(payload, dragDataObject, destinationAppointmentsSource);
             }
