@@ -60,7 +60,7 @@ namespace ResourceTimePlanner.Ctrl.Converter
 
                 string sCalendarWeek = "(" + ResourceTimePlanner.Properties.Resources.CalendarWeekShortCut +
                                                 " " +
-                                                dfi.Calendar.GetWeekOfYear(dtStart, System.Globalization.CalendarWeekRule.FirstFullWeek, System.DayOfWeek.Monday).ToString() + ")";
+                                                dfi.Calendar.GetWeekOfYear(dtStart, System.Globalization.CalendarWeekRule.FirstFourDayWeek, System.DayOfWeek.Monday).ToString() + ")";
 
                 string sReturn = sDate + ", " + sCalendarWeek;
                 return sReturn;
