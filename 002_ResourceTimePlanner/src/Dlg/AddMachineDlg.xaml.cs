@@ -185,6 +185,20 @@ namespace ResourceTimePlanner.Dlg
             catch(Exception ex)
             {
                 Trace.TraceError(ex.ToString());
+
+                if (bCreateNew)
+                {
+                    foreach (var entry in App.DBEntities.ObjectStateManager.GetObjectStateEntries(System.Data.EntityState.Added).ToList())
+                    {
+                        if (entry.Entity is tbl_MachineResources)
+                            App.DBEntities.Detach(entry.Entity);
+                    }
+                    DataContext = null;
+                }
+
+                RadWrapper.RadMessageBox.Show(this, bCreateNew ? Properties.Resources.MachineCreateErr : Properties.Resources.MachineSaveErr, Properties.Resources.Error, MessageBoxButton.OK, MessageBoxImage.Exclamation);
+                DialogResult = false;
+                this.Close();
             }
         }
 
