@@ -401,10 +401,11 @@ namespace ResourceTimePlanner.Dlg
 
         protected bool CreateProject()
         {
+            tbl_Project project = null;
             try
             {
                 NorlaRixResourceTimePlannerEntities DBEntities = App.DBEntities;
-                tbl_Project project = DBEntities.tbl_Project.CreateObject();
+                project = DBEntities.tbl_Project.CreateObject();
 
                 project.P_Name = textBoxProjectSubject.Text;
                 // .Value cannot throw here because CheckInput has already rejected empty start and
@@ -453,8 +454,11 @@ namespace ResourceTimePlanner.Dlg
                 return true;        
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                if (project != null && project.EntityState == System.Data.EntityState.Added)
+                    App.DBEntities.Detach(project);
+                RadMessageBox.Show(this, ex.Message, Properties.Resources.Error, MessageBoxButton.OK, MessageBoxImage.Exclamation);
                 return false;
             }
         }
@@ -508,8 +512,9 @@ namespace ResourceTimePlanner.Dlg
                 return true;
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                RadMessageBox.Show(this, ex.Message, Properties.Resources.Error, MessageBoxButton.OK, MessageBoxImage.Exclamation);
                 return false;
             }
         }
