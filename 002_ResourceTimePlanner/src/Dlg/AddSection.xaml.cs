@@ -481,10 +481,19 @@ namespace ResourceTimePlanner.Dlg
                 oSec.S_State = (int)this.DisplayState;
 
                 dbEntities.AddTotbl_Sections(oSec);
-                dbEntities.SaveChanges();
+                try
+                {
+                    dbEntities.SaveChanges();
+                }
+                catch
+                {
+                    dbEntities.Detach(oSec);
+                    throw;
+                }
 
                 // S_ID is filled in only after SaveChanges has inserted the row.
                 m_lSectionId = oSec.S_ID;
+                m_lProjectId = oSec.S_FK_P_ID;
 
                 DataContext = oSec; //set data context to new section object!
 
