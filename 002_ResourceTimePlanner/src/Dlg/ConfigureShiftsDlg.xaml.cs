@@ -9,6 +9,7 @@ using System.Windows.Media;
 using System.Windows.Media.Animation;
 using ResourceTimePlanner.Model;
 using System.Collections.ObjectModel;
+using System.Collections.Generic;
 using ResourceTimePlanner.Properties;
 using System.Diagnostics;
 using Telerik.Windows.Controls.GridView;
@@ -884,6 +885,7 @@ namespace ResourceTimePlanner.Dlg
         /// </summary>
         protected bool ApplyScopesToEmptyDays(tbl_ShiftDays dayToCopyFrom)
         {
+            List<tbl_ShiftScopes> addedScopes = new List<tbl_ShiftScopes>();
             try
             {
                 // Lade den Shift
@@ -907,6 +909,7 @@ namespace ResourceTimePlanner.Dlg
                         scope.tbl_ShiftDays = day;
 
                         App.DBEntities.AddTotbl_ShiftScopes(scope);
+                        addedScopes.Add(scope);
                     }
                 }
 
@@ -918,6 +921,8 @@ namespace ResourceTimePlanner.Dlg
                 // Roll back changes
                 try
                 {
+                    foreach (tbl_ShiftScopes addedScope in addedScopes)
+                        App.DBEntities.Detach(addedScope);
                     // Refreshing the shift restores its database values after a failed save.
                     App.DBEntities.Refresh(RefreshMode.StoreWins, dayToCopyFrom.tbl_Shifts);
                 }
@@ -1004,6 +1009,9 @@ namespace ResourceTimePlanner.Dlg
             {
                 e.Handled = true;
                 this.lvShifts.CancelEdit();
+                tbl_Shifts editedShift = e.Cell.DataContext as tbl_Shifts;
+                if (editedShift != null)
+                    editedShift.SH_Name = e.OldData.ToString();
                 return;
             }
 
