@@ -93,8 +93,11 @@ namespace ResourceTimePlanner.Export
                 // complete file from disk.
                 writer.Close();
 
-                if (EncryptionEnabled)
-                    EncryptSrc(FilePath);
+                if (EncryptionEnabled && !EncryptSrc(FilePath))
+                {
+                    System.Diagnostics.Trace.TraceError("Encryption of the exported file failed.");
+                    return false;
+                }
                 return true;
             }
             catch (Exception e)
