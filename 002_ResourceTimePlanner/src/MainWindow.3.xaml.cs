@@ -479,8 +479,24 @@ namespace ResourceTimePlanner
 
                 ganttChartTaskListView.ItemsSource = null;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Trace.TraceError(ex.ToString());
+                DiscardPendingDeletions();
+                RadWrapper.RadMessageBox.Show(this, ex.Message, Properties.Resources.Error, MessageBoxButton.OK, MessageBoxImage.Exclamation);
+            }
+        }
+
+        /// <summary>
+        /// After a failed delete, puts every entity still marked deleted in the shared context,
+        /// the ones marked by the cascades included, back to unchanged, so no later save deletes
+        /// them.
+        /// </summary>
+        private static void DiscardPendingDeletions()
+        {
+            foreach (System.Data.Objects.ObjectStateEntry entry in App.DBEntities.ObjectStateManager.GetObjectStateEntries(System.Data.EntityState.Deleted).ToList())
+            {
+                entry.ChangeState(System.Data.EntityState.Unchanged);
             }
         }
 
@@ -502,8 +518,11 @@ namespace ResourceTimePlanner
                 // single node, since the section can sit at any depth of the tree.
                 RefreshWindow(false, null, null, true);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Trace.TraceError(ex.ToString());
+                DiscardPendingDeletions();
+                RadWrapper.RadMessageBox.Show(this, ex.Message, Properties.Resources.Error, MessageBoxButton.OK, MessageBoxImage.Exclamation);
             }
         }
 
