@@ -673,8 +673,10 @@ namespace ResourceTimePlanner
             if (!(element is Panel) && dataItem == null)
                 return;
 
-            // This direct cast expects the clicked element's data context to be a chart Task.
-            DlhSoft.Windows.Data.Task t = (DlhSoft.Windows.Data.Task)dataItem;
+            // Only a clicked element whose data context is a chart Task is handled.
+            DlhSoft.Windows.Data.Task t = dataItem as DlhSoft.Windows.Data.Task;
+            if (t == null)
+                return;
 
             if (t.Item is TaskViewGanttViewModel)
             {
