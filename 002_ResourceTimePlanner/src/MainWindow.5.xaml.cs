@@ -117,6 +117,8 @@ namespace ResourceTimePlanner
 
             Task task = (Task)senderOClicked;
 
+            if (task == null)
+                return;
 
             if (task.Item is TaskViewGanttViewModel)
             {
@@ -466,15 +468,16 @@ namespace ResourceTimePlanner
                 // alle Tasks sind versteckt --> aktuelles Projekt zurücksetzen
                 if (ganttChartTaskListView.TaskManager.Tasks.Count > 0)
                 {
-                    // When the first Gantt row is the project that owned the hidden item, the
-                    // whole chart is replaced by an empty TaskManager. lProId stays 0 when no
+                    // When the first Gantt row is the project that owned the hidden item and no
+                    // visible task rows are left, the whole chart is replaced by an empty
+                    // TaskManager. lProId stays 0 when no
                     // project id could be found, so this branch then only matches a project whose
                     // P_ID is 0.
                     ProjectViewGanttViewModel project = ganttChartTaskListView.TaskManager.Tasks[0].Item as ProjectViewGanttViewModel;
 
                     if (project != null)
                     {
-                        if(project.Entity.P_ID.Equals(lProId))
+                        if(project.Entity.P_ID.Equals(lProId) && !ganttChartTaskListView.TaskManager.Tasks.Cast<Task>().Any(t => t.Item is TaskViewGanttViewModel && t.IsVisible))
                              ganttChartTaskListView.TaskManagerSource = new TaskManager();
                     }
                 }
