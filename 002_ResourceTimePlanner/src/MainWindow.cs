@@ -559,6 +559,7 @@ namespace ResourceTimePlanner
             catch (Exception ex)
             {
                 Trace.TraceError(ex.ToString());
+                DiscardPendingDeletions();
             }
         }
 
