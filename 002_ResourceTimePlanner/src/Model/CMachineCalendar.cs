@@ -146,7 +146,16 @@ namespace ResourceTimePlanner.Model
             // The source is removed first so it does not conflict with its own new slot; it is put
             // back on every failure path.
             m_MaintenancePeriods.Remove(sourceAppointment);
-            List<CMachineMaintenanceAppointmentViewModel> liAppointments = GetAvailableMaintenanceAppointments(targetAppointment);
+            List<CMachineMaintenanceAppointmentViewModel> liAppointments;
+            try
+            {
+                liAppointments = GetAvailableMaintenanceAppointments(targetAppointment);
+            }
+            catch
+            {
+                m_MaintenancePeriods.Add(sourceAppointment);
+                throw;
+            }
             if (liAppointments == null || liAppointments.Count() <= 0)
             {
                 m_MaintenancePeriods.Add(sourceAppointment);
