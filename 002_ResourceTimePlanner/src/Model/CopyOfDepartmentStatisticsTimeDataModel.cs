@@ -192,11 +192,12 @@ namespace ResourceTimePlanner.Model
               lTotalWorkingTimeMiniutesForHumanAssoc += shiftAssignVM.GetAvailableWorktimeMinutesForDay(daDate);
             }
 
-            // The employee's full available minutes for the day are added once per matching task,
-            // so two tasks on one day count the shift twice.
+            // The employee's full available minutes for the day are added once, on the first
+            // matching task, so further tasks on the same day do not count the shift again.
             PlannedTaskMinutes += lTotalWorkingTimeMiniutesForHumanAssoc;
             // The consumed total stays 0 here, so worked minutes never grow through this method.
             WorkedTaskMinute += lTotalConsumedTimeMiniutesForHumanAssoc;
+            break;
           }
         }
         return true;
