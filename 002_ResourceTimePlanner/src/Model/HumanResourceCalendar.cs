@@ -289,7 +289,16 @@ namespace ResourceTimePlanner.Model
             // puts it back.
             m_presencePeriodsForScheduler.Remove(sourceAppointment);
 
-            List<CHumanResourceShiftAppointmentViewModel> liAppointments = GetAvailableShiftAppointments(targetAppointment);
+            List<CHumanResourceShiftAppointmentViewModel> liAppointments;
+            try
+            {
+                liAppointments = GetAvailableShiftAppointments(targetAppointment);
+            }
+            catch
+            {
+                m_presencePeriodsForScheduler.Add(sourceAppointment);
+                throw;
+            }
             if (liAppointments == null || liAppointments.Count() <= 0)
             {
                 m_presencePeriodsForScheduler.Add(sourceAppointment);
@@ -473,7 +482,16 @@ namespace ResourceTimePlanner.Model
             // source, restore it on every failure.
             m_absencePeriodsForScheduler.Remove(sourceAppointment);
 
-            List<CHumanResourceAbsenceAppointmentVieModel> liAppointments = GetAvailableAbsenceAppointments(targetAppointment);
+            List<CHumanResourceAbsenceAppointmentVieModel> liAppointments;
+            try
+            {
+                liAppointments = GetAvailableAbsenceAppointments(targetAppointment);
+            }
+            catch
+            {
+                m_absencePeriodsForScheduler.Add(sourceAppointment);
+                throw;
+            }
             if (liAppointments == null || liAppointments.Count() <= 0)
             {
                 m_absencePeriodsForScheduler.Add(sourceAppointment);
@@ -518,15 +536,15 @@ namespace ResourceTimePlanner.Model
             {
                 NorlaRixResourceTimePlannerEntities db = App.DBEntities;
 
+                // An absence that was never stored has no entity; the whole batch is then
+                // abandoned before any DeleteObject call.
+                if (liAbsenceAppointments.Any(x => x.Entity == null))
+                {
+                    return false;
+                }
+
                 foreach (CHumanResourceAbsenceAppointmentVieModel appointment in liAbsenceAppointments)
                 {
-                    // An absence that was never stored has no entity; the whole batch is then
-                    // abandoned before SaveChanges, so earlier DeleteObject calls stay pending in
-                    // the shared context.
-                    if (appointment.Entity == null)
-                    {
-                        return false;
-                    }
                     db.tbl_EmployeeAbsences.DeleteObject(appointment.Entity);
                 }
 
@@ -986,7 +1004,7 @@ namespace ResourceTimePlanner.Model
             else
             {
                 // Abgeräumte Tage und ihre Zeiten ermitteln
-                for (int i = 0; i <= absenceAppointment.Duration.Days; i++)
+                for (int i = 0; i <= (absenceAppointment.End.AddTicks(-1).Date - absenceAppointment.Start.Date).Days; i++)
                 {
                     DateTime absenceDay = absenceAppointment.Start.AddDays(i);
 
