@@ -636,6 +636,10 @@ namespace ResourceTimePlanner.Model
                             enPermission = enPermission.Write;
                         }
                     } // End of if Contract state
+
+                    if ((enPermission == enPermission.None) &&
+                        (Entity.tbl_UserMapping.Any(ma => ma.tbl_UserGroups.UG_PermissionState.Equals(0))))
+                        enPermission = enPermission.Read;
                 } // End of if enState check
                 else
                 {
