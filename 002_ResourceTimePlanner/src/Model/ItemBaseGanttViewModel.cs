@@ -330,7 +330,7 @@ namespace ResourceTimePlanner.Model
                     if (Finish > bvm.Start)
                         if(value > Start)
                         {
-                            if (this.m_daStartBeforeMod != null)
+                            if (this.m_daStartBeforeMod != null && (DateTime)this.m_daStartBeforeMod < Start)
                                 Start = (DateTime)this.m_daStartBeforeMod;
 
                             return;
@@ -513,7 +513,7 @@ namespace ResourceTimePlanner.Model
 					}
 
                 // Each successor that starts before the new finish is handled in turn. If an
-                // earlier start is recorded and the successor still finishes before its MaxFinish,
+                // earlier start is recorded and the successor has no MaxFinish or finishes before it,
                 // the successor is moved to this task's current finish. Otherwise this task's
                 // start is set back to the earlier start. Without a recorded earlier start, the
                 // whole change is refused.
@@ -521,7 +521,7 @@ namespace ResourceTimePlanner.Model
                     if (bvm.Start < value)
                         if (this.m_daStartBeforeMod != null)
                         {
-                            if (bvm.Finish < (DateTime)bvm.MaxFinish)
+                            if (bvm.MaxFinish == null || bvm.Finish < (DateTime)bvm.MaxFinish)
                             {
                                 // This uses the finish from before this change, because the field
                                 // is written further down. Example: the old finish is 12:00, the
