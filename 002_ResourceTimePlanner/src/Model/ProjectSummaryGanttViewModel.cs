@@ -67,6 +67,10 @@ namespace ResourceTimePlanner.Model
                         bUseStartAndEnd = true;
                     }
                 }
+                else
+                {
+                    bUseStartAndEnd = true;
+                }
             }
             else if (DisplayState.Equals(enDisplayStates.Contract))
             {
@@ -81,6 +85,10 @@ namespace ResourceTimePlanner.Model
                     {
                         bUseStartAndEnd = true;
                     }
+                }
+                else
+                {
+                    bUseStartAndEnd = true;
                 }
 
             }
@@ -97,6 +105,10 @@ namespace ResourceTimePlanner.Model
                     {
                         bUseStartAndEnd = true;
                     }
+                }
+                else
+                {
+                    bUseStartAndEnd = true;
                 }
             }
             else
