@@ -127,8 +127,7 @@ namespace ResourceTimePlanner.Model
                 }
 
                 string line = "A" + iStartRowOffset;
-                int iX = 65 + diAppointments.Keys.Count;
-                char cX = (char)iX;
+                string strColumnX = GetColumnName(diAppointments.Keys.Count + 1);
                 string strEndCell = string.Empty;
                 // First block spans rows 5 to iMaxCells + 4, later ones start to start + iMaxCells
                 // - 1. Example: 3 rows, then 2 rows give rows 5–7 and 8–9.
@@ -141,7 +140,7 @@ namespace ResourceTimePlanner.Model
                 {
                     iApplyBorderAroundArea = iStartRowOffset + iMaxCells - 1;
                 }
-                strEndCell = cX + iApplyBorderAroundArea.ToString();
+                strEndCell = strColumnX + iApplyBorderAroundArea.ToString();
                 Microsoft.Office.Interop.Excel.Range cellRangeArea = ExcelWorkSheet[line, strEndCell];
                 cellRangeArea.BorderAround(Microsoft.Office.Interop.Excel.XlLineStyle.xlContinuous,
                 Microsoft.Office.Interop.Excel.XlBorderWeight.xlMedium, Microsoft.Office.Interop.Excel.XlColorIndex.xlColorIndexAutomatic,

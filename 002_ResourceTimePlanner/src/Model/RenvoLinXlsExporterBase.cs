@@ -99,16 +99,29 @@ namespace ResourceTimePlanner.Model
                     Microsoft.Office.Interop.Excel.XlHAlign.xlHAlignCenter;
             }
 
-            // Last header column letter is 'A' plus the timeslot count. Example: 7 timeslots give
-            // 72 = 'H', so the border covers A1:H4.
-            int iX = 65 + diAppointments.Keys.Count;
-            char cX = (char)iX;
-            string strEndCell = cX + "4";
+            // The last header column follows the timeslots. Example: 7 timeslots give 'H', so the
+            // border covers A1:H4.
+            string strEndCell = GetColumnName(diAppointments.Keys.Count + 1) + "4";
 
             Microsoft.Office.Interop.Excel.Range firstHeaderCellArea = ExcelWorkSheet["A1", strEndCell];
             firstHeaderCellArea.BorderAround(Microsoft.Office.Interop.Excel.XlLineStyle.xlContinuous,
                 Microsoft.Office.Interop.Excel.XlBorderWeight.xlMedium, Microsoft.Office.Interop.Excel.XlColorIndex.xlColorIndexAutomatic,
                 Microsoft.Office.Interop.Excel.XlColorIndex.xlColorIndexAutomatic);
+        }
+
+        /// <summary>
+        /// Excel's name of the column with this 1-based number: 1 gives "A", 26 "Z", 27 "AA".
+        /// </summary>
+        protected static string GetColumnName(int iColumn)
+        {
+            string strColumn = string.Empty;
+            while (iColumn > 0)
+            {
+                iColumn--;
+                strColumn = (char)('A' + iColumn % 26) + strColumn;
+                iColumn /= 26;
+            }
+            return strColumn;
         }
 
         /// <summary>
