@@ -606,7 +606,7 @@ namespace ResourceTimePlanner.Model
 
 
             // do not allow negativ ranges
-            if (dblnOfDays <= 0)
+            if (dblnOfDays < 0)
             {
                 return tpcShifts;
             }
