@@ -800,6 +800,10 @@ namespace ResourceTimePlanner.Model
                     // calculated or stored, falls on or after the start date.
                     liTasks = App.DBEntities.tbl_Task.Where(t => t.T_Start <= daEnd.Value && ((t.T_CalculatedEnd == null ? t.T_End : t.T_CalculatedEnd.Value) >= daStart.Value) && (bShowMilestones ? t.T_IsMileStone > -1 : t.T_IsMileStone < 1) && (bIsVisible.HasValue ? t.T_IsVisible.Equals(bIsVisible.Value) : (t.T_IsVisible.Equals(true) || t.T_IsVisible.Equals(false))) && (bIsCompleted.HasValue ? t.T_IsCompleted.Equals(bIsCompleted.Value) : (t.T_IsCompleted.Equals(true) || t.T_IsCompleted.Equals(false))));
                 }
+                else if (daStart == null && daEnd != null)
+                {
+                    liTasks = App.DBEntities.tbl_Task.Where(t => t.T_Start <= daEnd.Value && (bShowMilestones ? t.T_IsMileStone > -1 : t.T_IsMileStone < 1) && (bIsVisible.HasValue ? t.T_IsVisible.Equals(bIsVisible.Value) : (t.T_IsVisible.Equals(true) || t.T_IsVisible.Equals(false))) && (bIsCompleted.HasValue ? t.T_IsCompleted.Equals(bIsCompleted.Value) : (t.T_IsCompleted.Equals(true) || t.T_IsCompleted.Equals(false))));
+                }
             }
             else
             {
@@ -815,9 +819,13 @@ namespace ResourceTimePlanner.Model
                 {
                     liTasks = App.DBEntities.tbl_Task.Where(t => t.T_Start <= daEnd.Value && ((t.T_CalculatedEnd == null ? t.T_End : t.T_CalculatedEnd.Value) >= daStart.Value) && (bShowMilestones ? t.T_IsMileStone > -1 : t.T_IsMileStone < 1) && t.tbl_HumanTaskAssoc.Any(asc => asc.HTA_FK_HR_ID.Equals(vmRes.DbId)) && (bIsVisible.HasValue ? t.T_IsVisible.Equals(bIsVisible.Value) : (t.T_IsVisible.Equals(true) || t.T_IsVisible.Equals(false))) && (bIsCompleted.HasValue ? t.T_IsCompleted.Equals(bIsCompleted.Value) : (t.T_IsCompleted.Equals(true) || t.T_IsCompleted.Equals(false))));
                 }
+                else if (daStart == null && daEnd != null)
+                {
+                    liTasks = App.DBEntities.tbl_Task.Where(t => t.T_Start <= daEnd.Value && (bShowMilestones ? t.T_IsMileStone > -1 : t.T_IsMileStone < 1) && t.tbl_HumanTaskAssoc.Any(asc => asc.HTA_FK_HR_ID.Equals(vmRes.DbId)) && (bIsVisible.HasValue ? t.T_IsVisible.Equals(bIsVisible.Value) : (t.T_IsVisible.Equals(true) || t.T_IsVisible.Equals(false))) && (bIsCompleted.HasValue ? t.T_IsCompleted.Equals(bIsCompleted.Value) : (t.T_IsCompleted.Equals(true) || t.T_IsCompleted.Equals(false))));
+                }
             }
 
-            // When only an end date is given, no branch sets the query.
+            // When only an end date is given, the tasks starting by that date are kept.
             foreach (tbl_Task itTask in liTasks)
             {
                 clTasks.Add(new TaskViewModel(itTask));
@@ -853,6 +861,10 @@ namespace ResourceTimePlanner.Model
             else if (daStart != null && daEnd != null)
             {
                 liTasks = App.DBEntities.tbl_Task.Where(t => t.T_Start <= daEnd.Value && ((t.T_CalculatedEnd == null ? t.T_End : t.T_CalculatedEnd.Value) >= daStart.Value) && (bShowMilestones ? t.T_IsMileStone > -1 : t.T_IsMileStone < 1) && t.tbl_MachineTaskAssoc.Any(asc => asc.MTA_FK_MR_ID.Equals(vmRes.DbId)));
+            }
+            else if (daStart == null && daEnd != null)
+            {
+                liTasks = App.DBEntities.tbl_Task.Where(t => t.T_Start <= daEnd.Value && (bShowMilestones ? t.T_IsMileStone > -1 : t.T_IsMileStone < 1) && t.tbl_MachineTaskAssoc.Any(asc => asc.MTA_FK_MR_ID.Equals(vmRes.DbId)));
             }
 
             foreach (tbl_Task itTask in liTasks)
@@ -895,6 +907,10 @@ namespace ResourceTimePlanner.Model
                 {
                     liTasks = App.DBEntities.tbl_Task.Where(t => t.T_Start <= daEnd.Value && ((t.T_CalculatedEnd == null ? t.T_End : t.T_CalculatedEnd.Value) >= daStart.Value) && (bShowMilestones ? t.T_IsMileStone > -1 : t.T_IsMileStone < 1) && t.T_TaskState == (int)displayState);
                 }
+                else if (daStart == null && daEnd != null)
+                {
+                    liTasks = App.DBEntities.tbl_Task.Where(t => t.T_Start <= daEnd.Value && (bShowMilestones ? t.T_IsMileStone > -1 : t.T_IsMileStone < 1) && t.T_TaskState == (int)displayState);
+                }
             }
             else
             {
@@ -909,6 +925,10 @@ namespace ResourceTimePlanner.Model
                 else if (daStart != null && daEnd != null)
                 {
                     liTasks = App.DBEntities.tbl_Task.Where(t => t.T_Start <= daEnd.Value && ((t.T_CalculatedEnd == null ? t.T_End : t.T_CalculatedEnd.Value) >= daStart.Value) && (bShowMilestones ? t.T_IsMileStone > -1 : t.T_IsMileStone < 1) && t.tbl_HumanTaskAssoc.Any(asc => asc.HTA_FK_HR_ID.Equals(vmRes.DbId)) && (t.T_TaskState == (int)displayState));
+                }
+                else if (daStart == null && daEnd != null)
+                {
+                    liTasks = App.DBEntities.tbl_Task.Where(t => t.T_Start <= daEnd.Value && (bShowMilestones ? t.T_IsMileStone > -1 : t.T_IsMileStone < 1) && t.tbl_HumanTaskAssoc.Any(asc => asc.HTA_FK_HR_ID.Equals(vmRes.DbId)) && (t.T_TaskState == (int)displayState));
                 }
             }
 
