@@ -30,9 +30,8 @@ namespace ResourceTimePlanner.Utils
                 string buildUpString = string.Empty;
                 for (int i = 0; i < words.Length; i++)
                 {
-                    // A word is dropped if it already appears anywhere inside the built text,
-                    // substrings included, e.g. "AB A" gives "AB ".
-                    if (!buildUpString.Contains(words[i]))
+                    // A word is dropped if it already appears as a whole word in the built text.
+                    if (!buildUpString.Split(' ').Contains(words[i]))
                     {
                         buildUpString += words[i];
                         if (i + 1 < words.Length)
