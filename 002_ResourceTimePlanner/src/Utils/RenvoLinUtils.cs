@@ -144,7 +144,7 @@ namespace ResourceTimePlanner.Utils
             for (int i = 0; i < ts.Days; i++)
             {
                 DateTime dayFromSpan = start.AddDays(i);
-                int weekNum = dfi.Calendar.GetWeekOfYear(dayFromSpan, System.Globalization.CalendarWeekRule.FirstFullWeek, System.DayOfWeek.Monday);
+                int weekNum = dfi.Calendar.GetWeekOfYear(dayFromSpan, System.Globalization.CalendarWeekRule.FirstFourDayWeek, System.DayOfWeek.Monday);
                 CalendarWeekNumbers.Add(weekNum);
             }
 
