@@ -81,9 +81,9 @@ namespace ResourceTimePlanner
                         {
                             date = start;
                             DateTime nextDate = date.AddDays(dayToChange);
-                            // Week numbers use the first full week with Monday as the first day,
-                            // not ISO 8601.
-                            int weeknum = calendar.GetWeekOfYear(date, CalendarWeekRule.FirstFullWeek, DayOfWeek.Monday);
+                            // Week numbers follow ISO 8601: weeks start on Monday, and week 1 is
+                            // the first with four days in the new year.
+                            int weeknum = calendar.GetWeekOfYear(date, CalendarWeekRule.FirstFourDayWeek, DayOfWeek.Monday);
                             start = nextDate.AddDays(1);
                             // The key is the day after the week's end, so each label is placed at
                             // the separator that closes its range.
@@ -96,7 +96,7 @@ namespace ResourceTimePlanner
                             DateTime nextDate = date.Date.AddDays(7);
                             DateTime endDate = date.Date.AddDays(6);
 
-                            int weeknum = calendar.GetWeekOfYear(date, CalendarWeekRule.FirstFullWeek, DayOfWeek.Monday);
+                            int weeknum = calendar.GetWeekOfYear(date, CalendarWeekRule.FirstFourDayWeek, DayOfWeek.Monday);
                             result.Add(nextDate, date.Date.Day.ToString() + ". " + date.ToString("MMMM") + " - " + endDate.Date.Day.ToString() + ". " + endDate.ToString("MMMM") + " " + endDate.Year + " (" + Properties.Resources.CalendarWeekShortCut + " " + weeknum.ToString() + ")");
                         }
 
@@ -126,7 +126,7 @@ namespace ResourceTimePlanner
                         {
                             date = start;
                             DateTime nextDate = date.AddDays(dayToChange);
-                            int weeknum = calendar.GetWeekOfYear(date, CalendarWeekRule.FirstFullWeek, DayOfWeek.Monday);
+                            int weeknum = calendar.GetWeekOfYear(date, CalendarWeekRule.FirstFourDayWeek, DayOfWeek.Monday);
                             start = nextDate.AddDays(1);
                             result.Add(start, Properties.Resources.CalendarWeekShortCut + " " + weeknum.ToString());
                         }
@@ -136,7 +136,7 @@ namespace ResourceTimePlanner
                         for (date = start; date <= finish; date = date.AddDays(7))
                         {
                             DateTime nextDate = date.Date.AddDays(7);
-                            int weeknum = calendar.GetWeekOfYear(date, CalendarWeekRule.FirstFullWeek, DayOfWeek.Monday);
+                            int weeknum = calendar.GetWeekOfYear(date, CalendarWeekRule.FirstFourDayWeek, DayOfWeek.Monday);
                             result.Add(nextDate, Properties.Resources.CalendarWeekShortCut + " " + weeknum.ToString());
                         }
 
