@@ -5,7 +5,7 @@ using Xunit;
 namespace ResourceTimePlanner.Tests
 {
     /// <summary>
-    /// The efficiency of the capacity charts' rows (J47).
+    /// The efficiency of the capacity charts' rows.
     /// </summary>
     public class ChartRowTests
     {

@@ -7,7 +7,7 @@ using Xunit;
 namespace ResourceTimePlanner.Tests
 {
     /// <summary>
-    /// Editing bars in the Gantt chart (J22): the Start and Finish setters of a row with a successor.
+    /// Editing bars in the Gantt chart: the Start and Finish setters of a row with a successor.
     /// </summary>
     public class GanttItemTests
     {

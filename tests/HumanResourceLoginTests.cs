@@ -7,7 +7,7 @@ using Xunit;
 namespace ResourceTimePlanner.Tests
 {
     /// <summary>
-    /// Login (J6): the program's HumanResourceViewModel over an in-memory entity. (Rights read the
+    /// Login: the program's HumanResourceViewModel over an in-memory entity. (Rights read the
     /// user's groups through a navigation property, which needs the program's EF types loaded, and
     /// that needs WPF.)
     /// </summary>

@@ -6,7 +6,7 @@ using Xunit;
 namespace ResourceTimePlanner.Tests
 {
     /// <summary>
-    /// The order of sections in the project tree (J25), through SectionViewModel.OrderSections.
+    /// The order of sections in the project tree, through SectionViewModel.OrderSections.
     /// </summary>
     public class ProjectTreeTests
     {

@@ -8,7 +8,7 @@ using Xunit;
 namespace ResourceTimePlanner.Tests
 {
     /// <summary>
-    /// The calendar weeks in the schedulers' week headers (J43), through RenvoLinUtils.GetIncludedCalendarWeeks.
+    /// The calendar weeks in the schedulers' week headers, through RenvoLinUtils.GetIncludedCalendarWeeks.
     /// </summary>
     public class SchedulerHeaderTests
     {

@@ -9,7 +9,7 @@ namespace ResourceTimePlanner.Tests
 {
     /// <summary>
     /// The file name the shift plan's export saves to, through the program's
-    /// CShiftSchedulerXlsExporter as the export button creates it (issue 17).
+    /// CShiftSchedulerXlsExporter as the export button creates it.
     /// </summary>
     public class ShiftPlanExportTests
     {

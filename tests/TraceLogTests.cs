@@ -8,7 +8,7 @@ using Xunit;
 namespace ResourceTimePlanner.Tests
 {
     /// <summary>
-    /// The trace log that App.Main sets up (J12): every Trace.TraceError reaches the log file in the
+    /// The trace log that App.Main sets up: every Trace.TraceError reaches the log file in the
     /// user's application data folder, stamped with the time.
     /// </summary>
     public class TraceLogTests
