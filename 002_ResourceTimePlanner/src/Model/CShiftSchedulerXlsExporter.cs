@@ -151,24 +151,9 @@ namespace ResourceTimePlanner.Model
             int startingRowForHelpers = iApplyBorderAroundArea;
             for (int i = 0; i <= diAppointments.Keys.Count; i++)
             {
-                int iTableX = 0;
-                char cTableX = ' ';
-                string strTableStart = string.Empty;
-                string strTableEnd = string.Empty;
-                if (i < 26)
-                {
-                    iTableX = 65 + i;
-                    cTableX = (char)iTableX;
-                    strTableStart = cTableX + "1";
-                    strTableEnd = cTableX + startingRowForHelpers.ToString(); ;
-                }
-                else
-                {
-                    int iTableXX = 65 + (i - 26);
-                    char cTableXX = (char)iTableXX;
-                    strTableStart = "A" + cTableXX + "1";
-                    strTableEnd = "A" + cTableXX + startingRowForHelpers.ToString();
-                }
+                string strTableX = GetColumnName(i + 1);
+                string strTableStart = strTableX + "1";
+                string strTableEnd = strTableX + startingRowForHelpers.ToString();
 
                 Microsoft.Office.Interop.Excel.Range cellRangeTable = ExcelWorkSheet[strTableStart, strTableEnd];
                 cellRangeTable.EntireColumn.AutoFit();
