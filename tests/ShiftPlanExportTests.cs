@@ -21,13 +21,14 @@ namespace ResourceTimePlanner.Tests
             try
             {
                 // The English short date is 1/2/2026; its slashes would be folders in the path.
+                // The space in the folder's name stays, as that folder exists.
                 Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
                 Thread.CurrentThread.CurrentUICulture = new CultureInfo("en-US");
                 string strDate = DateTime.Now.ToString("M_d_yyyy");
 
                 CShiftSchedulerXlsExporter xlsExporter = new CShiftSchedulerXlsExporter(@"C:\My Exports");
 
-                Assert.Equal(@"C:\My_Exports\Shift_schedule_" + strDate + ".pdf", xlsExporter.ExportPath);
+                Assert.Equal(@"C:\My Exports\Shift_schedule_" + strDate + ".pdf", xlsExporter.ExportPath);
             }
             finally
             {

@@ -179,10 +179,12 @@ namespace ResourceTimePlanner {
                 {
                     ePermission = CurrentUserLogin.GetPermissions(AppDisplayState);
                 }
-                // Every read writes the recomputed value back through the setter, so reading this
-                // property stores it in the dependency property and raises PropertyChanged each
-                // time. When no user is logged in, the stored value is returned unchanged.
-                CurrentUserPermission = ePermission;
+                // A read writes the recomputed value back through the setter only when it differs
+                // from the stored one, so a listener that reads it on PropertyChanged gets no
+                // second notification. When no user is logged in, the stored value is returned
+                // unchanged.
+                if (!ePermission.Equals(GetValue(CurrentUserPermissionProperty)))
+                    CurrentUserPermission = ePermission;
 
                 return ePermission;
             }

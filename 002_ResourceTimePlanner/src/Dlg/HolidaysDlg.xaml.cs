@@ -62,11 +62,12 @@ namespace ResourceTimePlanner.Dlg
             }
 
             //if conflict
-            foreach (DateTime date in holidaysCalendar.SelectedDates)
+            for (DateTime date = holidaysCalendar.SelectedDates.Min().Date; date <= holidaysCalendar.SelectedDates.Max().Date; date = date.AddDays(1))
             {
                 foreach (HolidaysViewModel holidayviewmodel in Holidays)
                 {
-                    // Each selected day is tested as the half-open range [00:00, next day 00:00).
+                    // Each day from the earliest to the latest selected date, the span the new
+                    // holiday will cover, is tested as the half-open range [00:00, next day 00:00).
                     // Only holidays loaded by RefreshHolidays, a one-year window from the display
                     // date, are checked, so holidays outside that window are not seen as
                     // conflicts.
@@ -88,11 +89,12 @@ namespace ResourceTimePlanner.Dlg
                 Equals(MessageBoxResult.No))
                 return;
 
+            tbl_Holidays entity = null;
             try
             {
             //create entity and save
                 var entities = App.DBEntities;
-                var entity = entities.tbl_Holidays.CreateObject();
+                entity = entities.tbl_Holidays.CreateObject();
                 entity.HD_Name = TextBoxHolidaysName.Text;
                 // Only the earliest and latest selected dates are used; the dates in between are
                 // not checked one by one.
@@ -115,6 +117,9 @@ namespace ResourceTimePlanner.Dlg
             catch (Exception ex)
             {
         	    Trace.TraceError(ex.ToString());
+                if (entity != null && entity.EntityState == System.Data.EntityState.Added)
+                    App.DBEntities.Detach(entity);
+                RadWrapper.RadMessageBox.Show(this, ex.Message, ResourceTimePlanner.Properties.Resources.Error, MessageBoxButton.OK, MessageBoxImage.Exclamation);
             }
         }
 
@@ -282,7 +287,8 @@ namespace ResourceTimePlanner.Dlg
                 // lies fully inside the holiday and is deleted; it overlaps the holiday's start
                 // and its end is cut back; it overlaps the holiday's end and its start is moved
                 // forward; or it spans the whole holiday and is split in two. An entry that does
-                // not overlap matches none of these cases and is left unchanged.
+                // not overlap matches none of these cases and is left unchanged. The holidays come
+                // in the order of their start, so the part an entry keeps meets the later ones.
                 foreach (tbl_ShiftAssignments shift in shiftsapplied)
                 {
                     foreach (HolidaysViewModel holiday in holidayviewmodels)
@@ -294,21 +300,22 @@ namespace ResourceTimePlanner.Dlg
                             entities.tbl_ShiftAssignments.DeleteObject(shift);
                         }
 
-                        else if (shift.SHA_Start <= holiday.Start && shift.SHA_End < holiday.End && shift.SHA_End > holiday.Start)
+                        else if (shift.SHA_Start <= holiday.Start && shift.SHA_End <= holiday.End && shift.SHA_End > holiday.Start)
                         {
                             shift.SHA_End = holiday.Start;
                         }
 
-                        else if (shift.SHA_Start > holiday.Start && shift.SHA_End >= holiday.End && shift.SHA_Start < holiday.End)
+                        else if (shift.SHA_Start >= holiday.Start && shift.SHA_End >= holiday.End && shift.SHA_Start < holiday.End)
                         {
                             shift.SHA_Start = holiday.End;
                         }
 
                         else if (shift.SHA_Start < holiday.Start && shift.SHA_End > holiday.End)
                         {
-                            // The two new parts keep the same foreign keys as the original shift.
-                            // The original is deleted, leaving the gap from holiday start to
-                            // holiday end.
+                            // The new part before the holiday keeps the same foreign keys as the
+                            // original shift. The original keeps the part after the holiday, leaving
+                            // the gap from holiday start to holiday end, and meets the later
+                            // holidays as that part.
                             var shiftpre = entities.tbl_ShiftAssignments.CreateObject();
                             shiftpre.SHA_Start = shift.SHA_Start;
                             shiftpre.SHA_End = holiday.Start;
@@ -316,16 +323,8 @@ namespace ResourceTimePlanner.Dlg
                             shiftpre.SHA_FK_HR_ID = shift.SHA_FK_HR_ID;
                             shiftpre.SHA_FK_SH_ID = shift.SHA_FK_SH_ID;
 
-                            var shiftpost = entities.tbl_ShiftAssignments.CreateObject();
-                            shiftpost.SHA_Start = holiday.End;
-                            shiftpost.SHA_End = shift.SHA_End;
-                            shiftpost.SHA_FK_D_ID = shift.SHA_FK_D_ID;
-                            shiftpost.SHA_FK_HR_ID = shift.SHA_FK_HR_ID;
-                            shiftpost.SHA_FK_SH_ID = shift.SHA_FK_SH_ID;
-
-                            entities.tbl_ShiftAssignments.DeleteObject(shift);
+                            shift.SHA_Start = holiday.End;
                             entities.tbl_ShiftAssignments.AddObject(shiftpre);
-                            entities.tbl_ShiftAssignments.AddObject(shiftpost);
                         }
                     }
                 }
@@ -344,12 +343,12 @@ namespace ResourceTimePlanner.Dlg
                             entities.tbl_Overtimes.DeleteObject(overtime);
                         }
 
-                        else if (overtime.OT_Start <= holiday.Start && overtime.OT_End < holiday.End && overtime.OT_End > holiday.Start)
+                        else if (overtime.OT_Start <= holiday.Start && overtime.OT_End <= holiday.End && overtime.OT_End > holiday.Start)
                         {
                             overtime.OT_End = holiday.Start;
                         }
 
-                        else if (overtime.OT_Start > holiday.Start && overtime.OT_End >= holiday.End && overtime.OT_Start < holiday.End)
+                        else if (overtime.OT_Start >= holiday.Start && overtime.OT_End >= holiday.End && overtime.OT_Start < holiday.End)
                         {
                             overtime.OT_Start = holiday.End;
                         }
@@ -362,15 +361,8 @@ namespace ResourceTimePlanner.Dlg
                             overtimepre.OT_FK_D_ID = overtime.OT_FK_D_ID;
                             overtimepre.OT_FK_HR_ID = overtime.OT_FK_HR_ID;
 
-                            var overtimepost = entities.tbl_Overtimes.CreateObject();
-                            overtimepost.OT_Start = holiday.End;
-                            overtimepost.OT_End = overtime.OT_End;
-                            overtimepost.OT_FK_D_ID = overtime.OT_FK_D_ID;
-                            overtimepost.OT_FK_HR_ID = overtime.OT_FK_HR_ID;
-
-                            entities.tbl_Overtimes.DeleteObject(overtime);
+                            overtime.OT_Start = holiday.End;
                             entities.tbl_Overtimes.AddObject(overtimepre);
-                            entities.tbl_Overtimes.AddObject(overtimepost);
                         }
                     }
                 }
@@ -379,8 +371,8 @@ namespace ResourceTimePlanner.Dlg
             //absences
             if (absencesapplied != null && absencesapplied.Count() > 0)
             {
-                // Same four cases, applied to EA_Start and EA_End. The split parts keep the
-                // employee, type and description of the original.
+                // Same four cases, applied to EA_Start and EA_End. The part before the holiday
+                // keeps the employee, type and description of the original.
                 foreach (tbl_EmployeeAbsences absence in absencesapplied)
                 {
                     foreach (HolidaysViewModel holiday in holidayviewmodels)
@@ -390,12 +382,12 @@ namespace ResourceTimePlanner.Dlg
                             entities.tbl_EmployeeAbsences.DeleteObject(absence);
                         }
 
-                        else if (absence.EA_Start <= holiday.Start && absence.EA_End < holiday.End && absence.EA_End > holiday.Start)
+                        else if (absence.EA_Start <= holiday.Start && absence.EA_End <= holiday.End && absence.EA_End > holiday.Start)
                         {
                             absence.EA_End = holiday.Start;
                         }
 
-                        else if (absence.EA_Start > holiday.Start && absence.EA_End >= holiday.End && absence.EA_Start < holiday.End)
+                        else if (absence.EA_Start >= holiday.Start && absence.EA_End >= holiday.End && absence.EA_Start < holiday.End)
                         {
                             absence.EA_Start = holiday.End;
                         }
@@ -409,16 +401,8 @@ namespace ResourceTimePlanner.Dlg
                             absencepre.EA_Type = absence.EA_Type;
                             absencepre.EA_Description = absence.EA_Description;
 
-                            var absencepost = entities.tbl_EmployeeAbsences.CreateObject();
-                            absencepost.EA_Start = holiday.End;
-                            absencepost.EA_End = absence.EA_End;
-                            absencepost.EA_FK_HR_ID = absence.EA_FK_HR_ID;
-                            absencepost.EA_Type = absence.EA_Type;
-                            absencepost.EA_Description = absence.EA_Description;
-                            
-                            entities.tbl_EmployeeAbsences.DeleteObject(absence);
+                            absence.EA_Start = holiday.End;
                             entities.tbl_EmployeeAbsences.AddObject(absencepre);
-                            entities.tbl_EmployeeAbsences.AddObject(absencepost);
                         }
                     }
                 }
@@ -437,12 +421,12 @@ namespace ResourceTimePlanner.Dlg
                             entities.tbl_MachineMaintenances.DeleteObject(maintenance);
                         }
 
-                        else if (maintenance.MMT_Start <= holiday.Start && maintenance.MMT_End < holiday.End && maintenance.MMT_End > holiday.Start)
+                        else if (maintenance.MMT_Start <= holiday.Start && maintenance.MMT_End <= holiday.End && maintenance.MMT_End > holiday.Start)
                         {
                             maintenance.MMT_End = holiday.Start;
                         }
 
-                        else if (maintenance.MMT_Start > holiday.Start && maintenance.MMT_End >= holiday.End && maintenance.MMT_Start < holiday.End)
+                        else if (maintenance.MMT_Start >= holiday.Start && maintenance.MMT_End >= holiday.End && maintenance.MMT_Start < holiday.End)
                         {
                             maintenance.MMT_Start = holiday.End;
                         }
@@ -455,15 +439,8 @@ namespace ResourceTimePlanner.Dlg
                             maintenancepre.MMT_FK_MR_ID = maintenance.MMT_FK_MR_ID;
                             maintenancepre.MMT_Description = maintenance.MMT_Description;
 
-                            var maintenancepost = entities.tbl_MachineMaintenances.CreateObject();
-                            maintenancepost.MMT_Start = holiday.End;
-                            maintenancepost.MMT_End = maintenance.MMT_End;
-                            maintenancepost.MMT_FK_MR_ID = maintenance.MMT_FK_MR_ID;
-                            maintenancepost.MMT_Description = maintenance.MMT_Description;
-
-                            entities.tbl_MachineMaintenances.DeleteObject(maintenance);
+                            maintenance.MMT_Start = holiday.End;
                             entities.tbl_MachineMaintenances.AddObject(maintenancepre);
-                            entities.tbl_MachineMaintenances.AddObject(maintenancepost);
                         }
                     }
                 }
@@ -477,6 +454,7 @@ namespace ResourceTimePlanner.Dlg
             catch (Exception ex)
             {
         	    Trace.TraceError(ex.ToString());
+                RadWrapper.RadMessageBox.Show(this, ex.Message, ResourceTimePlanner.Properties.Resources.Error, MessageBoxButton.OK, MessageBoxImage.Exclamation);
             }
         }
         #endregion

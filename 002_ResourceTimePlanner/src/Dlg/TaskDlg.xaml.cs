@@ -738,8 +738,9 @@ namespace ResourceTimePlanner.Dlg
                 EndDatePicker.SelectableDateStart = dbSection.tbl_Project.P_Start;
                 EndDatePicker.SelectableDateEnd = dbSection.tbl_Project.P_End;
 
-                // This replaces the start set in the constructor.
-                StartDatePicker.SelectedValue = DateTime.Now;
+                // This sets the start again, an hour from now as in the constructor, so that it
+                // passes the start-after-now check in CheckInput.
+                StartDatePicker.SelectedValue = DateTime.Now.AddHours(1);
                 EndDatePicker.SelectedValue = dbSection.tbl_Project.P_End;
 
                 return true;
@@ -826,7 +827,7 @@ namespace ResourceTimePlanner.Dlg
             if (chkbxIsMileStone.IsChecked.Value == false)
             {
                 double? dPlannedMinutes = this.TextBoxEffortHours.Value;
-                if ((dPlannedMinutes.Value * 60 + this.TextBoxEffortMinutes.Value.Value) == 0)
+                if ((dPlannedMinutes.GetValueOrDefault() * 60 + this.TextBoxEffortMinutes.Value.GetValueOrDefault()) == 0)
                 {
                     RadWrapper.RadMessageBox.Show(this,ResourceTimePlanner.Properties.Resources.TaskNoTime, ResourceTimePlanner.Properties.Resources.Error,MessageBoxButton.OK, MessageBoxImage.Warning);
                     this.StartDatePicker.Focus();

@@ -110,7 +110,12 @@ namespace ResourceTimePlanner.Export
                     return false;
                 
                 if(this.AddProjectToDatabase(dzProject) == false)
+                {
+                    // Rows whose save failed leave the shared context, so later saves don't retry them.
+                    foreach (ObjectStateEntry entry in this.DbContext.ObjectStateManager.GetObjectStateEntries(EntityState.Added).ToList())
+                        this.DbContext.Detach(entry.Entity);
                     return false;
+                }
                 
                 return true;
             }
@@ -162,7 +167,8 @@ namespace ResourceTimePlanner.Export
                 // Sub-sections are in tbl_Sections too; CopySections copies them below their parent.
                 foreach (tbl_Sections dzSection in dzProject.tbl_Sections.Where(s => !s.S_FK_Parent_ID.HasValue))
                 {
-                    CopySections(dzSection, dbProject);
+                    if (CopySections(dzSection, dbProject) == false)
+                        return false;
                 }
                 
                 // The responsible person is matched by name and number and is never created. When
@@ -205,18 +211,19 @@ namespace ResourceTimePlanner.Export
             DbContext.Refresh(System.Data.Objects.RefreshMode.StoreWins, dbSection);
 
             // Child tasks are in tbl_Task too; CopyTaskChilds copies them below their parent.
+            Boolean bCopied = true;
             foreach (tbl_Task dzTask in deserializedSrc.tbl_Task.Where(t => !t.T_FK_TaskParent_ID.HasValue))
             {
-                this.CopyTask(dzTask, dbSection, null);
+                bCopied &= this.CopyTask(dzTask, dbSection, null);
             }
 
             // Subsections are copied recursively, each one under the section that was just saved.
             foreach (tbl_Sections subSection in deserializedSrc.tbl_Sections1)
             {
-                this.CopySections(subSection, dbProject, dbSection);
+                bCopied &= this.CopySections(subSection, dbProject, dbSection);
             }
 
-            return true;
+            return bCopied;
         }
 
         private Boolean CopyTask(Model.tbl_Task dzTask, Model.tbl_Sections dbNewRootSec, Model.tbl_Task dbTaskParent = null)
@@ -237,22 +244,22 @@ namespace ResourceTimePlanner.Export
                 DbContext.SaveChanges();
                 DbContext.Refresh(System.Data.Objects.RefreshMode.StoreWins, dbTask);
 
-                this.CopyHrAssignments(dzTask, dbTask);
+                Boolean bCopied = this.CopyHrAssignments(dzTask, dbTask);
                 
-                this.CopyMachineAssignmets(dzTask, dbTask);
-                this.CopyArticleAssignmets(dzTask, dbTask);
-                this.CopyTaskBreaks(dzTask, dbTask);
+                bCopied &= this.CopyMachineAssignmets(dzTask, dbTask);
+                bCopied &= this.CopyArticleAssignmets(dzTask, dbTask);
+                bCopied &= this.CopyTaskBreaks(dzTask, dbTask);
                 
-                this.CopyTaskNotes(dzTask, dbTask);
+                bCopied &= this.CopyTaskNotes(dzTask, dbTask);
 
                 // Children are copied before predecessor links so that more of the linked tasks
                 // already exist when names are looked up.
-                this.CopyTaskChilds(dzTask, dbTask);
-                this.CopyTaskPredecessors(dzTask, dbTask);
+                bCopied &= this.CopyTaskChilds(dzTask, dbTask);
+                bCopied &= this.CopyTaskPredecessors(dzTask, dbTask);
 
-                this.CopyTaskShift(dzTask, dbTask);
+                bCopied &= this.CopyTaskShift(dzTask, dbTask);
 
-            return true;
+            return bCopied;
         }
 
         public Boolean CopyHrAssignments(Model.tbl_Task dzTask, Model.tbl_Task dbTask)
@@ -443,11 +450,13 @@ namespace ResourceTimePlanner.Export
                                      && (hr.HR_Number == dzNote.tbl_HumanResourcesCreator.HR_Number)).ToList();
 
                         // When nothing matches, the person is copied into this database rather
-                        // than dropping the reference from the note.
+                        // than dropping the reference from the note. The copy joins the list, so
+                        // the next lookup of the same person finds it.
                         if (result == null || result.Count() == 0)
                         {
                             hrCreator = ACDatabaseUtils.CopyEntity(this.DbContext, dzNote.tbl_HumanResourcesCreator, false);
                             DbContext.tbl_HumanResources.AddObject(hrCreator);
+                            listHr.Add(hrCreator);
                         }
                         else
                             hrCreator = result.First();
@@ -463,6 +472,7 @@ namespace ResourceTimePlanner.Export
                         {
                             hrAssignedTo = ACDatabaseUtils.CopyEntity(this.DbContext, dzNote.tbl_HumanResourcesAssignedTo, false);
                             DbContext.tbl_HumanResources.AddObject(hrAssignedTo);
+                            listHr.Add(hrAssignedTo);
                         }
                         else
                             hrAssignedTo = result.First();
@@ -495,13 +505,14 @@ namespace ResourceTimePlanner.Export
                 if (dzTask.tbl_TaskChilds.Count == 0)
                     return true;
 
+                Boolean bCopied = true;
                 foreach (tbl_Task dzChildTask in dzTask.tbl_TaskChilds)
                 {                    
                     // Child tasks are placed in the same section as their new parent.
-                    this.CopyTask(dzChildTask, dbTask.tbl_Sections, dbTask);
+                    bCopied &= this.CopyTask(dzChildTask, dbTask.tbl_Sections, dbTask);
                 }
             
-                return true;
+                return bCopied;
             }
             catch (System.Exception Exec)
             {

@@ -185,11 +185,11 @@ namespace ResourceTimePlanner.Model
                 IQueryable<tbl_EmployeeAbsences> collAbsences = null;
                 if (m_bHasInitialisedAbsences)
                 {
-                    // Absences are not filtered by department, so an absence of anyone can appear.
-                    // It only attaches to a person once it is added to the per-person dictionary
-                    // below.
+                    // Only absences of people with shifts in this department are read, so a person
+                    // who is absent for the whole window still gets a calendar below.
                     collAbsences = db.tbl_EmployeeAbsences
-                        .Where(x => x.EA_End > Start && x.EA_Start < End).OrderBy(x => x.EA_Start);
+                        .Where(x => x.EA_End > Start && x.EA_Start < End
+                            && x.tbl_HumanResources.tbl_ShiftAssignments.Any(s => s.SHA_FK_D_ID == Department.Id)).OrderBy(x => x.EA_Start);
                 }
 
                 if (collAssignments == null || collOvertimes == null)

@@ -109,7 +109,7 @@ namespace ResourceTimePlanner.Model
             try
             {
                 NorlaRixResourceTimePlannerEntities app = App.DBEntities;
-                var data = app.tbl_Holidays.Where(x => x.HD_Start <= end && x.HD_End >= start);
+                var data = app.tbl_Holidays.Where(x => x.HD_Start <= end && x.HD_End >= start).OrderBy(x => x.HD_Start);
                 if (data == null || data.Count() <= 0) return holidays;
                 foreach (var dd in data)
                 {

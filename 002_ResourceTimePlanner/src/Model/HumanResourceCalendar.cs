@@ -847,6 +847,8 @@ namespace ResourceTimePlanner.Model
                         && (x as CHumanResourceShiftAppointmentViewModel).Department.Equals(department));
             }
 
+            // Tasks whose bookings are already counted in this window.
+            HashSet<tbl_Task> countedTasks = new HashSet<tbl_Task>();
             // Schichtzeiten des Mitarbeiters ermitteln
             foreach (ITimePeriod aktShiftPeriod in shiftCoveredTimes)
             {
@@ -871,12 +873,12 @@ namespace ResourceTimePlanner.Model
 
                             // Hole alle Rückmeldebuchungen des zugeteilten Mitarbeiters für den freigegbeben Task
                             ObservableCollection<TaskTimeBookingViewModel> taskTimeBookings = TaskTimeBookingViewModel.GetBookingsForTask(bookedTaskPeriod.Task, this.HumanResource);
-                            if (taskTimeBookings != null)
+                            if (taskTimeBookings != null && countedTasks.Add(bookedTaskPeriod.Task))
                             {
-                                // All bookings of the task by this employee are added for every
-                                // overlapping piece, so worked minutes repeat across pieces and
-                                // days.
-                                departmentData.CapacityWorkedMinutes += taskTimeBookings.Sum(x => x.Duration);
+                                // The task's bookings by this employee dated in the window are
+                                // added once, however many pieces of the window the task overlaps.
+                                departmentData.CapacityWorkedMinutes += taskTimeBookings
+                                    .Where(x => x.BookingDate >= departmentData.Start && x.BookingDate < departmentData.End).Sum(x => x.Duration);
                             }
                         }
                     }
@@ -1122,7 +1124,7 @@ namespace ResourceTimePlanner.Model
                 // Die Zeiten sind beliebig wählbar
 
                 // Abgeräumte Tage und ihre Zeiten ermitteln
-                for (int i = 0; i <= appointment.Duration.Days; i++)
+                for (int i = 0; i <= (appointment.End.AddTicks(-1).Date - appointment.Start.Date).Days; i++)
                 {
                     DateTime actShiftDay = appointment.Start.AddDays(i);
 

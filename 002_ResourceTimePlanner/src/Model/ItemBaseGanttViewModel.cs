@@ -514,7 +514,7 @@ namespace ResourceTimePlanner.Model
 
                 // Each successor that starts before the new finish is handled in turn. If an
                 // earlier start is recorded and the successor has no MaxFinish or finishes before it,
-                // the successor is moved to this task's current finish. Otherwise this task's
+                // the successor is moved to this task's new finish. Otherwise this task's
                 // start is set back to the earlier start. Without a recorded earlier start, the
                 // whole change is refused.
                 foreach (ItemBaseGanttViewModel bvm in this.Successors)
@@ -523,11 +523,9 @@ namespace ResourceTimePlanner.Model
                         {
                             if (bvm.MaxFinish == null || bvm.Finish < (DateTime)bvm.MaxFinish)
                             {
-                                // This uses the finish from before this change, because the field
-                                // is written further down. Example: the old finish is 12:00, the
-                                // new one is 14:00 and the successor starts at 13:00, so the
-                                // successor is moved to 12:00.
-                                bvm.Start = this.Finish;
+                                // Example: the old finish is 12:00, the new one is 14:00 and the
+                                // successor starts at 13:00, so the successor is moved to 14:00.
+                                bvm.Start = value;
 						    }
                             else
                             {

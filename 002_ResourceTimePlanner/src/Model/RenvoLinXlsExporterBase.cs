@@ -125,16 +125,16 @@ namespace ResourceTimePlanner.Model
         }
 
         /// <summary>
-        /// Dots and slashes in the short date and spaces anywhere in the path, including the
-        /// directory, become underscores.
+        /// Dots and slashes in the short date and spaces in the file name become underscores. The
+        /// directory is kept as given.
         /// </summary>
         protected string GenerateExportPath(string strDirectoryPath)
         {
             string strShortDate = DateTime.Now.ToShortDateString();
             strShortDate = strShortDate.Replace(".", "_").Replace("/", "_");
 
-            string strFullPath = strDirectoryPath + "\\" + SchedulerTypeName + "_" + strShortDate + ".pdf";
-            strFullPath = strFullPath.Replace(" ", "_");
+            string strFileName = SchedulerTypeName + "_" + strShortDate + ".pdf";
+            string strFullPath = strDirectoryPath + "\\" + strFileName.Replace(" ", "_");
             return strFullPath;
         }
     }

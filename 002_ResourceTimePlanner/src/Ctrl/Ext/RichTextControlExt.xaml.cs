@@ -41,17 +41,17 @@ namespace ResourceTimePlanner.Ctrl.Ext
                 if (e.NewValue.ToString().IndexOf(Properties.Resources.RTFResourceIdent, 0) != 0)
                     return;
                 document = control.m_fmpFormatProvider.Import(e.NewValue as string);
-                control.Dispatcher.BeginInvoke(new Action(() =>
-                    {
-                        try
-                        {
-                            control.TextBoxNote.Document = document;
-                        }
-                        catch (Exception)
-                        {
-                        }
-                    }));
             }
+            control.Dispatcher.BeginInvoke(new Action(() =>
+                {
+                    try
+                    {
+                        control.TextBoxNote.Document = document;
+                    }
+                    catch (Exception)
+                    {
+                    }
+                }));
 
 
         }

@@ -11,9 +11,9 @@ namespace Microsoft.Office.Interop.Excel
   public interface Graphic
   {
     /// <summary>
-    /// Calls go through IDispatch, so DispId 0x58f, not the name, selects Excel's Filename
+    /// Calls go through IDispatch, so DispId 0x587, not the name, selects Excel's Filename
     /// property. The value travels as a BSTR.
     /// </summary>
-    string Filename { [return: MarshalAs(UnmanagedType.BStr)] [DispId(0x58f)] [MethodImpl(MethodImplOptions.PreserveSig)] get; [param: In, MarshalAs(UnmanagedType.BStr)] [MethodImpl(MethodImplOptions.PreserveSig), DispId(0x58f)] set; }
+    string Filename { [return: MarshalAs(UnmanagedType.BStr)] [DispId(0x587)] [MethodImpl(MethodImplOptions.PreserveSig)] get; [param: In, MarshalAs(UnmanagedType.BStr)] [MethodImpl(MethodImplOptions.PreserveSig), DispId(0x587)] set; }
   }
 }

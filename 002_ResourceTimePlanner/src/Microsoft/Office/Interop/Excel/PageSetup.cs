@@ -25,7 +25,7 @@ namespace Microsoft.Office.Interop.Excel
     /// <summary>
     /// The picture that &amp;G in RightHeader shows; its Filename names the image file.
     /// </summary>
-    Microsoft.Office.Interop.Excel.Graphic RightHeaderPicture { [return: MarshalAs(UnmanagedType.Interface)] [MethodImpl(MethodImplOptions.PreserveSig), DispId(0x681)] get; }
+    Microsoft.Office.Interop.Excel.Graphic RightHeaderPicture { [return: MarshalAs(UnmanagedType.Interface)] [MethodImpl(MethodImplOptions.PreserveSig), DispId(0x86a)] get; }
     /// <summary>
     /// In points.
     /// </summary>
