@@ -872,8 +872,10 @@ namespace ResourceTimePlanner.Model
                             departmentData.CapacityPlannedMinutes += (int)bookedTaskPeriod.Duration.TotalMinutes;
 
                             // Hole alle Rückmeldebuchungen des zugeteilten Mitarbeiters für den freigegbeben Task
-                            ObservableCollection<TaskTimeBookingViewModel> taskTimeBookings = TaskTimeBookingViewModel.GetBookingsForTask(bookedTaskPeriod.Task, this.HumanResource);
-                            if (taskTimeBookings != null && countedTasks.Add(bookedTaskPeriod.Task))
+                            // A task already counted in this window is not read again.
+                            ObservableCollection<TaskTimeBookingViewModel> taskTimeBookings = countedTasks.Add(bookedTaskPeriod.Task)
+                                ? TaskTimeBookingViewModel.GetBookingsForTask(bookedTaskPeriod.Task, this.HumanResource) : null;
+                            if (taskTimeBookings != null)
                             {
                                 // The task's bookings by this employee dated in the window are
                                 // added once, however many pieces of the window the task overlaps.
